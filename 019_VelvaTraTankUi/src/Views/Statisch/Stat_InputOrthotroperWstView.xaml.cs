@@ -1,0 +1,5 @@
+using System.Windows.Controls;
+
+namespace VelvaTra.Tank.Ui.Views.Statisch
+{
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares a public class that has no members.
+ */
+namespace Telvibex.Standard.VelvaTra
+{
+    public class EingabeAbhaengigkeiten
+    {
+    }
+}
