@@ -81,9 +81,9 @@ namespace VelvaTra.Gear.Ui
 
         private GearGuiManager() : base()
         {
+            _eventAggregator = PrismServiceManager.Instance.Resolve<IEventAggregator>();
             _eventAggregator.GetEvent<SettingsChanged>().Subscribe(OnSettingsChanged);
             _settingsFolderEigeneKunststoffe = UserSettingsProvider.GetValue<string>("Folder.EigeneKunststoffe", null);
-            _eventAggregator = PrismServiceManager.Instance.Resolve<IEventAggregator>();
         }
 
         public static GearGuiManager Instance
@@ -113,7 +113,7 @@ namespace VelvaTra.Gear.Ui
         public ObservableCollection<WerkstoffItemViewModel> WerkstoffItems => _werkstoffItems;
 
         /// <summary>
-        /// Filled once per license check from the data service and not cleared between checks.
+        /// Filled anew on each license check from the data service.
         /// </summary>
         public List<WerkstoffWerteFürWärmeleitzahl> WerkstoffWerteFürWärmeleitzahlBerechnungen => _werkstoffWerteFürWärmeleitzahlBerechnungen;
 
@@ -353,8 +353,8 @@ namespace VelvaTra.Gear.Ui
         }
 
         /// <summary>
-        /// Looks only at database entries, those without a file path. Single throws when no such
-        /// entry or more than one has this designation.
+        /// Looks only at database entries, those without a file path. Gives null when no such
+        /// entry has this designation and throws when more than one has it.
         /// </summary>
         public WerkstoffItemViewModel GetItemByDesignation(string bezeichnung)
         {
@@ -362,7 +362,7 @@ namespace VelvaTra.Gear.Ui
             {
                 return null;
             }
-            return _werkstoffItems.Single(m => m.Bezeichnung == bezeichnung && string.IsNullOrEmpty(m.FilePath));
+            return _werkstoffItems.SingleOrDefault(m => m.Bezeichnung == bezeichnung && string.IsNullOrEmpty(m.FilePath));
         }
 
         /// <summary>
@@ -616,6 +616,9 @@ namespace VelvaTra.Gear.Ui
         /// </summary>
         private void CreateWerkstoffItemList(ObservableCollection<WerkstoffItemViewModel> list)
         {
+            // Emptied first, so a second license event does not list the materials twice.
+            list.Clear();
+            OwnPolymersFileManager.Instance.ClearItems();
             _dataService.ReadFormstoffe().OrderBy(m => m.KurzzeichenKomplettProperty).ToList().ForEach(m =>
             {
                 var item = new WerkstoffItemViewModel(m);
@@ -672,7 +675,8 @@ namespace VelvaTra.Gear.Ui
                 Init(_dataService);
 
                 var data = ReadWerkstoffWerteFürWärmeleitzahlBerechnungen();
-                // Appended, not replaced, so a second license event adds the values again.
+                // Replaced, so a second license event does not add the values again.
+                _werkstoffWerteFürWärmeleitzahlBerechnungen.Clear();
                 _werkstoffWerteFürWärmeleitzahlBerechnungen.AddRange(data);
             }
             catch (Exception ex)

@@ -1852,7 +1852,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
             bool? result = win.ShowDialog();
 
             if (result == true)
-                NormalModule = win.SelectedNormalModulItem?.VorzugsreiheModul;
+                NormalModule = win.SelectedNormalModulItem?.VorzugsreiheModul.Value;
         }
 
         /// <summary>
@@ -1943,8 +1943,8 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 // the field may point to a new object afterwards.
                 result = result && _logicZahnradBerechnung.GetBestimmendeLastwechselZahlen(_project,
                                                                                            ref _interimResults,
-                                                                                           ref lastwechselzahlRitzel,
-                                                                                           ref lastwechselzahlRad);
+                                                                                           out lastwechselzahlRitzel,
+                                                                                           out lastwechselzahlRad);
                 // Raised at once, because the count is read from the interim results, which the
                 // step above may have replaced.
                 OnPropertyChanged(nameof(BestimmendeLastWechselzahl));
@@ -1961,20 +1961,20 @@ namespace VelvaTra.Gear.Ui.ViewModels
                                                                             _interimResults.TeilkreisGeschwindigkeit,
                                                                             ref _werkstoffWerteProviderRitzel,
                                                                             ref _werkstoffWerteProviderRad,
-                                                                            ref uebDeckungsFaktorZFFestigkeit);
+                                                                            out uebDeckungsFaktorZFFestigkeit);
                 _interimResults.UeberdeckungsFaktorZahnfussSpannung = uebDeckungsFaktorZFFestigkeit;
-                double? zahnverformungsVerlust = null;
                 double? reibungsVerlust = null;
                 double? daempfungsVerlust = null;
-                // The three loss values come back through ref locals that are not used again in
-                // this method.
+                double? daempfungsFaktor = null;
+                // The friction and damping losses and the damping factor come back through out
+                // locals that are not used again in this method.
                 result = result && _logicZahnradBerechnung.LeistungsverlusteWaermequellen(_project,
                                                                                           _werkstoffWerteProviderRitzel,
                                                                                           _werkstoffWerteProviderRad,
                                                                                           _interimResults,
-                                                                                          ref zahnverformungsVerlust,
-                                                                                          ref reibungsVerlust,
-                                                                                          ref daempfungsVerlust);
+                                                                                          out reibungsVerlust,
+                                                                                          out daempfungsVerlust,
+                                                                                          out daempfungsFaktor);
                 result = result && _logicZahnradBerechnung.WaermeUebergangsZahlen(_project,
                                                                                   InterimResults.TeilkreisGeschwindigkeit,
                                                                                   _werkstoffWerteProviderRitzel,
@@ -1993,13 +1993,13 @@ namespace VelvaTra.Gear.Ui.ViewModels
                                                                                          _werkstoffWerteProviderRitzel,
                                                                                          _werkstoffWerteProviderRad,
                                                                                          _interimResults,
-                                                                                         ref zahnmasseTemperatur);
+                                                                                         out zahnmasseTemperatur);
                 result = result && _logicZahnradBerechnung.Faktoren(_project, _werkstoffWerteProviderRitzel,
                                                                     _werkstoffWerteProviderRad, zahnmasseTemperatur);
 
                 result = result && _logicZahnradBerechnung.RechnerischeEModule(_werkstoffWerteProviderRitzel,
                                                                                _werkstoffWerteProviderRad,
-                                                                               zahnmasseTemperatur, ref message);
+                                                                               zahnmasseTemperatur, out message);
                 // A failure up to the modulus step ends the pass with the step's message; the
                 // reset values stay in place and no result notification is raised.
                 if (!result)
@@ -2015,8 +2015,8 @@ namespace VelvaTra.Gear.Ui.ViewModels
                                                                                          _werkstoffWerteProviderRad,
                                                                                          _interimResults,
                                                                                          ref zahnmasseTemperatur,
-                                                                                         ref zahnflankenTemperatur,
-                                                                                         ref message);
+                                                                                         out zahnflankenTemperatur,
+                                                                                         out message);
 
                 // A failure here only sets the message and the pass goes on. Both temperatures are
                 // still shown, while the && chain skips every later step, leaving the safety and
@@ -2036,7 +2036,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                                                                                          _werkstoffWerteProviderRitzel,
                                                                                          _werkstoffWerteProviderRad,
                                                                                          _interimResults,
-                                                                                         ref zahnflankenPressung);
+                                                                                         out zahnflankenPressung);
                 // Run once per side with that side's load cycle count; each call receives its
                 // provider by ref and may replace it.
                 result = result && _logicZahnradBerechnung.BeiwerteUndTemperaturFaktor(_project,

@@ -281,7 +281,7 @@ namespace VelvaTra.Gear.Ui.ViewModels.OwnPolymers
 
         public double? Waermeleitzahl
         {
-            get { return _ownPolymer.Waermeleitzahl; }
+            get { return _ownPolymer?.Waermeleitzahl; }
             set
             {
                 _ownPolymer.Waermeleitzahl = value;
