@@ -98,9 +98,9 @@ namespace VelvaTra.Tank.Ui
             // TankInteractor.Calculation, where static takes precedence. The project itself must
             // not be null.
             if(project.BelastungStatisch == null)
-                return Deformationskennwerte.ETypeOfZeitverlaufsArt.IntermittierendeLast;
+                return Deformationskennwerte.ETypeOfZeitverlaufsArt.intermittierend_unterbrochen;
                       
-            return Deformationskennwerte.ETypeOfZeitverlaufsArt.StatischeLast;
+            return Deformationskennwerte.ETypeOfZeitverlaufsArt.statisch_ruhend;
         }
 
         #endregion

@@ -306,7 +306,7 @@ namespace VelvaTra.Gear.Domain
 
         /// <summary>
         /// Lubrication, total runtime, runtime type, load cycle count and ambient temperature must
-        /// all be set. RelativeEinschaltdauer is required only when the runtime type is Temporär;
+        /// all be set. RelativeEinschaltdauer is required only when the runtime type is UnterbrocheneGetriebelaufzeit;
         /// for any other type a missing value does not matter.
         /// </summary>
         public bool Schmierung_Temperatur_Laufzeit_InputsOk
@@ -317,7 +317,7 @@ namespace VelvaTra.Gear.Domain
                 valid = valid && _getriebeGesamtLaufzeit.HasValue;
 
                 valid = valid && _typeOfGetriebeLaufzeit.HasValue;
-                if (_typeOfGetriebeLaufzeit.HasValue && _typeOfGetriebeLaufzeit.Value == ETypeOfGetriebeLaufzeit.Temporär)
+                if (_typeOfGetriebeLaufzeit.HasValue && _typeOfGetriebeLaufzeit.Value == ETypeOfGetriebeLaufzeit.UnterbrocheneGetriebelaufzeit)
                     valid = valid && _relativeEinschaltdauer.HasValue;
 
                 valid = valid && _lastwechselzahlRitzel.HasValue;
@@ -352,11 +352,11 @@ namespace VelvaTra.Gear.Domain
             {
                 _typeOfGetriebeAbschirmung = value;
                 NotifyPropertyChanged(m => TypeOfGetriebeAbschirmung);
-                // With no shielding chosen, or with OhneGetriebegehäuse, the surface is forced to
+                // With no shielding chosen, or with offenesGetriebe, the surface is forced to
                 // 0 through its property, so a second notification follows. For example, switching
-                // to OhneGetriebegehäuse after entering 0.5 leaves OberflaecheGetriebegehaeuse at
+                // to offenesGetriebe after entering 0.5 leaves OberflaecheGetriebegehaeuse at
                 // 0, while other housing types keep the previous value.
-                if (!_typeOfGetriebeAbschirmung.HasValue || _typeOfGetriebeAbschirmung == ETypeOfGetriebeAbschirmung.OhneGetriebegehäuse)
+                if (!_typeOfGetriebeAbschirmung.HasValue || _typeOfGetriebeAbschirmung == ETypeOfGetriebeAbschirmung.offenesGetriebe)
                 {
                     OberflaecheGetriebegehaeuse = 0;
                 }
@@ -380,14 +380,14 @@ namespace VelvaTra.Gear.Domain
             {
                 _typeOfGetriebeStufe = value;
                 NotifyPropertyChanged(m => TypeOfGetriebeStufe);
-                // Any stage other than MitMehrerenRitzel fixes the pinion count at 1. This
+                // Any stage other than Planetenrad_Stufe fixes the pinion count at 1. This
                 // includes null, because a lifted comparison of null with an enum value is
                 // unequal.
-                if (_typeOfGetriebeStufe != ETypeOfGetriebeStufe.MitMehrerenRitzel)
+                if (_typeOfGetriebeStufe != ETypeOfGetriebeStufe.Planetenrad_Stufe)
                     RitzelAnzahl = 1;
                 else
                 {
-                    // Switching to MitMehrerenRitzel clears a count of exactly 1 so that a real
+                    // Switching to Planetenrad_Stufe clears a count of exactly 1 so that a real
                     // count must be entered; a count such as 3 that was already entered is kept.
                     if (RitzelAnzahl.HasValue && RitzelAnzahl == 1)
                         RitzelAnzahl = null;
@@ -435,9 +435,9 @@ namespace VelvaTra.Gear.Domain
                 valid = valid && _zahnPaarung != null;
                 valid = valid && _zahnPaarung.InputsOk_ZahnbreitenZaehnezahlen;
                 valid = valid && TypeOfGetriebeAbschirmung.HasValue;
-                // For a housing type other than OhneGetriebegehäuse the surface must be positive.
+                // For a housing type other than offenesGetriebe the surface must be positive.
                 // A null surface compares as false, so it fails too.
-                if (TypeOfGetriebeAbschirmung != null && TypeOfGetriebeAbschirmung != ETypeOfGetriebeAbschirmung.OhneGetriebegehäuse)
+                if (TypeOfGetriebeAbschirmung != null && TypeOfGetriebeAbschirmung != ETypeOfGetriebeAbschirmung.offenesGetriebe)
                     valid = valid && OberflaecheGetriebegehaeuse > 0;
                 if (TypeOfVerzahnung.HasValue)
                 {
@@ -655,9 +655,9 @@ namespace VelvaTra.Gear.Domain
             valid = valid && TypeOfGetriebeAbschirmung.HasValue;
             CreateValidationInfo(valid, Resources.Art_der_Getriebeabschirmung_auswählen);
 
-            // The surface check runs only for a housing type other than OhneGetriebegehäuse, which
+            // The surface check runs only for a housing type other than offenesGetriebe, which
             // matches the setter that zeroes the surface otherwise.
-            if (TypeOfGetriebeAbschirmung != null && TypeOfGetriebeAbschirmung != ETypeOfGetriebeAbschirmung.OhneGetriebegehäuse)
+            if (TypeOfGetriebeAbschirmung != null && TypeOfGetriebeAbschirmung != ETypeOfGetriebeAbschirmung.offenesGetriebe)
             {
                 valid = valid && OberflaecheGetriebegehaeuse > 0;
                 CreateValidationInfo(valid, Resources.Oberfläche_des_Getriebegehäuses_muss_grgl_0_m2_sein);
@@ -735,11 +735,11 @@ namespace VelvaTra.Gear.Domain
 
             valid = valid && _typeOfGetriebeLaufzeit.HasValue;
             CreateValidationInfo(valid, Resources.Art_der_Getriebelaufzeit_angeben);
-            // RelativeEinschaltdauer is reported only for Temporär runtime with no value entered.
+            // RelativeEinschaltdauer is reported only for UnterbrocheneGetriebelaufzeit runtime with no value entered.
             // The call gets the current flag and leaves it unchanged, so the later checks do not
             // depend on it.
             if (_typeOfGetriebeLaufzeit.HasValue &&
-                _typeOfGetriebeLaufzeit.Value == ETypeOfGetriebeLaufzeit.Temporär &&
+                _typeOfGetriebeLaufzeit.Value == ETypeOfGetriebeLaufzeit.UnterbrocheneGetriebelaufzeit &&
                 !_relativeEinschaltdauer.HasValue)
             {
                 CreateValidationInfo(valid, Resources.relative_Einschaltdauer_angeben);

@@ -183,11 +183,11 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 // grease 0.09, oil 0.07, spray oil 0.04.
                 switch (typeOfSchmierung)
                 {
-                    case ETypeOfSchmierung.Fett:
+                    case ETypeOfSchmierung.Einmalfettschmierung:
                         return 0.09;
-                    case ETypeOfSchmierung.Oel:
+                    case ETypeOfSchmierung.Tauchölschmierung:
                         return 0.07;
-                    case ETypeOfSchmierung.Sprühoel:
+                    case ETypeOfSchmierung.Ölnebelschmierung:
                         return 0.04;
                 }
             }
@@ -225,7 +225,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
             // Internal and opposite-sense stages return the negated value, e.g. −60.
             // Zahnflankentemperatur takes Math.Abs of it, while CalcKruemmungsRadiusRad uses the
             // signed value.
-            if (typeOfGetriebeStufe == ETypeOfGetriebeStufe.InternVerzahnt || typeOfGetriebeStufe == ETypeOfGetriebeStufe.GegensinnigVerzahnt)
+            if (typeOfGetriebeStufe == ETypeOfGetriebeStufe.Innenrad_Stufe || typeOfGetriebeStufe == ETypeOfGetriebeStufe.Planetenrad_Stufe)
                 retVal *= -1;
             return retVal;
         }
@@ -685,7 +685,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // External gears get 2.06 + 35.59/z^1.238, which falls toward 2.06 as z grows; z = 20
             // gives about 2.06 + 35.59/40.8 ≈ 2.93. All other stage types get the constant 2.06.
-            return typeOfGetriebeStufe == ETypeOfGetriebeStufe.ExternVerzahnt
+            return typeOfGetriebeStufe == ETypeOfGetriebeStufe.Aussenrad_Stufe
                 ? 2.06 + 35.59 / (Math.Pow(zaehneZahl.Value, 1.238))
                 : 2.06;
         }
@@ -768,11 +768,11 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 // unlisted one gives null.
                 switch (typeOfArbeitsweiseAntriebAbtrieb)
                 {
-                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.Gleichfoermig:
+                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.Gleichmaessig:
                         return 1.0;
-                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.MaessigeStoesse:
+                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.LeichteBisMaessigeStoesse:
                         return 1.35;
-                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.MittlereStoesse:
+                    case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.MaessigeBisMittlereStoesse:
                         return 1.75;
                     case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.StarkeStoesse:
                         return 2.25;
@@ -1971,7 +1971,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 // The tooth ratio is recomputed from the tooth counts and stage type. External
                 // stages use sqrt(|u| + 1), others sqrt(|u| − 1).
                 double? zahnzahlverhaeltnis = ZaehneZahlVerhaeltnis(zahnpaarung?.Rad?.Zaehnezahl, zahnpaarung?.Ritzel.Zaehnezahl, typeOfGetriebeStufe);
-                var ersetzesUndForm = typeOfGetriebeStufe == ETypeOfGetriebeStufe.ExternVerzahnt ? 0.51 * Math.Sqrt(Math.Abs(zahnzahlverhaeltnis.Value) + 1.0) : 0.51 * Math.Sqrt(Math.Abs(zahnzahlverhaeltnis.Value) - 1.0);
+                var ersetzesUndForm = typeOfGetriebeStufe == ETypeOfGetriebeStufe.Aussenrad_Stufe ? 0.51 * Math.Sqrt(Math.Abs(zahnzahlverhaeltnis.Value) + 1.0) : 0.51 * Math.Sqrt(Math.Abs(zahnzahlverhaeltnis.Value) - 1.0);
                 // Multiplies by the difference of the square roots of the pinion radius and the
                 // wheel radius over u, then divides by the fourth root of both radii's product.
                 // Example: radii 12.28 and 8.24 with u = 2 give 0.51·sqrt(3)·(3.504 − 2.030)/3.172

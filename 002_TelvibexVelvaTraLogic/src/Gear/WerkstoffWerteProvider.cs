@@ -408,7 +408,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
         }
 
         /// <summary>
-        /// Both Oel and Öl map to the same stored text. Any other value gives null, which then
+        /// Both oil lubrications map to the same stored text. Any other value gives null, which then
         /// matches no table point.
         /// </summary>
         private static string? MapToSchmierungText(BetriebsdatenZahnrad.ETypeOfSchmierung? typeOfSchmierung)
@@ -417,12 +417,12 @@ namespace Telvibex.VelvaTra.Logic.Gear
             {
                 switch (typeOfSchmierung)
                 {
-                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Fett:
+                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschmierung:
                         return "Fett";
-                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Oel:
-                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Öl:
+                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Tauchölschmierung:
+                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Ölnebelschmierung:
                         return "Oel";
-                    case BetriebsdatenZahnrad.ETypeOfSchmierung.TrockenLauf:
+                    case BetriebsdatenZahnrad.ETypeOfSchmierung.Trockenlauf:
                         return "TrockenLauf";
 
                     default:

@@ -60,7 +60,7 @@ namespace VelvaTra.Gear.Ui.Providers
     /// <summary>
     /// Does nothing for a null project or outside the demo. Each rejected value is replaced so the
     /// project ends up within demo limits: the friction value is cleared to null, the pinion count
-    /// becomes 4, the helix angle 11 and the lubrication Einmalfettschimierung. Speed and tooth
+    /// becomes 4, the helix angle 11 and the lubrication Einmalfettschmierung. Speed and tooth
     /// count are not checked here.
     /// </summary>
     public void CheckData(VelvaTra.Gear.Domain.GearProject project, Action<string> onDemoInfo)
@@ -93,7 +93,7 @@ namespace VelvaTra.Gear.Ui.Providers
 
       if (!this.SchmierungAuswahl(project.TypeOfSchmierung, onDemoInfo, null))
       {
-        project.TypeOfSchmierung = BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschimierung;
+        project.TypeOfSchmierung = BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschmierung;
       }
     }
 
@@ -141,7 +141,7 @@ namespace VelvaTra.Gear.Ui.Providers
     }
 
     /// <summary>
-    /// A count of 4 always passes. Any other count is rejected only for a Doppelstufe; for example
+    /// A count of 4 always passes. Any other count is rejected only for a Planetenrad_Stufe; for example
     /// 3 with another stage type, or with a null type, returns true.
     /// </summary>
     public bool RitzelAnzahlEingabe(Nullable<BetriebsdatenZahnrad.ETypeOfGetriebeStufe> typeOfGetriebeStufe, Nullable<int> value, Action<string> onDemoInfo, Action onOk)
@@ -156,7 +156,7 @@ namespace VelvaTra.Gear.Ui.Providers
 
       if ((value.Value != 4) &&
           (typeOfGetriebeStufe != null) &&
-          (typeOfGetriebeStufe.Value == BetriebsdatenZahnrad.ETypeOfGetriebeStufe.Doppelstufe))
+          (typeOfGetriebeStufe.Value == BetriebsdatenZahnrad.ETypeOfGetriebeStufe.Planetenrad_Stufe))
       {
 
         onDemoInfo?.Invoke(Resources.Die_Ritzel_Anzahl_ist_in_der_DEMO_Version_auf_4_beschränkt_);
@@ -168,7 +168,7 @@ namespace VelvaTra.Gear.Ui.Providers
     }
 
     /// <summary>
-    /// In the demo only Einmalfettschimierung is accepted; null passes, and any other lubrication
+    /// In the demo only Einmalfettschmierung is accepted; null passes, and any other lubrication
     /// type returns false.
     /// </summary>
     public bool SchmierungAuswahl(Nullable<BetriebsdatenZahnrad.ETypeOfSchmierung> typeOfSchmierung, Action<string> onDemoInfo, Action onOk)
@@ -180,7 +180,7 @@ namespace VelvaTra.Gear.Ui.Providers
         return true;
       }
 
-      if (typeOfSchmierung.Value != BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschimierung)
+      if (typeOfSchmierung.Value != BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschmierung)
       {
         onDemoInfo?.Invoke(Resources.In_der_DEMO_Version_wird_nur_die_Einmalfettschmierung_unterstützt_);
         return false;
@@ -206,7 +206,7 @@ namespace VelvaTra.Gear.Ui.Providers
 
 
       if ((typeOfVerzahnung != null) &&
-          (typeOfVerzahnung.Value == VelvaTra.Gear.Domain.GearProject.ETypeOfVerzahnung.Schrägverzahnung) &&
+          (typeOfVerzahnung.Value == VelvaTra.Gear.Domain.GearProject.ETypeOfVerzahnung.Schraegverzahnung) &&
           (Math.Abs(value.Value - 11) > 0.0001))
       {
         onDemoInfo?.Invoke(Resources.Der_Schrägungswinkel_ist_in_der_DEMO_Version_auf_11_grd_beschränkt_);

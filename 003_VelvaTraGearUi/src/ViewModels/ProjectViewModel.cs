@@ -614,7 +614,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
         {
             get
             {
-                return _project?.TypeOfVerzahnung == null ? (bool?)null : _project?.TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.Geradverzahnung;
+                return _project?.TypeOfVerzahnung == null ? (bool?)null : _project?.TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.GeradVerzahnung;
             }
         }
 
@@ -1020,19 +1020,19 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 {
                     switch (TypeOfArbeitsweiseAntriebAbtrieb)
                     {
-                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.gleichmaessig:
+                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.Gleichmaessig:
                             antriebAbtrieb = Resources.gleichmäßig;
                             break;
-                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.leichte_bis_maessige_Stoesse:
+                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.LeichteBisMaessigeStoesse:
                             antriebAbtrieb = Resources.leichte_bis_mäßige_Stöße;
                             break;
-                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.maessige_bis_mittlere_Stoesse:
+                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.MaessigeBisMittlereStoesse:
                             antriebAbtrieb = Resources.mäßige_bis_mittlere_Stöße;
                             break;
-                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.starke_Stoesse:
+                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.StarkeStoesse:
                             antriebAbtrieb = Resources.starke_Stöße;
                             break;
-                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.eigener_Anwendungsfaktor:
+                        case GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.EigenerAnwendungsfaktor:
                             {
                                 // An own factor has no mode label, so a separate format with the
                                 // factor alone is returned.
@@ -1178,7 +1178,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 {
                     switch (TypeOfVerzahnung)
                     {
-                        case GearProject.ETypeOfVerzahnung.Geradverzahnung:
+                        case GearProject.ETypeOfVerzahnung.GeradVerzahnung:
                             verzahnung = Resources.Geradverzahnung;
                             break;
                         case GearProject.ETypeOfVerzahnung.Schraegverzahnung:
@@ -1187,7 +1187,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                     }
                 }
 
-                if (TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.Geradverzahnung)
+                if (TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.GeradVerzahnung)
                     return verzahnung;
 
                 var schraeg = SchraegungsWinkel == null
@@ -1267,7 +1267,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                     {
                         MessageBox.Show(info, Resources.VelvaTra__DEMO_Version_, MessageBoxButton.OK,
                                         MessageBoxImage.Information);
-                        _project.TypeOfSchmierung = BetriebsdatenZahnrad.ETypeOfSchmierung.fettSchmierung;
+                        _project.TypeOfSchmierung = BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschmierung;
                     },
                     () =>
                     {
@@ -1300,7 +1300,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
             set
             {
                 _project.TypeOfVerzahnung = value;
-                if (value == null || value == GearProject.ETypeOfVerzahnung.Geradverzahnung)
+                if (value == null || value == GearProject.ETypeOfVerzahnung.GeradVerzahnung)
                     SchraegungsWinkel = null;
             }
         }
@@ -2159,7 +2159,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 var res = _logicZahnradBerechnung.GetAnwendungsFaktor(_project.TypeOfArbeitsweiseAntriebAbtrieb);
 
                 if (_project.TypeOfArbeitsweiseAntriebAbtrieb !=
-                    GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.eigener_Anwendungsfaktor)
+                    GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.EigenerAnwendungsfaktor)
                 {
                     _project.SetAnwendungsFaktor(res);
                 }
@@ -2384,7 +2384,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                         return;
                     }
 
-                    _project.SetSchraegungsWinkel(_project.TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.Geradverzahnung ? null : _project.SchraegungsWinkel);
+                    _project.SetSchraegungsWinkel(_project.TypeOfVerzahnung == GearProject.ETypeOfVerzahnung.GeradVerzahnung ? null : _project.SchraegungsWinkel);
                 }
             }
         }
@@ -2986,7 +2986,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                     if (TypeOfArbeitsweiseAntriebAbtrieb != null)
                     {
                         if (TypeOfArbeitsweiseAntriebAbtrieb ==
-                            GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.eigener_Anwendungsfaktor)
+                            GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.EigenerAnwendungsfaktor)
                         {
                             if (AnwendungsFaktor < 1 || AnwendungsFaktor > 3)
                                 Error = Resources.Der_Anwendungsfaktor_muss_im_Bereich_von_grgl1_____klgl_3_liegen;

@@ -186,8 +186,8 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 				double innenDruck = wanddruck.Value;
 
 				// The first pass uses correction factor 1.0 and writes the thickness into
-				// mindestWandDicke by ref.
-				Behälterberechnungen.BerechnungMindestwanddicke(durchmesser.Value, innenDruck, 1.0, zulSpannung, ref mindestWandDicke);
+				// mindestWandDicke as out value.
+				Behälterberechnungen.BerechnungMindestwanddicke(durchmesser.Value, innenDruck, 1.0, zulSpannung, out mindestWandDicke);
 
 				var spannung = Behälterberechnungen.Calculation_MaximaleSpannung(contextInfo, wanddruck, project.Durchmesser, 1.0, mindestWandDicke);
 
@@ -196,8 +196,8 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
 				double? x = null;
 				double korrekturFaktor = 1.0;
-				// x receives the ordinate of the maximum stress by ref.
-				var sgrad = Behälterberechnungen.CalculationSchlankheitsGrad(project.Durchmesser, _belastungsZyklus.QuerkontraktionsZahlInput, wanddruck, _belastungsZyklus.MaxFüllhöhe, mindestWandDicke, ref x, logContextInfo);
+				// x receives the ordinate of the maximum stress as out value.
+				var sgrad = Behälterberechnungen.CalculationSchlankheitsGrad(project.Durchmesser, _belastungsZyklus.QuerkontraktionsZahlInput, wanddruck, _belastungsZyklus.MaxFüllhöhe, mindestWandDicke, out x, logContextInfo);
 
 				// Only a slenderness below 70 is iterated. For example, 50 goes through the
 				// iteration, while 80 keeps factor 1.0 and the first thickness.
@@ -207,7 +207,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
 					// The thickness is recomputed with the corrected factor, so the stored
 					// thickness matches the iterated slenderness.
-					Behälterberechnungen.BerechnungMindestwanddicke(project.Durchmesser.Value, innenDruck, korrekturFaktor, zulSpannung, ref mindestWandDicke);
+					Behälterberechnungen.BerechnungMindestwanddicke(project.Durchmesser.Value, innenDruck, korrekturFaktor, zulSpannung, out mindestWandDicke);
 				}
 
 				EventLog.PublishIt(logContextInfo + " Mindestwanddicke [mm]", mindestWandDicke, GetType().Namespace);

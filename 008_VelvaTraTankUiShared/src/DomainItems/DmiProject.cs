@@ -133,7 +133,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
                 if (werkstoff != null)
                     return Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Statisch(
                         werkstoff.E0Modul, (int?)werkstoff.WärmeformbeständigkeitsTemperaturHDTA, _project?.ZulässigeDehnung,
-                        GetFlüssigkeitsBzwAnwendungsTemperatur_Statisch(), BelastungStatisch?.GetAnwendungszeit());
+                        GetFlüssigkeitsBzwAnwendungsTemperatur_Statisch(), BelastungStatisch?.GetAnwendungszeit(), Deformationskennwerte.ETypeOfDeformationsModul.original);
 
                 var werkstoffOrtho = werkstoffBase as OrthotroperWerkstoff;
                 if (werkstoffOrtho != null)
@@ -144,7 +144,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
                     return Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Statisch(
                         (int?)dmiWerkstoff.GetE0ModulFürBerechnung(), (int?)werkstoffOrtho.WärmeformbeständigkeitsTemperaturHDTA, _project?.ZulässigeDehnung,
-                        GetFlüssigkeitsBzwAnwendungsTemperatur_Statisch(), BelastungStatisch?.GetAnwendungszeit());
+                        GetFlüssigkeitsBzwAnwendungsTemperatur_Statisch(), BelastungStatisch?.GetAnwendungszeit(), Deformationskennwerte.ETypeOfDeformationsModul.original);
                 }
 
                 return null;

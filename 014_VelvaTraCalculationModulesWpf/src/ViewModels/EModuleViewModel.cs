@@ -176,7 +176,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
             // Static load also needs Belastungszeit, intermittent needs all four load values, and
             // pulsating and alternating need frequency and cycle count; any missing value returns
             // with the result cleared.
-            if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.Statisch)
+            if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.statisch_ruhend)
             {
                 // statisch
                 if (Belastungszeit is null)
@@ -188,7 +188,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     , Belastungszeit
                     , typeOfDM);
             }
-            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.Zügig)
+            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.zügig_kurzzeitig)
             {
                 // zügig
                 er = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Zügig(_e0Modul
@@ -197,7 +197,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     , gueltigeAnwendungsTemperatur
                     , typeOfDM);
             }
-            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.Intermittierend)
+            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.intermittierend_unterbrochen)
             {
                 // intermittierend
                 if (LastVerhältnis is null || LastWechselzahl is null || LastZeitVerhältnis is null || LastZykluszeit is null)
@@ -226,7 +226,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     , LastWechselzahl
                     , string.Empty);
             }
-            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.Schwellend)
+            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.schwingend__schwellend)
             {
                 // schwellend
                 if (LastWechselFrequenz == null || LastWechselzahl == null)
@@ -240,7 +240,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     , LastWechselFrequenz
                     , string.Empty);
             }
-            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.Wechselnd)
+            else if (SelectedZeitverlaufsart.Item2 == ETypeOfZeitverlaufsArt.schwingend__wechselnd)
             {
                 // wechselnd
                 if (LastWechselFrequenz == null || LastWechselzahl == null)

@@ -2,7 +2,7 @@
  * Backs a dialog that estimates either the permissible strain or compression or the secant
  * modulus, chosen by a mode flag fixed at construction. Each input setter recomputes the results
  * that depend on it as soon as its value changes. Both private calculators read the backing fields
- * directly and hand the numeric work to Result and EModulerberechnung. The maximum strain and the
+ * directly and hand the numeric work to Deformationskennwerte. The maximum strain and the
  * deformation kind come from the caller and stay fixed. The accept command is enabled only when
  * every input the active mode needs is present, and accepting closes the owner window with a
  * positive dialog result.
@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using VelvaTra.Language.Properties;
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismServices;
@@ -210,17 +210,17 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         {
             get
             {
-                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Zuegig)
+                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.zügig_kurzzeitig)
                 {
                     return Resources.Die_berechneten_Werte_gelten_für_eine__b_zügige__kurzzeitige__b___Beanspruchung_;
                 }
 
-                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Statisch)
+                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.statisch_ruhend)
                 {
                     return Resources.Die_berechneten_Werte_gelten_für_eine__b_statische_b___Beanspruchung_;
                 }
 
-                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Intermittierend)
+                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.intermittierend_unterbrochen)
                 {
                     return Resources.Die_berechneten_Werte_gelten_für_eine__b_intermittierende_b___Beanspruchung_;
                 }
@@ -364,13 +364,13 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
                     return;
                 }
 
-                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Zuegig)
+                if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.zügig_kurzzeitig)
                 {
                     // The short-term (zügig) estimate does not use AnwendungsZeitStunden.
-                    ResultEModul = EModulerberechnung.EModulBerechnung_Abschätzung_ZVA_Zügig(_e0Modul, _wärmeformbeständigkeitsTemperatur, _maxDehnungProzent, _anwendungsTemperatur,
+                    ResultEModul = EModulBerechnung_Abschätzung_ZVA_Zügig(_e0Modul, _wärmeformbeständigkeitsTemperatur, _maxDehnungProzent, _anwendungsTemperatur,
                                                                                   TypeOfDeformationsModul);
                 }
-                else if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Statisch)
+                else if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.statisch_ruhend)
                 {
                     // Static load also needs a duration in hours; without one, the result stays
                     // cleared.
@@ -379,10 +379,10 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
                         return;
                     }
 
-                    ResultEModul = EModulerberechnung.EModulBerechnung_Abschätzung_ZVA_Statisch(_e0Modul, _wärmeformbeständigkeitsTemperatur, _maxDehnungProzent,
+                    ResultEModul = EModulBerechnung_Abschätzung_ZVA_Statisch(_e0Modul, _wärmeformbeständigkeitsTemperatur, _maxDehnungProzent,
                                                                                      _anwendungsTemperatur, _anwendungsZeitStunden, TypeOfDeformationsModul);
                 }
-                else if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Intermittierend)
+                else if (TypeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.intermittierend_unterbrochen)
                 {
                     _loggingService?.WarnFormat(this.GetType(), $"{MethodBase.GetCurrentMethod()?.Name}: {TypeOfZeitverlaufsArt} aktuell nicht impementiert!");
                 }
@@ -401,7 +401,7 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         {
             try
             {
-                if (typeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.Zuegig)
+                if (typeOfZeitverlaufsArt == ETypeOfZeitverlaufsArt.zügig_kurzzeitig)
                 {
                     return this.CalcZulässigeDehnungStauchung_ZVA_Zügig();
                 }
@@ -417,14 +417,14 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         /// <summary>
         /// First computes the permissible strain in percent from deformation type, break or yield
         /// strain, heat deflection temperature and load cycles. For compression it then converts
-        /// that strain with Querkontraktionszahl through Result.CalcZulaessigeStauchung. The sole
+        /// that strain with Querkontraktionszahl through CalcZulaessigeStauchung. The sole
         /// caller passes no logContext, so the calculator receives an empty one.
         /// </summary>
         private double? CalcZulässigeDehnungStauchung_ZVA_Zügig(String logContext = "")
         {
             try
             {
-                var tmpResultZulässigeDehnungStauchungProzent = Result.CalcZulässigeDehnungProzent_ZVA_Zügig(_typeOfDeformationsTyp, _bruchOderStreckgrenzDehnung,
+                var tmpResultZulässigeDehnungStauchungProzent = CalcZulässigeDehnungProzent_ZVA_Zügig(_typeOfDeformationsTyp, _bruchOderStreckgrenzDehnung,
                                                                                                               _wärmeformbeständigkeitsTemperatur, _lastWechselzahl, logContext);
 
                 // && binds tighter than ||, so this reads as "no strain, or compression without
@@ -438,7 +438,7 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
 
                 if (_typeOfVerformung == ETypeOfVerformung.Stauchung && _querkontraktionszahl != null)
                 {
-                    return Result.CalcZulaessigeStauchung(tmpResultZulässigeDehnungStauchungProzent.Value, _querkontraktionszahl.Value);
+                    return CalcZulaessigeStauchung(tmpResultZulässigeDehnungStauchungProzent.Value, _querkontraktionszahl.Value);
                 }
 
                 // Strain and a null kind return the computed strain unchanged.
