@@ -1,0 +1,20 @@
+// Stand-in for System.Data.SqlServerCe.SqlCeProviderFactory: creates the stand-in's connections
+// and commands, and SQLite parameters.
+using System.Data.Common;
+using System.Data.SQLite;
+
+namespace System.Data.SqlServerCe
+{
+    public sealed partial class SqlCeProviderFactory : DbProviderFactory
+    {
+        public static readonly SqlCeProviderFactory Instance = new SqlCeProviderFactory();
+
+        public override DbConnection CreateConnection() => new SqlCeConnection();
+
+        public override DbCommand CreateCommand() => new SqlCeCommand();
+
+        public override DbParameter CreateParameter() => new SQLiteParameter();
+
+        public override DbConnectionStringBuilder CreateConnectionStringBuilder() => new DbConnectionStringBuilder();
+    }
+}
