@@ -1,0 +1,15 @@
+/*
+ * Stand-in for the maker's main window interface (Telvibex.Common.App.Interfaces): what the
+ * program start asks of the main window.
+ */
+using Telvibex.Common.App.DataExchange;
+
+namespace Telvibex.Common.App.Interfaces
+{
+    public partial interface IInteractorUi
+    {
+        void UpdateServiceConnection(bool connectionIsAvailable);
+
+        void ShowConnectionWindow(ProxySettings proxySettings);
+    }
+}
