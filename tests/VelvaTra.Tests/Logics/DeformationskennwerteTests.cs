@@ -1,0 +1,115 @@
+using Telvibex.Common.Logics;
+using Xunit;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+
+namespace VelvaTra.Tests.Logics
+{
+    public class DeformationskennwerteTests
+    {
+        // HDT 75 °C: tb = 1000 · ln 3 / 55 = 19.9748, db = 0.004 · tb = 0.079899.
+        [Fact]
+        public void Beiwerte_AusWaermeformbestaendigkeit()
+        {
+            CalcOrGetTemperaturUndDeformationsBeiwert(75, out double tb, out double db);
+            Assert.Equal(19.9748, tb, 4);
+            Assert.Equal(0.079899, db, 6);
+            Assert.Equal(0.81873, Calc_Temperaturfaktor(10, 40), 5);
+        }
+
+        // Zügig, 1000 loads: 10 % · 0.8 · 1000^−db · 10^−db = 3.8326 %.
+        [Fact]
+        public void ZulaessigeDehnung_Zuegig_AusHdtUndDeformationstyp()
+        {
+            double? dehnung = CalcZulässigeDehnungProzent_ZVA_Zügig(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 1000, "");
+            Assert.Equal(3.8326, dehnung.Value, 4);
+        }
+
+        // The zügig path of the calculation module: Beiwerte, reduction factors, toughness factor.
+        [Fact]
+        public void ZulaessigeDehnung_Zuegig_EinzelschritteWieModul()
+        {
+            CalcOrGetTemperaturUndDeformationsBeiwert(75, out double iTemp, out double tmp);
+            double? k_K = null;
+            double psi_t = 0;
+            CalcOrGetReduktionsFaktorenZVA_Zuegig(tmp, 1000, ref k_K, ref psi_t, ref iTemp, "");
+            double dehnung = CalcZulaessigeDehnung(10, GetZaehigkeitsfaktor(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit), k_K.Value, psi_t);
+            Assert.Equal(3.8326, dehnung, 4);
+            Assert.Equal(k_K.Value * psi_t, iTemp, 10);
+        }
+
+        // 10 %, HDT 75, one profile each: statisch 1000 h (brittle), intermittierend β 0.3,
+        // 100 cycles of 10 h (limited deformability), schwellend and wechselnd 10^6 cycles at 10 Hz.
+        [Theory]
+        [InlineData(ETypeOfZeitverlaufsArt.statisch_ruhend, 2.07587)]
+        [InlineData(ETypeOfZeitverlaufsArt.intermittierend_unterbrochen, 1.92186)]
+        [InlineData(ETypeOfZeitverlaufsArt.schwingend__schwellend, 1.97235)]
+        [InlineData(ETypeOfZeitverlaufsArt.schwingend__wechselnd, 1.20981)]
+        public void ZulaessigeDehnung_JeZeitverlaufsart(ETypeOfZeitverlaufsArt zeitverlaufsArt, double erwartet)
+        {
+            double? dehnung = null;
+            switch (zeitverlaufsArt)
+            {
+                case ETypeOfZeitverlaufsArt.statisch_ruhend:
+                    dehnung = CalcZulässigeDehnungProzent_ZVA_Statisch(10, ETypeOfDeformationsTyp.Sprödhart_Trennbruchversagen, 75, 1000);
+                    break;
+                case ETypeOfZeitverlaufsArt.intermittierend_unterbrochen:
+                    dehnung = CalcZulässigeDehnungProzent_ZVA_Intermittierend(ETypeOfDeformationsTyp.Zähhart_BegrenzteVerformbarkeit, 10, 75, 0.3, 100, 10, "");
+                    break;
+                case ETypeOfZeitverlaufsArt.schwingend__schwellend:
+                    dehnung = CalcZulässigeDehnungProzent_ZVA_Schwellend(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 1e6, 10, "");
+                    break;
+                case ETypeOfZeitverlaufsArt.schwingend__wechselnd:
+                    dehnung = CalcZulässigeDehnungProzent_ZVA_Wechselnd(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 1e6, 10, "");
+                    break;
+            }
+            Assert.Equal(erwartet, dehnung.Value, 5);
+        }
+
+        [Fact]
+        public void ZulaessigeDehnung_OhneEingabe_Null()
+        {
+            Assert.Null(CalcZulässigeDehnungProzent_ZVA_Statisch(10, null, 75, 1000));
+            Assert.Null(CalcZulässigeDehnungProzent_ZVA_Zügig(ETypeOfDeformationsTyp.Flexibel_Weichelastisch, 10, 75, null, ""));
+        }
+
+        // Compression 2 % / ν 0.4 = 5 %; stress 0.5 % of 1000 N/mm² = 5 N/mm².
+        [Fact]
+        public void Stauchung_Und_Spannung()
+        {
+            Assert.Equal(5.0, CalcZulaessigeStauchung(2.0, 0.4), 10);
+            Assert.Equal(5.0, CalcZulaessigeSpannung_Zug(0.5, 1000), 10);
+        }
+
+        // (tlv + Φ · tla) / d = (6 + 0.25 · 4) / 10 = 0.7, so β = 0.3 for one cycle.
+        [Fact]
+        public void LastKorrekturbeiwert()
+        {
+            Assert.Equal(0.3, CalcLastKorrekturbeiwert(1, 10, 0.25, 6, 4, 75).Value, 10);
+        }
+
+        // E0 3000 at 40 °C, HDT 75, 2 % tension: 3000 · exp(−0.39950) / 1.2 = 1676.65;
+        // static 1000 h further · (60000)^−db = 696.10; start tangent without linearity.
+        [Theory]
+        [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, ETypeOfDeformationsModul.ZugDruck, 1676.646)]
+        [InlineData(ETypeOfZeitverlaufsArt.statisch_ruhend, ETypeOfDeformationsModul.ZugDruck, 696.100)]
+        [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, ETypeOfDeformationsModul.StartTangentenModul, 2011.975)]
+        public void EModulAbschaetzung(ETypeOfZeitverlaufsArt zeitverlaufsArt, ETypeOfDeformationsModul modul, double erwartet)
+        {
+            double? e = zeitverlaufsArt == ETypeOfZeitverlaufsArt.zügig_kurzzeitig
+                ? EModulBerechnung_Abschätzung_ZVA_Zügig(3000, 75, 2, 40, modul)
+                : EModulBerechnung_Abschätzung_ZVA_Statisch(3000, 75, 2, 40, 1000, modul);
+            Assert.Equal(erwartet, e.Value, 3);
+        }
+
+        // ν = 0.78 − 0.05 · ln E: 3000 → 0.38; 20000 → 0.285, held at 0.3 short-term and
+        // 0.35 long-term.
+        [Theory]
+        [InlineData(3000, false, 0.38)]
+        [InlineData(20000, false, 0.3)]
+        [InlineData(20000, true, 0.35)]
+        public void Querkontraktionszahl(int modul, bool langzeit, double erwartet)
+        {
+            Assert.Equal(erwartet, GetQuerkontrationsZahlKunststoffe(modul, langzeit).Value, 10);
+        }
+    }
+}
