@@ -5,7 +5,7 @@ using System;
 
 namespace VelvaTra.Snap.Domain 
 {
-    public abstract class Definitions
+    public static class Definitions
     {
         #region constant strings
 
@@ -119,7 +119,7 @@ namespace VelvaTra.Snap.Domain
 
         #region static methods
 
-        public static string? GetTypeOfQuerschnittAsReadableText(ETypeOfQuerschnitt? typeOfQuerschnitt)
+        public static string? GetTypeOfQuerschnittAsReadableText(this ETypeOfQuerschnitt? typeOfQuerschnitt)
         {
             if (!typeOfQuerschnitt.HasValue) return null;
 
@@ -146,7 +146,7 @@ namespace VelvaTra.Snap.Domain
             return null;
         }
 
-        public static string? GetTypeOfRastelementAsReadableText(ETypeOfRastelement? typeOfRastelement)
+        public static string? GetTypeOfRastelementAsReadableText(this ETypeOfRastelement? typeOfRastelement)
         {
             switch (typeOfRastelement)
             {
@@ -165,7 +165,7 @@ namespace VelvaTra.Snap.Domain
             return null;
         }
 
-        public static string? GetTypeOfSchnappverbindungAsReadableText(ETypeOfFederElement typeOfFederElement)
+        public static string? GetTypeOfSchnappverbindungAsReadableText(this ETypeOfFederElement typeOfFederElement)
         {
             switch (typeOfFederElement)
             {

@@ -5,7 +5,7 @@
  * instead of reading as zero.
  */
 using Telvibex.Common.Logics;
-using Telvibex.Common.Logics.BetriebsdatenZahnrad;
+using static Telvibex.Common.Logics.BetriebsdatenZahnrad;
 using VelvaTra.Gear.Domain;
 
 namespace Telvibex.VelvaTra.Project

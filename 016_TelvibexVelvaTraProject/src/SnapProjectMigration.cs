@@ -7,7 +7,7 @@
 using Telvibex.Common.Language.Properties;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 
 namespace Telvibex.VelvaTra.Project
 {
@@ -40,7 +40,7 @@ namespace Telvibex.VelvaTra.Project
 
             // A combination that is null or matches none of the three branches leaves ret exactly
             // as it was deserialized.
-            if (werkstoffKombination == ETypeOfWerkstoffKombination.Kunststoff_Kunststoff)
+            if (werkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe)
             {
                 // Migration for Kunststoff + Kunststoff
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem1AsKunststoff(werkstoff1);
@@ -48,7 +48,7 @@ namespace Telvibex.VelvaTra.Project
                 // combination.
                 ret.Project.FederElement.WerkstoffKombination.Werkstoff2 = ret.Project.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff;
             }
-            else if (werkstoffKombination == ETypeOfWerkstoffKombination.Kunststoff_Metall)
+            else if (werkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
             {
                 // Migration for Kunststoff + Metall
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem1AsKunststoff(werkstoff1);
@@ -62,7 +62,7 @@ namespace Telvibex.VelvaTra.Project
 
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem2(werkstoffKombination, werkstoff2);
             }
-            else if (werkstoffKombination == ETypeOfWerkstoffKombination.Metall_Kunststoff)
+            else if (werkstoffKombination == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe)
             {
                 //Migration for Metall + Kunststoff
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem1AsKunststoff(werkstoff1);

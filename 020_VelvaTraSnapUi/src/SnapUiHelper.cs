@@ -16,7 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Telvibex.Common.Logics;
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.LoggingService;
 using Telvibex.PrismServices;
 using Telvibex.VelvaTra.Logic;

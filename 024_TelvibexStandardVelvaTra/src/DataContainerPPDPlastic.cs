@@ -3,8 +3,8 @@
  * OwnPolymer field by field, except that the group is called WerkstoffGruppe and there is no
  * Waermeleitzahl.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
-using Telvibex.Common.Logics.LogicDefinitions;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.LogicDefinitions;
 using Telvibex.DataContainer;
 
 namespace Telvibex.Standard.VelvaTra

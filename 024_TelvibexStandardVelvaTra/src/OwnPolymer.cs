@@ -6,8 +6,8 @@
  * null for the nullable ones. ShallowCopy produces a duplicate that a caller can edit without
  * touching the original.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
-using Telvibex.Common.Logics.LogicDefinitions;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.LogicDefinitions;
 
 namespace Telvibex.Standard.VelvaTra
 {

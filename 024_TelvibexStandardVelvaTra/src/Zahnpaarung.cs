@@ -9,7 +9,7 @@
  */
 using System.Collections.Generic;
 using System.ComponentModel;
-using Telvibex.Common.Logics.BetriebsdatenZahnrad;
+using static Telvibex.Common.Logics.BetriebsdatenZahnrad;
 using Telvibex.Datamodel.Common;
 using Telvibex.Datamodel.Metalle;
 using Telvibex.Datamodel.Plastics;

@@ -3,7 +3,7 @@
  * inputs) in one object. The constructor creates all three, so a new instance never returns null
  * for them unless a setter replaces one.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 
 namespace VelvaTra.Snap.Domain.Calculations
 {

@@ -3,7 +3,7 @@
  * group assignments. Every value is nullable, starts as null and has no logic or checks attached,
  * so readers must handle an unset value themselves.
  */
-using Telvibex.Common.Logics.LogicDefinitions;
+using static Telvibex.Common.Logics.LogicDefinitions;
 
 namespace VelvaTra.Snap.Domain.Calculations
 {

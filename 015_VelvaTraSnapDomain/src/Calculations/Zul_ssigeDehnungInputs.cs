@@ -3,7 +3,7 @@
  * assembly count, a Poisson ratio and a deformation type. Each value is nullable, starts as null
  * and is stored unchecked, so any range rule must be applied by the code that reads these values.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 
 namespace VelvaTra.Snap.Domain.Calculations
 {

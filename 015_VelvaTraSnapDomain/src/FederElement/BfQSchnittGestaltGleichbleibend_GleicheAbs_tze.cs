@@ -8,7 +8,6 @@
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
 using System.Collections.Generic;
-using static Common.Logics.GlobConst;
 
 namespace VelvaTra.Snap.Domain.FederElement
 {

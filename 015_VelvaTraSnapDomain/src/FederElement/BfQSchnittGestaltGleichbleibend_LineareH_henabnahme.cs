@@ -9,7 +9,6 @@ using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
 using System;
 using System.Collections.Generic;
-using static Common.Logics.GlobConst;
 
 namespace VelvaTra.Snap.Domain.FederElement
 {

@@ -6,7 +6,6 @@
 using VelvaTra.Snap.Domain.Graphics;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Rastelemente;
-using VelvaTra.Snap.Domain.WerkstoffBasis;
 using VelvaTra.Language.Properties;
 using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.Interfaces;

@@ -6,7 +6,6 @@
  */
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
-using static Common.Logics.GlobConst;
 
 namespace VelvaTra.Snap.Domain.FederElement
 {

@@ -11,7 +11,6 @@
 using VelvaTra.Snap.Domain.Graphics;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Rastelemente;
-using VelvaTra.Snap.Domain.WerkstoffBasis;
 using System.Collections.Generic;
 using System.Linq;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;

@@ -124,7 +124,7 @@ namespace VelvaTra.Snap.Domain.FederElement
             parameterItems.Add(
                 new Graphics.XParameterItem()
                 {
-                    NameOf = nameof(FügeWinkel),
+                    NameOf = "FügeWinkel",
                     KlarText = VelvaTra.Language.Properties.Resources.Füge_Winkel,
                     Unit = "°",
                     TypeOfParameterValue = Definitions.ETypeOfParameterValue.Double,
@@ -145,7 +145,7 @@ namespace VelvaTra.Snap.Domain.FederElement
                 parameterItems.Add(
                     new Graphics.XParameterItem()
                     {
-                        NameOf = nameof(LöseWinkel),
+                        NameOf = "LöseWinkel",
                         KlarText = VelvaTra.Language.Properties.Resources.Löse_Winkel,
                         Unit = "°",
                         TypeOfParameterValue = Definitions.ETypeOfParameterValue.Double,

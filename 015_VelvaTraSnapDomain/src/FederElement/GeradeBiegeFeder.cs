@@ -109,7 +109,7 @@ namespace VelvaTra.Snap.Domain.FederElement
             parameterItems.Add(
                 new Graphics.XParameterItem()
                 {
-                    NameOf = nameof(FügeWinkel),
+                    NameOf = "FügeWinkel",
                     KlarText = VelvaTra.Language.Properties.Resources.Füge_Winkel,
                     Unit = "°",
                     TypeOfParameterValue = Definitions.ETypeOfParameterValue.Double,
@@ -131,7 +131,7 @@ namespace VelvaTra.Snap.Domain.FederElement
                 parameterItems.Add(
                     new Graphics.XParameterItem()
                     {
-                        NameOf = nameof(LöseWinkel),
+                        NameOf = "LöseWinkel",
                         KlarText = VelvaTra.Language.Properties.Resources.Löse_Winkel,
                         Unit = "°",
                         TypeOfParameterValue = Definitions.ETypeOfParameterValue.Double,

@@ -7,9 +7,7 @@
  * GetWanddicke. GetMaxDehnungProzent needs only opening height and diameter, and GetXParameterList
  * adds this element's two extra inputs to the base list.
  */
-using Telvibex.Common.Logics.Helpers;
 using VelvaTra.Language.Properties;
-using VelvaTra.Shared.Common.Logics.Helpers;
 using VelvaTra.Snap.Domain.Graphics;
 using VelvaTra.Snap.Domain.Interfaces;
 using System;

@@ -8,11 +8,9 @@
  * element.
  */
 using VelvaTra.Snap.Domain.Querschnitte;
-using VelvaTra.Snap.Domain.WerkstoffBasis;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
 using VelvaTra.Snap.Domain.Interfaces;
-using VelvaTra.Shared.Common.Logging;
 using Telvibex.EventLogging;
 using System;
 using static VelvaTra.Snap.Domain.Definitions;

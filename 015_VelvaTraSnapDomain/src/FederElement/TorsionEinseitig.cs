@@ -5,10 +5,8 @@
  * checks their ranges. GetMaxDehnungProzent turns the snap height into a twist angle and then a
  * strain, and GetXParameterList builds the ordered list of inputs the element asks for.
  */
-using Telvibex.Common.Logics.Helpers;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
-using VelvaTra.Snap.Domain.Helpers;
 using System;
 using System.Collections.Generic;
 

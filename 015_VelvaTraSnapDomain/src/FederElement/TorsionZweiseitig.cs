@@ -5,10 +5,8 @@
  * Getψ. GeometrieInputsAreValid checks presence and ValidateGeometrieData checks completeness and
  * positive values. GetXParameterList lists the inputs in display order.
  */
-using Telvibex.Common.Logics.Helpers;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain.Graphics;
-using VelvaTra.Snap.Domain.Helpers;
 using System;
 using System.Collections.Generic;
 

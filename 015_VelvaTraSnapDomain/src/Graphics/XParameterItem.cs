@@ -2,7 +2,6 @@
  * Describes one extra input parameter for display: NameOf holds the property's name, along with
  * its label, unit, value type and .NET format string.
  */
-using static Common.Logics.GlobConst;
 namespace VelvaTra.Snap.Domain.Graphics
 {
     public class XParameterItem

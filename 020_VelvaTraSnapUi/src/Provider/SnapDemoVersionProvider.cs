@@ -1,5 +1,5 @@
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using System;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;

@@ -12,7 +12,7 @@ using System.Windows;
 using Telvibex.MVVM;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.Interfaces;
 using VelvaTra.Snap.Ui.ItemViewModels;
 

@@ -5,7 +5,7 @@
  * method changes it silently.
  */
 using Telvibex.MVVM;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 
 namespace VelvaTra.Snap.Ui.ViewModels

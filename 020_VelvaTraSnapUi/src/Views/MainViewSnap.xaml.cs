@@ -27,7 +27,7 @@ using VelvaTra.Language.Properties;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.Calculations;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Rastelemente;

@@ -2,7 +2,7 @@
  * Code-behind of a view for choosing the deformation type. It exposes TypeOfDeformationsTyp as a
  * bindable dependency property that defaults to null, meaning no type is chosen.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using VelvaTra.Language.Properties;
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismServices;

@@ -7,7 +7,7 @@
  * diameters and ValidateOtherData the material and strain inputs. ResetOtherInputValues clears the
  * latter but keeps the diameters.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using System;
 
 

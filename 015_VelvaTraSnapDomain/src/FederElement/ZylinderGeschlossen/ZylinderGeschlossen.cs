@@ -7,7 +7,7 @@
  * with a lower modulus until two passes agree. The validation methods check the inner part, then
  * the outer part, then the joint values, and return the first message found.
  */
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.EventLogging;
 using VelvaTra.Language.Properties;
 using VelvaTra.Shared.Common;

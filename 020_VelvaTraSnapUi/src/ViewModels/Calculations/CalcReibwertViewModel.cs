@@ -7,8 +7,8 @@
  * whether the second material's inputs are shown. Acceptance is enabled only while Result is
  * non-null.
  */
-using Telvibex.Common.Logics.LogicDefinitions;
-using VelvaTra.Snap.Domain.Definitions;
+using static Telvibex.Common.Logics.LogicDefinitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using System.Windows;
 using System.Windows.Input;
 using Telvibex.MVVM;

@@ -7,7 +7,7 @@
  */
 using System.Windows;
 using Telvibex.Common.Language;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.ViewModels;
 using VelvaTra.Snap.Validation;
 using Xceed.Wpf.Toolkit;

@@ -9,7 +9,7 @@ using System;
 using System.Windows.Media;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain.Calculations;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Prism;

@@ -18,7 +18,7 @@ using VelvaTra.Shared.Wpf.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Prism;
 using VelvaTra.Snap.Prism.Events;
 using VelvaTra.Snap.Domain.Calculations;

@@ -22,7 +22,7 @@ using VelvaTra.Shared.Common;
 using VelvaTra.Shared.Wpf.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Services;

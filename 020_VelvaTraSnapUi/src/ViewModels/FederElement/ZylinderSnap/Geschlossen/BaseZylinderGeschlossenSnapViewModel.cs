@@ -22,7 +22,7 @@ using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Prism;
 using VelvaTra.Snap.Ui.ItemViewModels;
 using Telvibex.Common;
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.MVVM;
 using Telvibex.Prism.Events;
 

@@ -4,7 +4,7 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.Deformationskennwerte;
 using VelvaTra.Snap.Ui.ItemViewModels;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.ZylinderSnap.Geschlossen
