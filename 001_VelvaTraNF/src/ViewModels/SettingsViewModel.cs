@@ -1,8 +1,8 @@
 /*
  * Holds the values shown in the settings dialog: it loads the two storage folders and the logging
  * reset flag from user settings when constructed, and closes its window with a true result when
- * the accept command runs. It writes nothing back itself; MainView reads the folder properties
- * after the dialog returns true and saves them.
+ * the accept command runs. Accepting stores the logging reset flag; MainView reads the folder
+ * properties after the dialog returns true, stores them and saves the settings.
  */
 using System.Windows.Input;
 using Telvibex.Common.App.DataExchange;
@@ -69,6 +69,7 @@ namespace VelvaTra.NF.ViewModels
 
         private void CmdAccept_Execute(object obj)
         {
+            UserSettingsProvider.SetValue("Logging.ResetResultsBefore", LoggingResultsResetBefore);
             // Closing with true makes ShowDialog in MainView return true, which leads to the
             // folders being saved.
             _winHandling.Close(true);
