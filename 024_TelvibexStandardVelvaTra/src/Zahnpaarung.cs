@@ -33,11 +33,11 @@ namespace Telvibex.Standard.VelvaTra
 
         public Zahnpaarung()
         {
-            Ritzel = new Zahnrad(PpdDefinitions.ETypeOfGetriebeKontext.Rad);
+            Ritzel = new Zahnrad(PpdDefinitions.ETypeOfGetriebeKontext.Ritzel);
             // The handler forwards each change of a gear as a PropertyChanged event of the pair,
             // keeping the gear as sender.
             Ritzel.PropertyChanged += Zahnrad_OnPropertyChanged;
-            Rad = new Zahnrad(PpdDefinitions.ETypeOfGetriebeKontext.Ritzel);
+            Rad = new Zahnrad(PpdDefinitions.ETypeOfGetriebeKontext.Rad);
             Rad.PropertyChanged += Zahnrad_OnPropertyChanged;
         }
 
