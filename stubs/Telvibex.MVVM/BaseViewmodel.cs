@@ -24,7 +24,7 @@ namespace Telvibex.MVVM
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        protected void NotifyPropertyChanged([CallerMemberName] string propertyName = null) => OnPropertyChanged(propertyName);
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = null) => OnPropertyChanged(propertyName);
 
         /// <summary>Raises the change of a property in the name of another sender.</summary>
         protected void NotifyPropertyChanged(object sender, string propertyName)

@@ -3,7 +3,6 @@
  * chosen material and a changed help context; ETypeOfKontext tells whether a material choice is
  * for Rad or for Ritzel.
  */
-using VelvaTra.Gear.Ui.Dialogs;
 using System;
 using System.Collections.Generic;
 

@@ -6,16 +6,13 @@
  * collection of file entries, which the add, remove and clear methods change.
  */
 using Telvibex.Common.Language.Properties;
-using Telvibex.Common.Wpf.Applications.Wizard;
 using Telvibex.DataContainer;
 using Telvibex.Datamodel.Common;
 using Telvibex.Datamodel.Plastics;
 using Telvibex.LoggingService;
-using Telvibex.VelvaTra.Project.Providers;
 using Telvibex.PrismServices;
 using Telvibex.Standard.VelvaTra;
 using Newtonsoft.Json;
-using VelvaTra.Gear.Ui.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

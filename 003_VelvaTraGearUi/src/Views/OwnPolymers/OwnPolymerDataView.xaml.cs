@@ -3,7 +3,6 @@
  * whether a data management context drives the view. Both are ordinary CLR properties, so changing
  * them raises no notification, and they cannot be targets of XAML bindings.
  */
-using Telvibex.Common.Logics.Standard.Messages;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,14 +1,9 @@
 using VelvaTra.Gear.Ui.ViewModels;
-using VelvaTra.Gear.Ui.Views.Licencing;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using Telvibex.Common.Logics.Katalog;
-using Telvibex.Common.Logics.Standard.Messages;
-using Telvibex.Common.Logics.Metall;
-using Telvibex.Common.Wpf.Helpers;
 using Visiblox.Charts;
 using Visiblox.Charts.Primitives;
 using Telvibex.PrismServices;

@@ -2,9 +2,7 @@
  * User control for metal material data that exposes IsRadKontext as a dependency property, so the
  * hosting XAML can bind or set it.
  */
-using Telvibex.Common.Logics.Metall;
 using VelvaTra.Gear.Ui.ItemViewModels;
-using VelvaTra.Gear.Ui.Provider.WerkstoffDaten;
 using VelvaTra.Gear.Ui.PrismEvents;
 using VelvaTra.Gear.Ui.ViewModels;
 using Prism.Events;

@@ -2,17 +2,10 @@
  * User control for material data details that loads its XAML and carries an IsRadKontext flag.
  */
 using VelvaTra.Gear.Ui.ViewModels;
-using VelvaTra.Gear.Ui.Views.Licencing;
 using System.Windows;
 using System.Windows.Controls;
 using Telvibex.Datamodel.Plastics;
-using Telvibex.Common.Logics.Standard.Messages;
-using Telvibex.Common.Logics.Metall;
-using Telvibex.Common.Wpf.Helpers;
-using VelvaTra.Gear.Ui.Local.Logic;
-using Telvibex.Standard.Tabellen.Logic.VelvaTra.Provider.LocalizedDataProvider;
 using Visiblox.Charts;
-using Telvibex.VelvaTra.Logics.Standard.Local;
 
 namespace VelvaTra.Gear.Ui.Views.WerkstoffDaten
 {

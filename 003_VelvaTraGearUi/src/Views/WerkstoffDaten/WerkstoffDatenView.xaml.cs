@@ -1,5 +1,4 @@
 using VelvaTra.Gear.Ui.ViewModels;
-using VelvaTra.Gear.Ui.Views.Licencing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +6,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using Telvibex.Common.Logics.Katalog;
 using Prism.Events;
 using VelvaTra.Gear.Ui.PrismEvents;
 using VelvaTra.Gear.Ui.ItemViewModels;
