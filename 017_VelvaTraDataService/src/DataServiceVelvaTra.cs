@@ -26,7 +26,7 @@ using System.IO;
 
 namespace VelvaTra.DataService
 {
-    public class DataServiceVelvaTra : DataServiceBase
+    public partial class DataServiceVelvaTra : DataServiceBase
     {
         public DataServiceVelvaTra()
         {
@@ -60,7 +60,7 @@ namespace VelvaTra.DataService
         {
             // The timestamp is the local time in invariant-culture text, so the stored value does
             // not depend on the user's regional settings.
-            context.SystemConfigurations.AddOrUpdate(
+            context.SystemConfigurations.AddOrUpdate(m => new { m.Key, m.Section },
                 new SystemConfiguration() { Key = "Created", Section = "Database", Value = DateTime.Now.ToString(CultureInfo.InvariantCulture) }
             );
 
