@@ -74,14 +74,13 @@ namespace Telvibex.Datamodel.Plastics
         }
 
         /// <summary>
-        /// The application value of this name read as the enum member of its text; null when it is
-        /// missing or names no member.
+        /// The application value of this name read as the enum member of its text; throws when it
+        /// is missing or names no member.
         /// </summary>
-        public T? GetAnwendungseigenschaftswertVon<T>(string nameAnwendungsEigenschaft) where T : struct, Enum
+        public T GetAnwendungseigenschaftswertVon<T>(string nameAnwendungsEigenschaft) where T : struct, Enum
         {
-            var wert = AnwendungsEigenschaftsWerte?.FirstOrDefault(m => m.Eigenschaft == nameAnwendungsEigenschaft)?.WertVon;
-            if (Enum.TryParse(wert, out T result)) return result;
-            return null;
+            var wert = AnwendungsEigenschaftsWerte.First(m => m.Eigenschaft == nameAnwendungsEigenschaft).WertVon;
+            return Enum.Parse<T>(wert);
         }
     }
 }

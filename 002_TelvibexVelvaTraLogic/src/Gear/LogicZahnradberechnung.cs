@@ -918,7 +918,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 if (IsOwnFormstoff(fs1))
                     zAT1 = (int?)fs1?.GetStoffeigenschaftswertVon_De("zul. Alterungs-Temperatur");
                 else
-                    zAT1 = MaximaleZahnMasseTemperatur(zahnpaarung.GetPropertyChangesList());
+                    zAT1 = MaximaleZahnMasseTemperatur(zahnpaarung.GetPropertyChangesList(false));
             }
 
             var fs2 = zahnpaarung.WerkstoffRitzel as FormStoff;

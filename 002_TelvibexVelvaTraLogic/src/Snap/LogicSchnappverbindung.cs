@@ -124,11 +124,11 @@ namespace Telvibex.VelvaTra.Logic.Snap
             if (!(gekrümmteBiegeFeder == null || gekrümmteBiegeFeder.ReibungsKoeffizient == null || gekrümmteBiegeFeder.SekantenEModul == null || !gekrümmteBiegeFeder.GeometrieInputsAreValid(out string meldung) || gekrümmteBiegeFeder.RastElement == null || gekrümmteBiegeFeder.Querschnitt == null))
             {
                 string contextInfo = GetContextInfo(gekrümmteBiegeFeder);
-                // The maximum strain comes from the spring element itself; meldung is passed by
-                // reference so that call can add to the message from the geometry check.
-                double? maxRandfaserDehnungProzent = gekrümmteBiegeFeder.GetMaxDehnungProzent(ref meldung);
+                // The maximum strain comes from the spring element itself; that call replaces
+                // meldung with its own message.
+                double? maxRandfaserDehnungProzent = gekrümmteBiegeFeder.GetMaxDehnungProzent(out meldung);
                 double? biegeTrägheitsmoment = null, randfaserAbstand = null, fläche = null, kennwert = null;
-                FederElementBase.CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(gekrümmteBiegeFeder.Querschnitt, ref biegeTrägheitsmoment, ref randfaserAbstand, ref fläche, ref kennwert);
+                FederElementBase.CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(gekrümmteBiegeFeder.Querschnitt, out biegeTrägheitsmoment, out randfaserAbstand, out kennwert, out fläche);
                 EventLog.PublishIt(contextInfo + " Biegeträgheitsmoment", biegeTrägheitsmoment, typeof(LogicSchnappverbindung).Namespace);
 
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnungProzent);
@@ -181,9 +181,9 @@ namespace Telvibex.VelvaTra.Logic.Snap
             if (!(geradeBiegeFeder == null || geradeBiegeFeder.ReibungsKoeffizient == null || geradeBiegeFeder.SekantenEModul == null || !geradeBiegeFeder.GeometrieInputsAreValid(out string meldung) || geradeBiegeFeder.RastElement == null || geradeBiegeFeder.Querschnitt == null))
             {
                 string contextInfo = GetContextInfo(geradeBiegeFeder);
-                double? maxRandfaserDehnungProzent = geradeBiegeFeder.GetMaxDehnungProzent(ref meldung);
+                double? maxRandfaserDehnungProzent = geradeBiegeFeder.GetMaxDehnungProzent(out meldung);
                 double? biegeTrägheitsmoment = null, randfaserAbstand = null, fläche = null, kennwert = null;
-                FederElementBase.CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(geradeBiegeFeder.Querschnitt, ref biegeTrägheitsmoment, ref randfaserAbstand, ref fläche, ref kennwert);
+                FederElementBase.CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(geradeBiegeFeder.Querschnitt, out biegeTrägheitsmoment, out randfaserAbstand, out kennwert, out fläche);
                 EventLog.PublishIt(contextInfo + " Biegeträgheitsmoment", biegeTrägheitsmoment, typeof(LogicSchnappverbindung).Namespace);
 
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnungProzent);
@@ -292,9 +292,9 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 double ψ = 1;
                 EventLog.PublishIt(contextInfo + " ψ", ψ, typeof(LogicSchnappverbindung).Namespace);
 
-                double? maxRandfaserDehnung = torsionEinseitig.GetMaxDehnungProzent(ref meldung);
+                double? maxRandfaserDehnung = torsionEinseitig.GetMaxDehnungProzent(out meldung);
                 double? torsionsTrägheitsmoment = null, randfaserAbstand = null;
-                TorsionBase.CalcTorsionsTrägheitsmoment_Randfaserabstand(torsionEinseitig.Querschnitt, ref torsionsTrägheitsmoment, ref randfaserAbstand);
+                TorsionBase.CalcTorsionsTrägheitsmoment_Randfaserabstand(torsionEinseitig.Querschnitt, out torsionsTrägheitsmoment, out randfaserAbstand);
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnung);
                 EventLog.PublishIt(contextInfo + " max. Randfaserdehnung [%]", maxRandfaserDehnung, typeof(LogicSchnappverbindung).Namespace);
                 // E/(2·(1+ν)) is the shear modulus, so the moment is φ·It·G divided by the torsion
@@ -351,7 +351,7 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 return false;
             }
 
-            double? maxRandfaserDehnung = kugelGeschl.GetMaxDehnungProzent(ref meldung);
+            double? maxRandfaserDehnung = kugelGeschl.GetMaxDehnungProzent(out meldung);
             LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnung);
             EventLog.PublishIt(contextInfo + " max. Randfaser-Dehnung [%]", maxRandfaserDehnung, typeof(LogicSchnappverbindung).Namespace);
 
@@ -436,12 +436,12 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 double? ψ = torsionZweiseitig.Getψ();
                 EventLog.PublishIt(contextInfo + " ψ", ψ, typeof(LogicSchnappverbindung).Namespace);
 
-                double? maxRandfaserDehnung = torsionZweiseitig.GetMaxDehnungProzent(ref meldung);
+                double? maxRandfaserDehnung = torsionZweiseitig.GetMaxDehnungProzent(out meldung);
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnung);
                 EventLog.PublishIt(contextInfo + " max. Randfaserdehnung [%]", maxRandfaserDehnung, typeof(LogicSchnappverbindung).Namespace);
 
                 double? torsionsTrägheitsmoment = null, randfaserAbstand = null;
-                TorsionBase.CalcTorsionsTrägheitsmoment_Randfaserabstand(torsionZweiseitig.Querschnitt, ref torsionsTrägheitsmoment, ref randfaserAbstand);
+                TorsionBase.CalcTorsionsTrägheitsmoment_Randfaserabstand(torsionZweiseitig.Querschnitt, out torsionsTrägheitsmoment, out randfaserAbstand);
                 EventLog.PublishIt(contextInfo + " Torsionsträgheitsmoment", torsionsTrägheitsmoment, typeof(LogicSchnappverbindung).Namespace);
 
                 // Because the combined length is longer, the two-sided spring gives a lower tilt
@@ -484,7 +484,7 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 EventLog.PublishIt(contextInfo + " Füge- bzw. Lösewinkel", fügeBzwLösewinkel, typeof(LogicSchnappverbindung).Namespace);
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "FügeBzwLöseWinkel", fügeBzwLösewinkel);
 
-                double? maxRandfaserDehnung = zylinderGeschlitzt.GetMaxDehnungProzent(ref meldung);
+                double? maxRandfaserDehnung = zylinderGeschlitzt.GetMaxDehnungProzent(out meldung);
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "MaxRandfaserDehnung %", maxRandfaserDehnung);
                 EventLog.PublishIt(contextInfo + " max. Randfaser-Dehnung [%]", maxRandfaserDehnung, typeof(LogicSchnappverbindung).Namespace);
 
@@ -517,7 +517,7 @@ namespace Telvibex.VelvaTra.Logic.Snap
 
                 // The allowable undercut is based on the permitted strain setting, not on the
                 // computed maximum strain.
-                double? zulässigeHinterschneidung = zylinderGeschlitzt.GetZulässigeHinterschneidung(zulässigeDehnungProzent: zylinderGeschlitzt.ZulässigeDehnung);
+                double? zulässigeHinterschneidung = zylinderGeschlitzt.GetZulässigeHinterschneidung(zulDehungProzent: zylinderGeschlitzt.ZulässigeDehnung);
                 EventLog.PublishIt(contextInfo + " zulässige Hinterschneidung [mm]", zulässigeHinterschneidung, typeof(LogicSchnappverbindung).Namespace);
                 LogicSchnappverbindung.CreateOrUpdateResult(ref results, "zulässige Hinterschneidung", zulässigeHinterschneidung);
 
