@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Telvibex.Common;
+using Telvibex.Common.Logics;
+using Telvibex.Datamodel.Common;
+using Telvibex.Datamodel.Plastics;
+using Telvibex.VelvaTra.Logic.Gear;
+using VelvaTra.DataService;
+using Xunit;
+
+namespace VelvaTra.Tests.Data
+{
+    /// <summary>
+    /// The program's start sequence (Program.InitDataServiceLocalDatabase) on a database in a
+    /// temporary folder: DataDirectory set, no database file there, so it is created and the data
+    /// file is loaded.
+    /// </summary>
+    public class DatenbankFixture : IDisposable
+    {
+        public DatenbankFixture()
+        {
+            Ordner = Path.Combine(Path.GetTempPath(), "VelvaTraTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Ordner);
+            DataService = new DataServiceVelvaTra(null);
+            DataService.Init(FnWrapper.GetL9opft5789());
+            AppDomain.CurrentDomain.SetData("DataDirectory", Ordner);
+            DataService.CreateDataBaseIfNotExist();
+            DataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
+        }
+
+        public string Ordner { get; }
+
+        public DataServiceVelvaTra DataService { get; }
+
+        public void Dispose()
+        {
+            AppDomain.CurrentDomain.SetData("DataDirectory", null);
+            try { Directory.Delete(Ordner, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("Datenbank", DisableParallelization = true)]
+    public class DatenbankCollection : ICollectionFixture<DatenbankFixture>
+    {
+    }
+
+    [Collection("Datenbank")]
+    public class DataServiceTests
+    {
+        private readonly DataServiceVelvaTra _dataService;
+
+        public DataServiceTests(DatenbankFixture fixture)
+        {
+            _dataService = fixture.DataService;
+            Ordner = fixture.Ordner;
+        }
+
+        private string Ordner { get; }
+
+        [Fact]
+        public void DatenbankWirdAngelegtUndDieDatendateiGeladen()
+        {
+            Assert.True(File.Exists(Path.Combine(Ordner, "VelvaTra.dat")));
+            Assert.Equal(new[] { "PA12", "PA66", "PBT", "POM" }, _dataService.ReadFormstoffe().Select(m => m.KurzzeichenKomplettProperty).OrderBy(m => m));
+            Assert.Equal(4, _dataService.ReadMetalle().Count);
+        }
+
+        [Fact]
+        public void ErneutesAnlegenSchreibtDenEintragCreatedNeuStattEinesDoppelten()
+        {
+            _dataService.CreateDataBaseIfNotExist();
+
+            Assert.Single(_dataService.ReadSystemConfigurations(), m => m.Section == "Database" && m.Key == "Created");
+        }
+
+        [Fact]
+        public void ReadSystemConfigurationsGibtBeideModulreihenNachDin780()
+        {
+            var zahnrad = _dataService.ReadSystemConfigurations().Where(m => m.Section == "Zahnradberechnung").ToList();
+            List<double> Reihe(string key) => zahnrad.Single(m => m.Key == key).Value.Split(';').Select(m => Convert.ToDouble(m, CultureInfo.InvariantCulture)).ToList();
+            var reihe1 = Reihe("Normalmodul.Vorzugsreihe 1");
+            var reihe2 = Reihe("Normalmodul.Vorzugsreihe 2");
+
+            Assert.Equal(new[] { 1, 1.25, 1.5, 2, 2.5, 3, 4, 5, 6, 8, 10 }, reihe1.Where(m => m >= 1 && m <= 10));
+            Assert.Equal(new[] { 1.125, 1.375, 1.75, 2.25, 2.75, 3.5, 4.5, 5.5, 7, 9 }, reihe2.Where(m => m >= 1 && m <= 10));
+            Assert.Empty(reihe1.Intersect(reihe2));
+        }
+
+        [Fact]
+        public void ReadFormstoffByKuerzelGibtDenKunststoffMitPolymerUndWerten()
+        {
+            var pom = _dataService.ReadFormstoffByKuerzel("POM");
+
+            Assert.Equal(Polymer.EPolymerStruktur.Teilkristallin, pom.Polymer.PolymerStruktur);
+            Assert.Equal(0.30, pom.GetStoffeigenschaftswertVon_De("Reibwert"));
+            Assert.Equal(104, pom.GetStoffeigenschaftswertVon_De("WaermeFormbestTemperatur"));
+            Assert.Equal(0.8, pom.GetStoffeigenschaftswertVon_De("WaermeEindringZahl"));
+            Assert.Equal(30, new WerkstoffWerteProvider(null, pom, true).GetBruchOderStreckgrenzDehnungOfDatabase());
+        }
+
+        [Fact]
+        public void EinKurzzeichenOhneKunststoffGibtNull()
+        {
+            Assert.Null(_dataService.ReadFormstoffByKuerzel("PEEK"));
+        }
+
+        [Fact]
+        public void ReadPropertyChangesListOfFormstoffGibtDieTabellenDerZahnradberechnung()
+        {
+            var pom = _dataService.ReadFormstoffByKuerzel("POM");
+            var tabellen = _dataService.ReadPropertyChangesListOfFormstoff(pom.Id);
+            var provider = new WerkstoffWerteProvider(tabellen, pom, true);
+
+            Assert.Equal(5, tabellen.Count);
+            Assert.All(tabellen, m => Assert.Equal("Spritzgießen", m.FertigungsVerfahren.Bezeichnung));
+            Assert.Equal("MPa", tabellen.Single(m => m.Stoffeigenschaft.Key == "E0-Modul").Stoffeigenschaft.Einheit.Kuerzel);
+            Assert.False(provider.IsOwnFormstoff());
+            Assert.True(provider.GetTemperaturWerteOderOwnPolymerWerte(25, out var daempfung, out var querkontraktion, out var e0));
+            Assert.Equal((0.020, 0.35, 2850.0), (daempfung, querkontraktion, e0));
+            provider.GetTemperaturUndLastwechselAbhängigeZahnfussSpannung(1000000, 60, out var zahnfussSpannung);
+            Assert.Equal(42, zahnfussSpannung);
+            provider.GetZulässigeFlankenpressungOfDatabaseData(60, 10000000, BetriebsdatenZahnrad.ETypeOfSchmierung.Trockenlauf, out var flankenpressung);
+            Assert.Equal(26, flankenpressung);
+        }
+
+        [Fact]
+        public void ReadMetalleGibtMetalleMitDenEigenschaftenDerKunststoffe()
+        {
+            var stahl = _dataService.ReadMetalle().Single(m => m.Bezeichnung == "Stahl C45");
+            var pom = _dataService.ReadFormstoffByKuerzel("POM");
+            var querkontraktion = _dataService.ReadPropertyChangesListOfFormstoff(pom.Id).Single(m => m.Stoffeigenschaft.Key == "QuerKontraktionsZahl").Stoffeigenschaft;
+
+            Assert.True(new WerkstoffWerteProvider(null, stahl, false).GetTemperaturWerteOderOwnPolymerWerte(20, out _, out var nu, out var eModul));
+            Assert.Equal((0.30, 210000.0), (nu, eModul));
+            Assert.Equal(querkontraktion.Id, stahl.StoffeigenschaftsWerte.Single(m => m.Eigenschaft.Key == "QuerKontraktionsZahl").Eigenschaft.Id);
+        }
+
+        [Fact]
+        public void ReadWerkstoffwerteFürWärmeleitfähigkeitenPasstZurWärmeeindringzahlDerKunststoffe()
+        {
+            var werte = _dataService.ReadWerkstoffwerteFürWärmeleitfähigkeiten();
+            var pom = werte.Single(m => m.Kuerzel == "POM");
+
+            Assert.Equal(19, werte.Count);
+            Assert.Equal(_dataService.ReadFormstoffByKuerzel("POM").GetStoffeigenschaftswertVon_De("WaermeEindringZahl").Value,
+                ThermischeKennwerte.CalcWaermeeindringZahl(pom.Dichte, pom.Waermeleitfaehigkeit, pom.SpezifischeWaermeKapazitaet).Value / 1000.0, 2);
+        }
+
+        [Fact]
+        public void InsertOrUpdateFormstoffeErgänztEinenGeändertenKunststoffAnOrtUndStelle()
+        {
+            var vorher = _dataService.ReadFormstoffByKuerzel("PA12");
+            var geändert = new FormStoff { Polymer = new Polymer { Kuerzel = "PA12" } };
+            geändert.StoffeigenschaftsWerte.Add(new StoffEigenschaftsWert { Eigenschaft = new Stoffeigenschaft { Key = "Schmelztemperatur", Name = "Schmelztemperatur", TypeOfValue = ObjBase.ETypeOfValue.IntValue }, WertVon = "178", WertBis = "178" });
+            geändert.StoffeigenschaftsWerte.Add(new StoffEigenschaftsWert { Eigenschaft = new Stoffeigenschaft { Key = "Reibwert", Name = "Reibwert", TypeOfValue = ObjBase.ETypeOfValue.DoubleValue }, WertVon = "0,99", WertBis = "0,99" });
+
+            _dataService.InsertOrUpdateFormstoffe(new List<FormStoff> { geändert });
+
+            var nachher = _dataService.ReadFormstoffByKuerzel("PA12");
+            Assert.Equal(4, _dataService.ReadFormstoffe().Count);
+            Assert.Equal(vorher.Id, nachher.Id);
+            Assert.Equal(178, nachher.GetStoffeigenschaftswertVon_De("Schmelztemperatur"));
+            Assert.Equal(0.32, nachher.GetStoffeigenschaftswertVon_De("Reibwert"));
+        }
+    }
+}
