@@ -10,6 +10,8 @@
 using Telvibex.Common.Logics;
 using Telvibex.EventLogging;
 using VelvaTra.Shared.Common;
+using VelvaTra.Snap.Domain;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Domain.Rastelemente;
@@ -26,6 +28,40 @@ namespace Telvibex.VelvaTra.Logic.Snap
     /// </summary>
     public abstract class LogicSchnappverbindung
     {
+        /// <summary>
+        /// Runs the calculation for the project's spring element type and writes its values into
+        /// results. False when the project has no spring element of that type or the calculation
+        /// lacks inputs.
+        /// </summary>
+        public static bool SnapCalculation(SnapProject project, List<Result> results)
+        {
+            FederElementBase federElement = project?.FederElement;
+            switch (project?.TypeOfFederElement)
+            {
+                case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
+                    return federElement is TorsionZweiseitig torsionZweiseitig && Calc_ZweiseitigeTorionsfeder(torsionZweiseitig, ref results);
+                case ETypeOfFederElement.EinseitigeTorsionsfeder:
+                    return federElement is TorsionEinseitig torsionEinseitig && Calc_EinseitigeTorionsfeder(torsionEinseitig, ref results);
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
+                    return federElement is GeradeBiegeFeder geradeBiegeFeder && Calc_FürGeradeBiegefeder(geradeBiegeFeder, ref results);
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
+                    return federElement is GekrümmteBiegeFeder gekrümmteBiegeFeder && Calc_FürGekrümmteBiegefeder(gekrümmteBiegeFeder, ref results);
+                case ETypeOfFederElement.KugelGeschlossen:
+                    return federElement is KugelGeschlossen kugelGeschlossen && Calc_KugelGeschlossen(kugelGeschlossen, ref results);
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
+                    return federElement is ZylinderGeschlitzt zylinderGeschlitzt && Calc_ZylinderGeschlitzt(zylinderGeschlitzt, ref results);
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
+                    return federElement is ZylinderGeschlossen zylinderGeschlossen && Calc_ZylinderGeschlossen(zylinderGeschlossen, ref results);
+                default:
+                    return false;
+            }
+        }
+
         /// <summary>
         /// Closed cylinder snap: pairs an inner and an outer part, turns each into a stiffness
         /// parameter, and combines them like springs in series to get assembly force, release force
