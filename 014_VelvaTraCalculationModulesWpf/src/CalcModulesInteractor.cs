@@ -60,7 +60,7 @@ namespace VelvaTra.CalculationModules.Wpf
             // entry as a grid row in its constructor.
             var werkstoffWerteFürWärmeleitzahlen = _dataService.ReadWerkstoffwerteFürWärmeleitfähigkeiten();
 
-            _wärmeEindringZahlUi = new CalcWaermeeindringZahlWindow(false, werkstoffWerteFürWärmeleitzahlen);
+            _wärmeEindringZahlUi = new CalcWaermeeindringZahlWindow(false, werkstoffWerteFürWärmeleitzahlen, _isDemoVersion);
             _wärmeEindringZahlUi.DataContext = _wärmeEindringZahlUi;
             _wärmeEindringZahlUi.Owner = owner;
             _wärmeEindringZahlUi.Closing += (o, args) =>

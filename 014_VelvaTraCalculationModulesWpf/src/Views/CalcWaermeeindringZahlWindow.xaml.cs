@@ -35,9 +35,11 @@ namespace VelvaTra.CalculationModules.Wpf.Views
         private double? _waermeleitzahl;
 
         public CalcWaermeeindringZahlWindow(bool modal,
-            List<WerkstoffWerteFürWärmeleitzahl> werkstoffWerteFürWärmeleitzahlen)
+            List<WerkstoffWerteFürWärmeleitzahl> werkstoffWerteFürWärmeleitzahlen, bool isDemoversion = false)
         {
             InitializeComponent();
+
+            IsDemoversion = isDemoversion;
 
             this.Modal = modal;
             UiHelper.MergeWithMainWindowResourceDictionary(Resources);
