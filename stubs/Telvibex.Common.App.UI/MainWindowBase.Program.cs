@@ -1,7 +1,7 @@
 /*
  * Stand-in for the maker's main window base (Telvibex.Common.App.UI.Views), the part the program
- * start uses (IInteractorUi): the state of the service connection and the connection window, which
- * tells that the Telvibex service is not reachable.
+ * start uses (IInteractorUi): the state of the service connection, shown in the status bar, and the
+ * connection window, which tells whether the Telvibex service is reachable.
  */
 using System.Windows;
 using Telvibex.Common.App.DataExchange;
@@ -16,13 +16,27 @@ namespace Telvibex.Common.App.UI.Views
         public void UpdateServiceConnection(bool connectionIsAvailable)
         {
             ServiceConnectionIsAvailable = connectionIsAvailable;
+            foreach (StatusBarView statusBarView in FindStatusBars(this))
+                statusBarView.ServiceConnectionIsAvailable = connectionIsAvailable;
         }
 
         public void ShowConnectionWindow(ProxySettings proxySettings)
         {
-            MessageBox.Show((object)this as Window,
+            MessageBox.Show(this,
                 ServiceConnectionIsAvailable ? "Der Telvibex-Dienst ist erreichbar." : "Der Telvibex-Dienst ist nicht erreichbar (Proxy: " + (proxySettings?.Address ?? "keiner") + ").",
                 "Verbindung");
+        }
+
+        private static System.Collections.Generic.IEnumerable<StatusBarView> FindStatusBars(DependencyObject parent)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                if (child is StatusBarView statusBarView)
+                    yield return statusBarView;
+                else if (child is DependencyObject dependencyObject)
+                    foreach (StatusBarView found in FindStatusBars(dependencyObject))
+                        yield return found;
+            }
         }
     }
 }
