@@ -1,0 +1,264 @@
+using System;
+using System.IO;
+using System.Linq;
+using Prism.Events;
+using Telvibex.Common;
+using Telvibex.Common.App.DataExchange;
+using Telvibex.Common.App.Settings;
+using Telvibex.Common.Logics;
+using Telvibex.Common.Wpf.Applications.DataExchange;
+using Telvibex.LoggingService;
+using Telvibex.PrismEvents;
+using Telvibex.PrismServices;
+using Telvibex.Standard.VelvaTra;
+using VelvaTra.DataService;
+using VelvaTra.Gear.Domain;
+using VelvaTra.Gear.Ui;
+using VelvaTra.Gear.Ui.Providers;
+using VelvaTra.Gear.Ui.ViewModels;
+using Xunit;
+using Resources = VelvaTra.Language.Properties.Resources;
+
+namespace VelvaTra.Tests.Gear
+{
+    /// <summary>
+    /// Starts the gear module once, as the program does: settings, logging and the data service on a
+    /// new database, an own plastic file in the settings' folder, the module's Init, and the licence
+    /// event, which refuses (demo mode) and makes the module load its lists.
+    /// </summary>
+    public class GearModuleFixture
+    {
+        public const string OwnPa66Name = "Eigenes PA66";
+        public const string OwnPomName = "Eigenes POM";
+
+        public GearModuleFixture()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "VelvaTra.Tests.Gear", Guid.NewGuid().ToString("N"));
+            OwnPlasticsFolder = Path.Combine(Folder, "EigeneKunststoffe");
+            Directory.CreateDirectory(OwnPlasticsFolder);
+
+            UserSettingsProvider.SetMinimumDefaultSettings();
+            UserSettingsProvider.Init(Folder, "VelvaTra", true,
+                new UserSetting { Key = "Folder.EigeneKunststoffe", Type = typeof(string), Value = OwnPlasticsFolder },
+                new UserSetting { Key = "Logging.ResetResultsBefore", Type = typeof(bool), Value = "false" });
+            PrismServiceManager.Instance.RegisterInstance<ILoggingService>(new LoggingService());
+            // The program's database start (Program.InitDataServiceLocalDatabase) on a new database
+            // in the test folder, loaded from 017's data file.
+            var dataService = new DataServiceVelvaTra(null);
+            dataService.Init(FnWrapper.GetL9opft5789());
+            AppDomain.CurrentDomain.SetData("DataDirectory", Folder);
+            dataService.CreateDataBaseIfNotExist();
+            dataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
+            PrismServiceManager.Instance.RegisterInstance(dataService);
+
+            // Own plastics saved as .ppdpf files before the module starts (typical values of POM and
+            // PA66 from data sheets); 017's database plastics carry no deformation characteristic,
+            // which the gear calculation needs.
+            OwnPomFile = Path.Combine(OwnPlasticsFolder, "pom.ppdpf");
+            OwnPolymersFileManager.Instance.SaveWst(OwnPomFile, new OwnPolymer
+            {
+                FormmasseBezeichnung = OwnPomName,
+                WstGruppe = LogicDefinitions.EKunststoffeWerkstoffGruppe.TeilkristallineTP_Und_TPE_ShoreDGrößer60,
+                WaermeeindringZahl = 0.8,
+                DeformationsCharakteristik = Deformationskennwerte.ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit,
+                WaermeformbestaendigkeitsTemp = 104,
+                EModul = 2850,
+                QuerkontraktionsZahl = 0.35,
+                DaempfungsFaktor = 0.02,
+                ReibungsKoeffizientTrockenPolymerStahl = 0.3,
+                BruchOderStreckgrenzdehnungProzent = 9
+            });
+            OwnPa66File = Path.Combine(OwnPlasticsFolder, "pa66.ppdpf");
+            OwnPolymersFileManager.Instance.SaveWst(OwnPa66File, new OwnPolymer
+            {
+                FormmasseBezeichnung = OwnPa66Name,
+                WstGruppe = LogicDefinitions.EKunststoffeWerkstoffGruppe.TeilkristallineTP_Und_TPE_ShoreDGrößer60,
+                WaermeeindringZahl = 0.65,
+                DeformationsCharakteristik = Deformationskennwerte.ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit,
+                WaermeformbestaendigkeitsTemp = 75,
+                EModul = 3000,
+                QuerkontraktionsZahl = 0.39,
+                DaempfungsFaktor = 0.04,
+                ReibungsKoeffizientTrockenPolymerStahl = 0.35,
+                BruchOderStreckgrenzdehnungProzent = 5
+            });
+
+            GearGuiManager.Instance.Init();
+            ViewModel = ProjectViewModel.Instance;
+            PublishLicence();
+        }
+
+        public string Folder { get; }
+
+        public string OwnPa66File { get; }
+
+        public string OwnPomFile { get; }
+
+        public string OwnPlasticsFolder { get; }
+
+        public ProjectViewModel ViewModel { get; }
+
+        public static void PublishLicence()
+        {
+            PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<LicenseCheckedEvent>()
+                .Publish(new LicenseCheckedPayload { FullVersion = false });
+        }
+    }
+
+    /// <summary>
+    /// Settings, the data directory and the module's managers are process-wide, so the gear tests
+    /// run apart from the other collections.
+    /// </summary>
+    [CollectionDefinition("Gear", DisableParallelization = true)]
+    public class GearCollection : ICollectionFixture<GearModuleFixture>
+    {
+    }
+
+    [Collection("Gear")]
+    public class GearModuleTests
+    {
+        private readonly GearModuleFixture _fixture;
+        private readonly ProjectViewModel _vm;
+
+        public GearModuleTests(GearModuleFixture fixture)
+        {
+            _fixture = fixture;
+            _vm = fixture.ViewModel;
+            _vm.NewProjectExecute();
+        }
+
+        /// <summary>
+        /// A plastic pair (own POM pinion, own PA66 wheel) inside the demo limits: 50/70 teeth,
+        /// module 1, 10 mm faces, 1400 1/min, 20 W, grease once, continuous running.
+        /// </summary>
+        private void EnterPlasticPair()
+        {
+            _vm.TypeOfGetriebeStufe = BetriebsdatenZahnrad.ETypeOfGetriebeStufe.Aussenrad_Stufe;
+            _vm.NormalModule = 1.0;
+            _vm.RitzelAnzahl = 1;
+            _vm.TypeOfVerzahnung = GearProject.ETypeOfVerzahnung.GeradVerzahnung;
+            _vm.ZahnbreiteKleinesRad = 10;
+            _vm.ZahnbreiteGrossesRad = 10;
+            _vm.ZaehnezahlRitzel = 50;
+            _vm.ZaehnezahlRad = 70;
+            _vm.TypeOfGetriebeAbschirmung = BetriebsdatenZahnrad.ETypeOfGetriebeAbschirmung.offenesGetriebe;
+            _vm.TypeOfArbeitsweiseAntriebAbtrieb = GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.Gleichmaessig;
+            _vm.DrehmomentIstBekannt = false;
+            _vm.DrehzahlRitzel = 1400;
+            _vm.GetriebeNennLeistung = 20;
+            _vm.TypeOfSchmierung = BetriebsdatenZahnrad.ETypeOfSchmierung.Einmalfettschmierung;
+            _vm.UmgebungstemperaturGetriebe = 20;
+            _vm.TypeOfGetriebeLaufzeit = BetriebsdatenZahnrad.ETypeOfGetriebeLaufzeit.durchgaengige_Getriebelaufzeit;
+            _vm.GetriebeGesamtLaufzeit = 1000;
+            _vm.SelectedWerkstoffRitzel = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPomFile);
+            _vm.SelectedWerkstoffRad = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File);
+        }
+
+        [Fact]
+        public void PlasticPairWithinTheDemoLimitsGivesSafetiesAndTemperatures()
+        {
+            EnterPlasticPair();
+
+            Assert.True(_vm.IsDemoVersion);
+            Assert.Null(_vm.Info);
+            Assert.True(_vm.SicherheitZahnfussfestigkeitRitzel > 0);
+            Assert.True(_vm.SicherheitZahnfussfestigkeitRad > 0);
+            Assert.True(_vm.SicherheitZahnflankenPressung > 0);
+            Assert.True(_vm.ZahnmasseTemperatur > 20);
+            Assert.True(_vm.ZahnflankenTemperatur >= _vm.ZahnmasseTemperatur);
+            Assert.NotNull(_vm.RechnerischeZahnverformung);
+            Assert.Equal(50.0, _vm.TeilkreisDurchmesserKleinesRad.Value, 6);
+            Assert.Equal(70.0, _vm.TeilkreisDurchmesserGrossesRad.Value, 6);
+            Assert.Equal(1000L * 60 * 1400, _vm.Project.LastwechselzahlRitzel);
+        }
+
+        [Fact]
+        public void PinionSpeedGivesTheWheelSpeedAndBothTorques()
+        {
+            EnterPlasticPair();
+
+            _vm.DrehzahlRitzel = 700;
+
+            Assert.Equal(500.0, _vm.DrehzahlRad.Value, 6);
+            Assert.Equal(20 * 60 / (2 * Math.PI * 700), _vm.DrehmomentRitzel.Value, 9);
+            Assert.Equal(20 * 60 / (2 * Math.PI * 500), _vm.DrehmomentRad.Value, 9);
+        }
+
+        [Fact]
+        public void SavedProjectOpensWithTheSameInputsAndResults()
+        {
+            EnterPlasticPair();
+            var file = Path.Combine(_fixture.Folder, "projekt.json");
+            var ritzel = _vm.SelectedWerkstoffRitzel;
+            var sicherheitRad = _vm.SicherheitZahnfussfestigkeitRad;
+            var flankenTemperatur = _vm.ZahnflankenTemperatur;
+
+            // The routed event of the project management view carries the project's data; called by
+            // name, because its WPF parameter type is the test host's stand-in.
+            typeof(ProjectViewModel).GetMethod("SaveProjectExecute").Invoke(_vm, new object[]
+            {
+                new System.Windows.RoutedEventArgs(null,
+                    new ProjectManagementBaseData { Name = "Getriebe 1", Bearbeiter = "Test", FilePath = file, LetzteBearbeitung = DateTime.Now })
+            });
+            _vm.NewProjectExecute();
+            Assert.Null(_vm.SicherheitZahnfussfestigkeitRad);
+            _vm.LoadProjectExecute(file);
+
+            Assert.Equal("Getriebe 1", _vm.Project.Name);
+            Assert.Equal(file, _vm.CurrentProjectFilePath);
+            Assert.Equal(70, _vm.ZaehnezahlRad);
+            Assert.Equal(1400.0, _vm.DrehzahlRitzel);
+            Assert.Equal(1000.0, _vm.DrehzahlRad.Value, 6);
+            Assert.Same(ritzel, _vm.SelectedWerkstoffRitzel);
+            Assert.Equal(sicherheitRad, _vm.SicherheitZahnfussfestigkeitRad);
+            Assert.Equal(flankenTemperatur, _vm.ZahnflankenTemperatur);
+        }
+
+        [Fact]
+        public void OwnPlasticFilesAreOfferedAsMaterials()
+        {
+            var item = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File);
+
+            Assert.NotNull(item);
+            Assert.True(item.IsOwnFormstoff);
+            Assert.Equal(GearModuleFixture.OwnPa66Name, item.Bezeichnung);
+            Assert.Equal(2, GearGuiManager.Instance.WerkstoffItems.TakeWhile(m => m.IsOwnFormstoff).Count());
+            Assert.Equal(2, OwnPolymersFileManager.Instance.Items.Count);
+
+            _vm.SelectedWerkstoffRad = item;
+
+            Assert.Equal("pa66.ppdpf", _vm.FileInfoRad);
+            Assert.Equal(0.65, _vm.OwnPolymerViewModelOfSelectedWerkstoffRad.WaermeeindringZahl);
+            Assert.Equal(3000, _vm.OwnPolymerViewModelOfSelectedWerkstoffRad.E0Modul);
+        }
+
+        [Theory]
+        [InlineData("ZahnbreiteKleinesRad", 0.4, true)]
+        [InlineData("ZahnbreiteKleinesRad", 0.5, false)]
+        [InlineData("NormalModule", 0.04, true)]
+        public void InputBreakingARuleGivesItsValidationMessage(string property, double value, bool message)
+        {
+            EnterPlasticPair();
+            typeof(ProjectViewModel).GetProperty(property).SetValue(_vm, value);
+
+            var expected = property == "NormalModule"
+                ? Resources.Der_Normalmodul_muss_einen_Wert_grgl_0_05_mm_haben
+                : Resources.Die_Zahnbreite_muss_einen_Wert_grgl_0_5_mm_haben;
+            Assert.Equal(message ? expected : null, _vm[property]);
+        }
+
+        [Fact]
+        public void SecondLicenceEventDoesNotListTheMaterialsTwice()
+        {
+            var materials = GearGuiManager.Instance.WerkstoffItems.Count;
+            var waermeleitzahlWerte = GearGuiManager.Instance.WerkstoffWerteFürWärmeleitzahlBerechnungen.Count;
+
+            GearModuleFixture.PublishLicence();
+
+            Assert.Equal(materials, GearGuiManager.Instance.WerkstoffItems.Count);
+            Assert.Equal(waermeleitzahlWerte, GearGuiManager.Instance.WerkstoffWerteFürWärmeleitzahlBerechnungen.Count);
+            Assert.Equal(2, GearGuiManager.Instance.WerkstoffItems.Count(m => m.IsOwnFormstoff));
+            Assert.Equal(2, OwnPolymersFileManager.Instance.Items.Count);
+        }
+    }
+}
