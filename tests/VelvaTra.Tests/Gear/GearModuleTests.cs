@@ -47,6 +47,13 @@ namespace VelvaTra.Tests.Gear
             var dataService = new DataServiceVelvaTra(null);
             dataService.Init(FnWrapper.GetL9opft5789());
             AppDomain.CurrentDomain.SetData("DataDirectory", Folder);
+            // EF runs a context's initializer once per process and connection string; when another
+            // test has already created a database under an earlier DataDirectory, it must run again
+            // for this folder.
+            using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
+            {
+                context.Database.Initialize(true);
+            }
             dataService.CreateDataBaseIfNotExist();
             dataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
             PrismServiceManager.Instance.RegisterInstance(dataService);
