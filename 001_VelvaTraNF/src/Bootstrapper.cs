@@ -39,7 +39,7 @@ namespace VelvaTra.NF
             try
             {
                 // BAUVORHABEN_3209_rezepturen_zu_polymer_rxx_zuordnen
-                DataServiceVelvaTra dataServiceVelvaTra = new DataServiceVelvaTra();
+                DataServiceVelvaTra dataServiceVelvaTra = new DataServiceVelvaTra(null);
 
                 PrismServiceManager.Instance.RegisterInstance(dataServiceVelvaTra);
 

@@ -293,6 +293,14 @@ namespace VelvaTra.NF
                 // BAUVORHABEN 3594
                 AppDomain.CurrentDomain.SetData("DataDirectory", databasesDirectory);
 
+                // A new machine has no database yet: create it and load the shipped data file.
+                if (!System.IO.File.Exists(System.IO.Path.Combine(databasesDirectory, "VelvaTra.dat")))
+                {
+                    System.IO.Directory.CreateDirectory(databasesDirectory);
+                    dataServiceVelvaTra.CreateDataBaseIfNotExist();
+                    dataServiceVelvaTra.LoadDatendatei(System.IO.Path.Combine(AppContext.BaseDirectory, DataService.DataServiceVelvaTra.DatendateiName));
+                }
+
                 loggingService?.InfoFormat(typeof(Program), "{0}: exit", MethodBase.GetCurrentMethod()?.Name);
 
                 return 0;
