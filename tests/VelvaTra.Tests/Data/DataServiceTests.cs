@@ -64,7 +64,9 @@ namespace VelvaTra.Tests.Data
         public void DatenbankWirdAngelegtUndDieDatendateiGeladen()
         {
             Assert.True(File.Exists(Path.Combine(Ordner, "VelvaTra.dat")));
-            Assert.Equal(new[] { "PA12", "PA66", "PBT", "POM" }, _dataService.ReadFormstoffe().Select(m => m.KurzzeichenKomplettProperty).OrderBy(m => m));
+            var formstoffe = _dataService.ReadFormstoffe();
+            Assert.Equal(new[] { "PA12", "PA66", "PBT", "POM" }, formstoffe.Select(m => m.KurzzeichenKomplettProperty).OrderBy(m => m));
+            Assert.All(formstoffe, m => Assert.NotNull(m.GetStoffeigenschaftswertVon_De("WaermeEindringZahl")));
             Assert.Equal(4, _dataService.ReadMetalle().Count);
         }
 
