@@ -1,0 +1,120 @@
+using System;
+using JsonNet.ContractResolvers;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Telvibex.VelvaTra.Project;
+using VelvaTra.Gear.Domain;
+using VelvaTra.Snap.Domain;
+using VelvaTra.Snap.Domain.FederElement;
+using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
+using VelvaTra.Snap.Domain.Querschnitte;
+using VelvaTra.Snap.Domain.Rastelemente;
+using VelvaTra.Tank.Domain;
+using VelvaTra.Tank.Domain.BelastungData;
+using Xunit;
+using static Telvibex.Common.Logics.BetriebsdatenZahnrad;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+using static VelvaTra.Snap.Domain.Definitions;
+
+namespace VelvaTra.Tests.Domain
+{
+    public class ProjectFileTests
+    {
+        // The settings the snap and tank modules' store providers write project files with.
+        private static JsonSerializerSettings Settings(TypeNameHandling typeNameHandling) => new JsonSerializerSettings
+        {
+            Formatting = Formatting.Indented,
+            TypeNameHandling = typeNameHandling,
+            ObjectCreationHandling = ObjectCreationHandling.Reuse,
+            PreserveReferencesHandling = PreserveReferencesHandling.Objects,
+            ContractResolver = new PrivateSetterContractResolver()
+        };
+
+        private static SnapProject Snapprojekt()
+        {
+            var feder = new BfQuerschnittGleichbleibend
+            {
+                Querschnitt = new QRechteck { A = 4, H = 2 },
+                RastElement = new TrapezRaste { FügeWinkel = 30, LöseWinkel = 45 },
+                RastWippLänge = 20, SchnappHöhe = 2, ReibungsKoeffizient = 0.3, SekantenEModul = 2000
+            };
+            return new SnapProject { Name = "Deckel", TypeOfFederElement = ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße, FederElement = feder };
+        }
+
+        [Fact]
+        public void DataContainerGear_Json_hin_und_zurueck()
+        {
+            var container = new DataContainerGear
+            {
+                DataVersion = "1.0", SaveDateTime = new DateTime(2024, 5, 1, 12, 0, 0), ProjektName = "Stirnrad",
+                TypeOfGetriebestufe = ETypeOfGetriebeStufe.Aussenrad_Stufe, NormalModul = 1.25, KleinesRadZaehneZahl = 20, GrossesRadZaehneZahl = 40,
+                TypeOfVerzahnung = GearProject.ETypeOfVerzahnung.GeradVerzahnung, TypeOfSchmierung = ETypeOfSchmierung.Einmalfettschmierung,
+                WerkstoffKleinesRad = "POM", WerkstoffGrossesRad = "C45", DrehMomentIstBekannt = true
+            };
+
+            var json = JsonConvert.SerializeObject(container, Formatting.Indented);
+            var gelesen = JsonConvert.DeserializeObject<DataContainerGear>(json);
+
+            Assert.Equal(json, JsonConvert.SerializeObject(gelesen, Formatting.Indented));
+            Assert.Equal("1.0", Telvibex.DataContainer.DataContainer.GetDataVersion(json));
+        }
+
+        [Fact]
+        public void DataContainerSnap_Json_hin_und_zurueck()
+        {
+            var container = new DataContainerSnap { DataVersion = DATACONTAINER_VERSION, Project = Snapprojekt(), FilePath = "deckel.snap" };
+            var settings = Settings(TypeNameHandling.Auto);
+
+            var json = JsonConvert.SerializeObject(container, settings);
+            var gelesen = JsonConvert.DeserializeObject<DataContainerSnap>(json, settings);
+
+            Assert.Equal(json, JsonConvert.SerializeObject(gelesen, settings));
+            var feder = Assert.IsType<BfQuerschnittGleichbleibend>(gelesen.Project.FederElement);
+            Assert.IsType<QRechteck>(feder.Querschnitt);
+            Assert.Equal(45, feder.RastElement.LöseWinkel);
+        }
+
+        [Fact]
+        public void DataContainerTank_Json_hin_und_zurueck()
+        {
+            var project = new TankProject(true, true, false) { Name = "Regenwasser", Durchmesser = 800, DichteDerFlüssigkeit = 1.0, GewählteWanddicke = 6 };
+            project.Werkstoff.Bezeichnung = "PE-HD";
+            project.Werkstoff.TypeOfDeformationsTyp = ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit;
+            project.BelastungStatisch.CreateFirstBelastungsDaten(1500);
+            var container = new DataContainerTank { DataVersion = VelvaTra.Tank.Domain.Definitions.DATACONTAINER_VERSION, Project = project };
+            var settings = Settings(TypeNameHandling.All);
+
+            var json = JsonConvert.SerializeObject(container, settings);
+            var gelesen = JsonConvert.DeserializeObject<DataContainerTank>(json, settings);
+
+            Assert.Equal(json, JsonConvert.SerializeObject(gelesen, settings));
+            Assert.IsType<IsotroperWerkstoff>(gelesen.Project.Werkstoff);
+            Assert.Equal(1500, gelesen.Project.BelastungStatisch.GetFirstBelastungsData().Füllhöhe);
+        }
+
+        // A 1.0 file kept the combination and the two material names on the spring element.
+        [Theory]
+        [InlineData(ETypeOfWerkstoffKombination.GleicheKunststoffe, "POM", null)]
+        [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "POM", "C45")]
+        [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "POM", "PA6")]
+        public void SnapProjectMigration_1_0_nach_1_1(ETypeOfWerkstoffKombination kombination, string werkstoff1, string werkstoff2)
+        {
+            var settings = Settings(TypeNameHandling.Auto);
+            var alt = JObject.Parse(JsonConvert.SerializeObject(new DataContainerSnap { DataVersion = "1.0", Project = Snapprojekt() }, settings));
+            var federElement = (JObject)alt["Project"]["FederElement"];
+            federElement.Remove("WerkstoffKombination");
+            federElement["TypeOfWerkstoffKombination"] = (int)kombination;
+            federElement["FormmasseBezeichnung1"] = werkstoff1;
+            federElement["FormmasseBezeichnung2"] = werkstoff2;
+
+            var container = SnapProjectMigration.Migrate("1.0", DATACONTAINER_VERSION, alt.ToString(), settings);
+
+            var wk = container.Project.FederElement.WerkstoffKombination;
+            Assert.Equal(kombination, wk.GetTypeOfWerkstoffKombination());
+            Assert.Equal(werkstoff1, wk.Werkstoff1AsKunststoff.Werkstoffbezeichnung);
+            Assert.Equal(werkstoff2 ?? werkstoff1, wk.Werkstoff2.Werkstoffbezeichnung);
+            Assert.Equal(20, ((BfQuerschnittGleichbleibend)container.Project.FederElement).RastWippLänge);
+            Assert.Null(SnapProjectMigration.Migrate("0.9", DATACONTAINER_VERSION, alt.ToString(), settings));
+        }
+    }
+}
