@@ -8,7 +8,7 @@
  * non-null.
  */
 using static Telvibex.Common.Logics.LogicDefinitions;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using System.Windows;
 using System.Windows.Input;
 using Telvibex.MVVM;
