@@ -202,9 +202,9 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                 // intermittierend
                 if (LastVerhältnis is null || LastWechselzahl is null || LastZeitVerhältnis is null || LastZykluszeit is null)
                     return;
-                // The cycle time is split by the load ratio and both parts are truncated to int;
-                // for example, ratio 0.25 and cycle time 40 give 10 and 30.
-                double? lastRuhephase = LastVerhältnis * LastZykluszeit;
+                // The cycle time is split by the load-time ratio and both parts are truncated to
+                // int; for example, ratio 0.25 and cycle time 40 give 10 and 30.
+                double? lastRuhephase = LastZeitVerhältnis * LastZykluszeit;
                 double? lastRuhePhase = LastZykluszeit - lastRuhephase;
                 var calcResult = Deformationskennwerte.CalcLastKorrekturbeiwert(LastWechselzahl
                     , LastZykluszeit

@@ -203,11 +203,13 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     return;
                 if (!LastWechselzahl.HasValue)
                     return;
+                if (!LastZeitVerhältnis.HasValue)
+                    return;
 
-                // Splits the cycle time by the load ratio: Lastverhältnis 0.25 and LastZykluszeit
-                // 100 give 25 and 75. The (int) casts below truncate, so 0.3 and 7 give 2.1 → 2
-                // and 4.9 → 4.
-                double qEFZeitVerh = LastVerhältnis.Value * LastZykluszeit.Value;
+                // Splits the cycle time by the load-time ratio: LastZeitVerhältnis 0.25 and
+                // LastZykluszeit 100 give 25 and 75. The (int) casts below truncate, so 0.3 and 7
+                // give 2.1 → 2 and 4.9 → 4.
+                double qEFZeitVerh = LastZeitVerhältnis.Value * LastZykluszeit.Value;
                 double qEFZeitVerh2 = LastZykluszeit.Value - qEFZeitVerh;
                 double? korrFakt = CalcLastKorrekturbeiwert(
                     LastWechselzahl,

@@ -5,6 +5,7 @@
  */
 using Telvibex.Common.App.UI;
 using System.Windows;
+using System.Windows.Controls;
 using Window = System.Windows.Window;
 
 namespace VelvaTra.CalculationModules.Wpf.Views
@@ -29,6 +30,24 @@ namespace VelvaTra.CalculationModules.Wpf.Views
         private void PopupLastZeitVerhältnis_Click(object sender, RoutedEventArgs e)
         {
             PopupLastZeitVerhältnis.IsOpen = true;
+        }
+
+        /// <summary>
+        /// Hands a typed numerator or denominator to the popup's ratio view; its result is bound
+        /// to the ratio input of the view model. Text that is no number counts as missing.
+        /// </summary>
+        private void VerhältnisEingabe_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            var view = sender == VerhältnisCalcLastZähler || sender == VerhältnisCalcLastNenner ? VerhältnisCalcLast : VerhältnisCalcLastZeit;
+            double? wert = double.TryParse(((TextBox)sender).Text, out var w) ? w : null;
+            if (sender == VerhältnisCalcLastZähler || sender == VerhältnisCalcLastZeitZähler)
+            {
+                view.Zähler = wert;
+            }
+            else
+            {
+                view.Nenner = wert;
+            }
         }
     }
 }
