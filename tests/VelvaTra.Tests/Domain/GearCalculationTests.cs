@@ -33,6 +33,40 @@ namespace VelvaTra.Tests.Domain
             return formStoff;
         }
 
+        private static PropertyChanges Tabelle(FormStoff formStoff, PropertyChanges.ETypeOfAbhaengigkeit typ, string key, params (string x, string y)[] punkte)
+        {
+            var tabelle = new PropertyChanges { Id = (long)typ + 1, TypeOfAbhaengigkeit = typ, FormStoff = formStoff, Stoffeigenschaft = new Stoffeigenschaft { Key = key } };
+            long id = tabelle.Id * 100;
+            foreach (var (x, y) in punkte)
+                tabelle.AbhaengigkeitsWerte.Add(new AbhaengigkeitsWerte { Id = id++, XWert = x, YWertVon = y, YWertBis = y });
+            return tabelle;
+        }
+
+        // A plastic from the material database (Id set) whose values come from its dependency tables.
+        private static FormStoff PomAusDatenbank(out List<PropertyChanges> tabellen)
+        {
+            var formStoff = new FormStoff { Id = 12, Polymer = new Polymer { Id = 3, Kuerzel = "POM" } };
+            formStoff.StoffeigenschaftsWerte.AddRange(new[]
+            {
+                Wert("Reibwert", "0,35"), Wert("BruchDehnung", "30"), Wert("WaermeFormbestTemperatur", "110"), Wert("WaermeEindringZahl", "0,8")
+            });
+            formStoff.AnwendungsEigenschaftsWerte.Add(new AnwendungsEigenschaftsWert { Eigenschaft = "Deformations-Charakteristik", WertVon = "Zähhart_BegrenzteVerformbarkeit" });
+            var t = PropertyChanges.ETypeOfAbhaengigkeit.Temperatur;
+            tabellen = new List<PropertyChanges>
+            {
+                Tabelle(formStoff, t, "E0-Modul", ("20", "2800"), ("60", "1900"), ("100", "1200")),
+                Tabelle(formStoff, t, "Daempfungsfaktor", ("20", "0,02"), ("60", "0,03"), ("100", "0,05")),
+                Tabelle(formStoff, t, "QuerKontraktionsZahl", ("20", "0,38"), ("60", "0,4"), ("100", "0,42")),
+                Tabelle(formStoff, PropertyChanges.ETypeOfAbhaengigkeit.Ermüdungsfestigkeit, "zul. Zahnfußspannung",
+                    ("20;1000000", "45"), ("20;100000000", "32"), ("60;1000000", "35"), ("60;100000000", "25")),
+                Tabelle(formStoff, PropertyChanges.ETypeOfAbhaengigkeit.FlankenPressung, "zul. Flankenpressung",
+                    ("20;100000000;Fett", "60"), ("20;100000000;Oel", "70"), ("20;100000000;TrockenLauf", "30"),
+                    ("60;100000000;Fett", "45"), ("60;100000000;Oel", "55"), ("60;100000000;TrockenLauf", "20")),
+                Tabelle(formStoff, PropertyChanges.ETypeOfAbhaengigkeit.Zahnmassetemp, "Zahnmassetemperatur", ("100;20000", "1"))
+            };
+            return formStoff;
+        }
+
         private static Metall Stahl()
         {
             var metall = new Metall { Id = 7, Bezeichnung = "C45", BezeichnungEn = "C45" };
@@ -43,7 +77,7 @@ namespace VelvaTra.Tests.Domain
             return metall;
         }
 
-        private static GearProject Projekt(ObjBase werkstoffRitzel, ObjBase werkstoffRad)
+        private static GearProject Projekt(ObjBase werkstoffRitzel, ObjBase werkstoffRad, List<PropertyChanges> tabellenRitzel = null)
         {
             var project = new GearProject
             {
@@ -60,6 +94,7 @@ namespace VelvaTra.Tests.Domain
             project.ZahnPaarung.Rad.Zahnbreite = 10;
             project.ZahnPaarung.WerkstoffRitzel = werkstoffRitzel;
             project.ZahnPaarung.WerkstoffRad = werkstoffRad;
+            project.ZahnPaarung.UpdatePropertyChangesList(tabellenRitzel, true);
             var logic = new LogicZahnradberechnung();
             project.AnwendungsFaktor = logic.GetAnwendungsFaktor(GearProject.ETypeOfArbeitsweiseAntriebAbtrieb.Gleichmaessig);
             project.DrehzahlRad = logic.CalcDrehzahl(project.DrehzahlRitzel, project.ZahnPaarung.Ritzel, project.ZahnPaarung.Rad);
@@ -67,18 +102,17 @@ namespace VelvaTra.Tests.Domain
             return project;
         }
 
-        public static IEnumerable<object[]> Paarungen()
-        {
-            yield return new object[] { Pom(), Pom() };
-            yield return new object[] { Pom(), Stahl() };
-        }
-
         // The steps in the order the gear module's project view model runs them.
         [Theory]
-        [MemberData(nameof(Paarungen))]
-        public void Zahnradpaarung_von_den_Eingaben_bis_zur_Zahnverformung(ObjBase werkstoffRitzel, ObjBase werkstoffRad)
+        [InlineData("Kunststoff/Kunststoff")]
+        [InlineData("Kunststoff/Stahl")]
+        [InlineData("Datenbank-Kunststoff/Stahl")]
+        public void Zahnradpaarung_von_den_Eingaben_bis_zur_Zahnverformung(string paarung)
         {
-            var project = Projekt(werkstoffRitzel, werkstoffRad);
+            List<PropertyChanges> tabellenRitzel = null;
+            ObjBase werkstoffRitzel = paarung.StartsWith("Datenbank") ? PomAusDatenbank(out tabellenRitzel) : Pom();
+            ObjBase werkstoffRad = paarung.EndsWith("Stahl") ? Stahl() : Pom();
+            var project = Projekt(werkstoffRitzel, werkstoffRad, tabellenRitzel);
             var logic = new LogicZahnradberechnung();
             var interim = new InterimResults();
             var ritzel = new WerkstoffWerteProvider(project.ZahnPaarung.GetPropertyChangesList(true), werkstoffRitzel, true);
@@ -107,6 +141,12 @@ namespace VelvaTra.Tests.Domain
             var sicherheitRad = logic.SicherheitZahnfussFestigkeit(rad, rad.ZahnfussSpannung);
             Assert.True(sicherheitRitzel > 0);
             Assert.Equal(ritzel.ZulässigeZahnfussFestigkeit / ritzel.ZahnfussSpannung, sicherheitRitzel);
+            if (tabellenRitzel != null)
+            {
+                // Read from the tables at the nearest temperature (20 °C) and load cycle count (1e8), with grease.
+                Assert.Equal(32, ritzel.ZulässigeZahnfussFestigkeit);
+                Assert.Equal(60, ritzel.ZulaessigeFlankenPressung);
+            }
             if (werkstoffRad is Metall) Assert.Null(sicherheitRad); else Assert.True(sicherheitRad > 0);
 
             var sicherheitFlanke = logic.CalcSicherheitZahnflankenPressung(interim.ZahnflankenPressung, rad.ZulaessigeFlankenPressung, ritzel.ZulaessigeFlankenPressung);
