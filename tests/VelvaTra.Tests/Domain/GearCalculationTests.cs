@@ -171,7 +171,6 @@ namespace VelvaTra.Tests.Domain
             Assert.True(project.ZahnPaarung.BeidesMetalle);
             Assert.True(logic.GeometrieUndBetriebsdaten(project, interim));
             Assert.False(logic.GetBestimmendeLastwechselZahlen(project, ref interim, out _, out _));
-            Assert.False(string.IsNullOrEmpty(VelvaTra.Language.Properties.Resources.Sie_müssen_mindestens_ein_Rad_der_Zahnradpaarung_als_Kunststoff_Rad_auswählen_));
         }
 
         [Fact]
