@@ -162,7 +162,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
             // Cleared first so that an early return for missing inputs leaves no stale result on
             // screen.
             ResultEModul = null;
-            if (_e0Modul is null || _maximaleDehnungProzent is null || _anwendungsTemperatur is null || WärmeformbeständTemperatur is null)
+            if (_e0Modul is null || _maximaleDehnungProzent is null || _anwendungsTemperatur is null || WärmeformbeständTemperatur is null || SelectedZeitverlaufsart is null)
                 return;
             // Service temperatures below 23 °C are computed as 23 °C; for example, 15 becomes 23
             // while the stored input keeps 15.

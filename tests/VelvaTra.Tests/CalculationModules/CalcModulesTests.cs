@@ -1,0 +1,124 @@
+using System.Linq;
+using Telvibex.Common.Logics;
+using Telvibex.Standard.VelvaTra;
+using VelvaTra.CalculationModules.Wpf.ViewModels;
+using VelvaTra.DataService;
+using VelvaTra.Tests.Data;
+using Xunit;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+
+namespace VelvaTra.Tests.CalculationModules
+{
+    /// <summary>
+    /// The calculation windows of the menu "Berechnungen" through their view models, set the way
+    /// the windows' inputs set them (load profile picked from the view model's own list).
+    /// </summary>
+    public class CalcModulesTests
+    {
+        private static void SelectProfile(CalcModulesBaseViewModel viewModel, ETypeOfZeitverlaufsArt profile)
+        {
+            viewModel.SelectedZeitverlaufsart = viewModel.Zeitverlaufsarten.Single(m => m.Item2 == profile);
+        }
+
+        [Theory]
+        [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, 1676.646)]
+        [InlineData(ETypeOfZeitverlaufsArt.statisch_ruhend, 696.100)]
+        public void EModulFürStatischeUndZügigeBelastung(ETypeOfZeitverlaufsArt profile, double erwartet)
+        {
+            // Secant modulus in tension/compression (the window's default): E0 3000 N/mm², heat
+            // deflection 75 °C, 2 % strain, 40 °C, 1000 h under static load.
+            var viewModel = new EModuleViewModel { E0Modul = 3000, WärmeformbeständTemperatur = 75, MaximaleDehnungProzent = 2, AnwendungsTemperatur = 40, Belastungszeit = 1000 };
+
+            SelectProfile(viewModel, profile);
+
+            Assert.Equal(erwartet, viewModel.ResultEModul.Value, 3);
+        }
+
+        [Fact]
+        public void EModulStatischBrauchtDieBelastungszeit()
+        {
+            var viewModel = new EModuleViewModel { E0Modul = 3000, WärmeformbeständTemperatur = 75, MaximaleDehnungProzent = 2, AnwendungsTemperatur = 40 };
+            SelectProfile(viewModel, ETypeOfZeitverlaufsArt.statisch_ruhend);
+
+            Assert.True(viewModel.BelastungszeitErforderlich);
+            Assert.Null(viewModel.ResultEModul);
+        }
+
+        [Fact]
+        public void EModulIntermittierendTeiltDenZyklusNachDemLastZeitVerhältnis()
+        {
+            // Cycle 10 s, load-time ratio 0.6: 6 s under load, 4 s at low load; load ratio 0.25.
+            // That gives the load correction 0.3, so 0.7 of the cycle acts as constant strain.
+            var viewModel = new EModuleViewModel { E0Modul = 3000, WärmeformbeständTemperatur = 75, MaximaleDehnungProzent = 2, AnwendungsTemperatur = 40 };
+            SelectProfile(viewModel, ETypeOfZeitverlaufsArt.intermittierend_unterbrochen);
+            viewModel.LastWechselzahl = 1;
+            viewModel.LastZykluszeit = 10;
+            viewModel.LastVerhältnis = 0.25;
+            viewModel.LastZeitVerhältnis = 0.6;
+
+            var erwartet = EModulBerechnung_Abschätzung_ZVA_Intermittierend(3000, 75, 2, 40, 1000, 0.7, ETypeOfDeformationsModul.ZugDruck, 1, string.Empty);
+            Assert.Equal(erwartet.Value, viewModel.ResultEModul.Value, 6);
+        }
+
+        [Theory]
+        [InlineData(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 3.8326)]
+        [InlineData(ETypeOfDeformationsTyp.Sprödhart_Trennbruchversagen, 2.3954)]
+        public void ZulässigeDehnungZügigFürZweiDeformationstypen(ETypeOfDeformationsTyp typ, double erwartet)
+        {
+            // Break/yield strain 10 %, heat deflection 75 °C, 1000 load cycles; the toughness
+            // factor 0.8 (tough) or 0.5 (brittle) scales the permissible strain.
+            var viewModel = new ZulässigeDehnungViewModel { DeformationsType = typ, BruchStreckgrenzDehnung = 10, WärmeformbeständTemperatur = 75, LastWechselzahl = 1000 };
+
+            SelectProfile(viewModel, ETypeOfZeitverlaufsArt.zügig_kurzzeitig);
+
+            Assert.Equal(erwartet, viewModel.ResultZulässigeDehnung.Value, 4);
+        }
+
+        [Fact]
+        public void ZulässigeDehnungIntermittierendBrauchtDasLastZeitVerhältnis()
+        {
+            var viewModel = new ZulässigeDehnungViewModel { DeformationsType = ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, BruchStreckgrenzDehnung = 10, WärmeformbeständTemperatur = 75 };
+            SelectProfile(viewModel, ETypeOfZeitverlaufsArt.intermittierend_unterbrochen);
+            viewModel.LastWechselzahl = 1;
+            viewModel.LastZykluszeit = 10;
+            viewModel.LastVerhältnis = 0.25;
+
+            Assert.Null(viewModel.ResultZulässigeDehnung);
+
+            viewModel.LastZeitVerhältnis = 0.6;
+
+            var erwartet = CalcZulässigeDehnungProzent_ZVA_Intermittierend(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 0.3, 1, 10, "");
+            Assert.Equal(erwartet.Value, viewModel.ResultZulässigeDehnung.Value, 6);
+        }
+    }
+}
+
+namespace VelvaTra.Tests.CalculationModules
+{
+    /// <summary>
+    /// The heat penetration window: its reference rows come from the data service, and a chosen
+    /// row's density, conductivity and heat capacity go into the calculation.
+    /// </summary>
+    [Collection("Datenbank")]
+    public class WaermeeindringZahlTests
+    {
+        private readonly DataServiceVelvaTra _dataService;
+
+        public WaermeeindringZahlTests(DatenbankFixture fixture)
+        {
+            _dataService = fixture.DataService;
+        }
+
+        [Fact]
+        public void WärmeeindringzahlAusEinerReferenzzeile()
+        {
+            WerkstoffWerteFürWärmeleitzahl zeile = _dataService.ReadWerkstoffwerteFürWärmeleitfähigkeiten().Single(m => m.Kuerzel == "PE-HD");
+
+            // sqrt(950 kg/m³ · 0.42 W/(m·K) · 1900 J/(kg·K)) = sqrt(758100) ≈ 870.69 W·s^0.5/(m²·K)
+            double? b = ThermischeKennwerte.CalcWaermeeindringZahl(zeile.Dichte, zeile.Waermeleitfaehigkeit, zeile.SpezifischeWaermeKapazitaet);
+
+            Assert.Equal(870.689, b.Value, 3);
+            Assert.Null(ThermischeKennwerte.CalcWaermeeindringZahl(zeile.Dichte, null, zeile.SpezifischeWaermeKapazitaet));
+        }
+    }
+}
