@@ -33,7 +33,7 @@ namespace Telvibex.Common.Wpf.Validation
     /// <summary>A validation message with its foreground and background brush.</summary>
     public partial class ValidationColorInfo
     {
-        public ValidationColorInfo(string text, Brush foreground, Brush background)
+        public ValidationColorInfo(string text, Brush foreground, Brush background = null)
         {
             Text = text;
             Foreground = foreground;

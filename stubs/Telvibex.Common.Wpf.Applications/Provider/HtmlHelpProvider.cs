@@ -1,0 +1,26 @@
+/*
+ * Stand-in for the maker's help provider (Telvibex.Common.Wpf.Applications.Provider): opens the
+ * program's HTML help file with the system's default viewer.
+ */
+using System.Diagnostics;
+using System.IO;
+
+namespace Telvibex.Common.Wpf.Applications.Provider
+{
+    public partial class HtmlHelpProvider
+    {
+        public static HtmlHelpProvider Instance { get; } = new HtmlHelpProvider();
+
+        /// <summary>The help file shown when no other file is given.</summary>
+        public string HelpFilePath { get; set; }
+
+        /// <summary>Opens the given help file, or HelpFilePath; returns false when there is none.</summary>
+        public bool ShowHelp(string helpFilePath = null)
+        {
+            var path = helpFilePath ?? HelpFilePath;
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
+            Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+            return true;
+        }
+    }
+}
