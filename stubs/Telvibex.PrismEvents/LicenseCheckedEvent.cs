@@ -24,3 +24,11 @@ namespace Telvibex.PrismEvents
     {
     }
 }
+
+namespace Telvibex.PrismEvents
+{
+    /// <summary>The user changed the display scale of the main view (1 = 100 %).</summary>
+    public partial class ScaleFactorChangedEvent : PubSubEvent<double>
+    {
+    }
+}

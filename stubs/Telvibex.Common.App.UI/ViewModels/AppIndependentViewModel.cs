@@ -1,0 +1,28 @@
+/*
+ * Stand-in for the maker's main window view model base (Telvibex.Common.App.UI.ViewModels): the
+ * software name and the selected user interface language.
+ */
+using Telvibex.MVVM;
+
+namespace Telvibex.Common.App.UI.ViewModels
+{
+    public partial class AppIndependentViewModel : BaseViewmodel
+    {
+        private string _selectedLanguage;
+
+        public AppIndependentViewModel(string softwareName, string language)
+        {
+            SoftwareName = softwareName;
+            _selectedLanguage = language;
+        }
+
+        public string SoftwareName { get; }
+
+        /// <summary>Language code as stored in the user settings ("de-DE", "en-US").</summary>
+        public string SelectedLanguage
+        {
+            get => _selectedLanguage;
+            set => SetField(ref _selectedLanguage, value);
+        }
+    }
+}
