@@ -55,7 +55,9 @@ namespace Telvibex.Common.App.Startup
                 Content = panel,
                 SizeToContent = SizeToContent.WidthAndHeight,
                 WindowStartupLocation = owner == null ? WindowStartupLocation.CenterScreen : WindowStartupLocation.CenterOwner,
-                Owner = owner
+                Owner = owner,
+                // Above the splash screen, which is shown topmost during the start.
+                Topmost = true
             };
             ok.Click += (sender, args) => window.DialogResult = list.SelectedItem != null;
             if (window.ShowDialog() != true)
