@@ -27,6 +27,12 @@ namespace VelvaTra.Tests.Data
             DataService = new DataServiceVelvaTra(null);
             DataService.Init(FnWrapper.GetL9opft5789());
             AppDomain.CurrentDomain.SetData("DataDirectory", Ordner);
+            // EF runs a context's initializer once per process and connection string; another
+            // test's database under an earlier DataDirectory must not keep it from running here.
+            using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
+            {
+                context.Database.Initialize(true);
+            }
             DataService.CreateDataBaseIfNotExist();
             DataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
         }
