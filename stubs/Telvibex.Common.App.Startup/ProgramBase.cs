@@ -30,7 +30,6 @@ namespace Telvibex.Common.App.Startup
         private static Mutex _instanceMutex;
         private static UpdatesProvider _updatesProvider;
         private static LicenseProvider _licenseProvider;
-        private static Action<string> _onLanguageSelected;
         private static Action<string> _onAppUserSettingsChanged;
 
         /// <summary>Set when the application has to end without asking, e.g. after an unhandled exception.</summary>
@@ -74,11 +73,12 @@ namespace Telvibex.Common.App.Startup
             initialization();
         }
 
-        /// <summary>Keeps the callbacks that store a language or the licence's app user settings chosen in the main window.</summary>
+        /// <summary>Stores a language or the licence's app user settings chosen in the main window through the given callbacks.</summary>
         protected static void RegisterForBaseMainWindowUiActions(IInteractorUi ui, Action<string> onLanguageSelected, Action<string> onAppUserSettingsChanged)
         {
-            _onLanguageSelected = onLanguageSelected;
             _onAppUserSettingsChanged = onAppUserSettingsChanged;
+            ui.OnLanguageSelected += onLanguageSelected;
+            ui.OnAppUserSettingsChanged += onAppUserSettingsChanged;
         }
 
         /// <summary>A refused licence is logged and shown to the user.</summary>
@@ -133,14 +133,13 @@ namespace Telvibex.Common.App.Startup
             if (mainView == null)
                 return;
 
-            mainView.OnLanguageSelectClicked += () =>
-                AppStartUp.SelectLanguage(owner, UserSettingsProvider.GetValue("Language") ?? settingsLanguage, softwareName, language =>
-                {
-                    (onLanguageSelected ?? _onLanguageSelected)?.Invoke(language);
-                    ShowMessage(owner, "Die gewählte Sprache gilt ab dem nächsten Start.", softwareName);
-                });
+            mainView.OnLanguageSelected += language =>
+            {
+                onLanguageSelected?.Invoke(language);
+                ShowMessage(owner, "Die gewählte Sprache gilt ab dem nächsten Start.", softwareName);
+            };
 
-            mainView.OnServerConnectionClicked += () =>
+            mainView.OnServerConnection += () =>
             {
                 ProxySettings proxySettings = interactorAppIndepend.GetSavedProxySettingsIfExists();
                 interactorAppIndepend.CheckServiceConnection(proxySettings, out bool connectionIsAvailable);
@@ -148,40 +147,45 @@ namespace Telvibex.Common.App.Startup
                 interactorUi?.ShowConnectionWindow(proxySettings);
             };
 
-            mainView.OnLizenzResetClicked += () =>
+            mainView.OnLizenzReset += () =>
             {
                 _licenseProvider?.ResetLicense();
                 _onAppUserSettingsChanged?.Invoke(string.Empty);
                 ShowMessage(owner, "Die Lizenz wurde zurückgesetzt.", softwareName);
             };
 
-            mainView.OnLizenzAktivierenClicked += () => _licenseProvider?.Activate(null);
+            mainView.OnLizenzAktivieren += () => _licenseProvider?.Activate(null);
 
-            mainView.OnCheckForUpdateClicked += () =>
+            mainView.OnCheckForUpdate += () =>
             {
                 if (interactorAppIndepend.CheckSoftwareUpdateAvailability() != InteractorAppIndepend.EReturn.UpdateAvailable
                     || _updatesProvider?.StartDownload(interactorAppIndepend.Version) != true)
                     ShowMessage(owner, "Es ist keine Aktualisierung verfügbar.", softwareName);
             };
 
-            mainView.OnStartTheBrowserClicked += page =>
-            {
-                string url = (interactorAppIndepend.RestFulBaseUrl ?? string.Empty).TrimEnd('/') + "/" + page;
-                try
-                {
-                    Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
-                }
-                catch (Exception exception)
-                {
-                    loggingService?.ErrorFormat(typeof(ProgramBase), "Start of {0} failed: {1}", url, exception.Message);
-                }
-            };
+            mainView.OnStartTheBrowserDocuHomePage += () => StartTheBrowser("docu");
+            mainView.OnStartTheBrowserRootHomePage += () => StartTheBrowser(string.Empty);
+            mainView.OnStartTheBrowserRegistrationHomePage += () => StartTheBrowser("registration");
         }
 
         /// <summary>Publishes the licence result to every module; the licence is refused, so FullVersion is false.</summary>
         protected static void PublishLicenseChecked_AfterHandelsprodukteLoaded()
         {
             eventAggregator?.GetEvent<LicenseCheckedEvent>().Publish(new LicenseCheckedPayload { FullVersion = _licenseProvider?.FullVersion ?? false });
+        }
+
+        /// <summary>Opens a page of the service address (this machine) in the browser.</summary>
+        private static void StartTheBrowser(string page)
+        {
+            string url = (interactorAppIndepend.RestFulBaseUrl ?? string.Empty).TrimEnd('/') + "/" + page;
+            try
+            {
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+            }
+            catch (Exception exception)
+            {
+                loggingService?.ErrorFormat(typeof(ProgramBase), "Start of {0} failed: {1}", url, exception.Message);
+            }
         }
 
         private static void ShowMessage(Window owner, string message, string caption)
