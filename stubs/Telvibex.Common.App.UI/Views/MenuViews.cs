@@ -60,7 +60,7 @@ namespace Telvibex.Common.App.UI.Views
         public event RoutedEventHandler StartTheBrowserRegistrationHomePageClick { add => AddHandler(StartTheBrowserRegistrationHomePageClickEvent, value); remove => RemoveHandler(StartTheBrowserRegistrationHomePageClickEvent, value); }
     }
 
-    internal static class MenuEvents
+    internal static partial class MenuEvents
     {
         internal static RoutedEvent Register<TOwner>(string name) =>
             EventManager.RegisterRoutedEvent(name, RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TOwner));
