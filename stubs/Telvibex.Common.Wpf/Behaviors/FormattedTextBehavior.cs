@@ -1,16 +1,51 @@
 /*
  * Stand-in for the maker's formatted text behaviour (Telvibex.Common.Wpf.Behaviors): turns a text
- * with simple markup (<b>, <i>, <u>, <br/>) into WPF inlines.
+ * with simple markup (<b>, <i>, <u>, <br/>) into WPF inlines, and attaches to a TextBlock either a
+ * marked-up text (FormattedText) or a bound list of inlines (BindableInlines).
  */
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Documents;
 
 namespace Telvibex.Common.Wpf.Behaviors
 {
     public static partial class FormattedTextBehavior
     {
+        public static readonly DependencyProperty FormattedTextProperty = DependencyProperty.RegisterAttached("FormattedText", typeof(string), typeof(FormattedTextBehavior),
+            new PropertyMetadata(null, (d, e) => SetTextBlockInlines(d as TextBlock, CreateInlines(e.NewValue as string))));
+
+        public static readonly DependencyProperty BindableInlinesProperty = DependencyProperty.RegisterAttached("BindableInlines", typeof(IEnumerable<Inline>), typeof(FormattedTextBehavior),
+            new PropertyMetadata(null, (d, e) => SetTextBlockInlines(d as TextBlock, e.NewValue as IEnumerable<Inline>)));
+
+        public static string GetFormattedText(DependencyObject element) => (string)element.GetValue(FormattedTextProperty);
+
+        public static void SetFormattedText(DependencyObject element, string value) => element.SetValue(FormattedTextProperty, value);
+
+        public static IEnumerable<Inline> GetBindableInlines(DependencyObject element) => (IEnumerable<Inline>)element.GetValue(BindableInlinesProperty);
+
+        public static void SetBindableInlines(DependencyObject element, IEnumerable<Inline> value) => element.SetValue(BindableInlinesProperty, value);
+
+        private static void SetTextBlockInlines(TextBlock textBlock, IEnumerable<Inline> inlines)
+        {
+            if (textBlock == null) return;
+            textBlock.Inlines.Clear();
+            if (inlines == null) return;
+            // An inline can belong to one text block only, so a bound list is shown as copies.
+            foreach (var inline in inlines)
+            {
+                if (inline is Run run)
+                {
+                    textBlock.Inlines.Add(new Run(run.Text) { FontWeight = run.FontWeight, FontStyle = run.FontStyle, TextDecorations = run.TextDecorations });
+                }
+                else if (inline is LineBreak)
+                {
+                    textBlock.Inlines.Add(new LineBreak());
+                }
+            }
+        }
+
         public static IEnumerable<Inline> CreateInlines(string text)
         {
             var inlines = new List<Inline>();
