@@ -1,6 +1,7 @@
 /*
  * Stand-in for the maker's folder observer: watches a folder for files of one extension and
- * reports the current file list whenever files are created, changed, renamed or deleted.
+ * reports the current file list whenever files are created, changed, renamed or deleted, on the
+ * application's UI thread when there is one.
  */
 using System;
 using System.Collections.Generic;
@@ -45,7 +46,16 @@ namespace Telvibex.Common.Wpf.Applications
             return Directory.GetFiles(Folder, "*." + _extension).OrderBy(f => f).ToList();
         }
 
-        private void Raise() => OnFolderContentChanged?.Invoke(GetFiles());
+        private void Raise()
+        {
+            var dispatcher = System.Windows.Application.Current?.Dispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.BeginInvoke(new Action(Raise));
+                return;
+            }
+            OnFolderContentChanged?.Invoke(GetFiles());
+        }
 
         public void Dispose()
         {
