@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using Prism.Events;
 using Telvibex.Common;
 using Telvibex.Common.App.DataExchange;
@@ -222,6 +224,29 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void ProjectNamingAnOwnPlasticInsteadOfItsFileOpensWithoutIt()
+        {
+            EnterPlasticPair();
+            var file = Path.Combine(_fixture.Folder, "unbekannt.json");
+            typeof(ProjectViewModel).GetMethod("SaveProjectExecute").Invoke(_vm, new object[]
+            {
+                new System.Windows.RoutedEventArgs(null, new ProjectManagementBaseData { Name = "Getriebe 2", FilePath = file })
+            });
+            var json = JObject.Parse(File.ReadAllText(file));
+            json["WerkstoffDateiRitzel"] = null;
+            // An own plastic named by its designation instead of its file: no database entry has
+            // this name.
+            json["WerkstoffKleinesRad"] = GearModuleFixture.OwnPomName;
+            File.WriteAllText(file, json.ToString());
+
+            _vm.LoadProjectExecute(file);
+
+            Assert.Equal("Getriebe 2", _vm.Project.Name);
+            Assert.Null(_vm.SelectedWerkstoffRitzel);
+            Assert.Same(GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File), _vm.SelectedWerkstoffRad);
+        }
+
+        [Fact]
         public void OwnPlasticFilesAreOfferedAsMaterials()
         {
             var item = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File);
@@ -259,11 +284,15 @@ namespace VelvaTra.Tests.Gear
         {
             var materials = GearGuiManager.Instance.WerkstoffItems.Count;
             var waermeleitzahlWerte = GearGuiManager.Instance.WerkstoffWerteFürWärmeleitzahlBerechnungen.Count;
+            var normalModule = GearGuiManager.Instance.NormalModules.Count;
 
             GearModuleFixture.PublishLicence();
 
             Assert.Equal(materials, GearGuiManager.Instance.WerkstoffItems.Count);
             Assert.Equal(waermeleitzahlWerte, GearGuiManager.Instance.WerkstoffWerteFürWärmeleitzahlBerechnungen.Count);
+            Assert.Equal(normalModule, GearGuiManager.Instance.NormalModules.Count);
+            Assert.Contains(new KeyValuePair<string, double>(Resources.Vorzugsreihe_I, 1.0), GearGuiManager.Instance.NormalModules);
+            Assert.Contains(GearGuiManager.Instance.NormalModules, m => m.Key == Resources.Vorzugsreihe_II);
             Assert.Equal(2, GearGuiManager.Instance.WerkstoffItems.Count(m => m.IsOwnFormstoff));
             Assert.Equal(2, OwnPolymersFileManager.Instance.Items.Count);
         }
