@@ -193,6 +193,22 @@ namespace VelvaTra.Tests.Gear
             Assert.Equal(20 * 60 / (2 * Math.PI * 500), _vm.DrehmomentRad.Value, 9);
         }
 
+        [Theory]
+        [InlineData(3000.0, 1400.0)]
+        [InlineData(1200.0, 1200.0)]
+        public void DemoVersionReplacesAPinionSpeedOutsideItsRange(double entered, double stored)
+        {
+            EnterPlasticPair();
+            System.Windows.MessageBox.Show(null, null, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None);
+
+            _vm.DrehzahlRitzel = entered;
+
+            Assert.Equal(stored, _vm.DrehzahlRitzel);
+            Assert.Equal(stored * 50 / 70, _vm.DrehzahlRad.Value, 6);
+            Assert.Equal(entered == stored ? null : string.Format(Resources.In_der_DEMO_Version_sind_nur_Drehzahlen_im_Bereich_von__0_____1__zulässig_, 500, 1400),
+                System.Windows.MessageBox.LastText);
+        }
+
         [Fact]
         public void SavedProjectOpensWithTheSameInputsAndResults()
         {
