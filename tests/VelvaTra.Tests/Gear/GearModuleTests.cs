@@ -182,6 +182,25 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void MetalPinionIsNotCheckedForRootStrengthAndTwoMetalsAreRefused()
+        {
+            EnterPlasticPair();
+            var steel = GearGuiManager.Instance.GetItemByDesignation("Steel C45") ?? GearGuiManager.Instance.GetItemByDesignation("Stahl C45");
+
+            _vm.SelectedWerkstoffRitzel = steel;
+
+            Assert.Null(_vm.SicherheitZahnfussfestigkeitRitzel);
+            Assert.Equal(Resources.wird_nicht_berechnet__Metall_Ritzel_, _vm.InfoSicherheitZahnfussfestigkeitRitzel);
+            Assert.True(_vm.SicherheitZahnfussfestigkeitRad > 0);
+            Assert.True(_vm.SicherheitZahnflankenPressung > 0);
+
+            _vm.SelectedWerkstoffRad = steel;
+
+            Assert.Equal(Resources.Sie_müssen_mindestens_ein_Rad_der_Zahnradpaarung_als_Kunststoff_Rad_auswählen_, _vm.Info);
+            Assert.Null(_vm.SicherheitZahnflankenPressung);
+        }
+
+        [Fact]
         public void PinionSpeedGivesTheWheelSpeedAndBothTorques()
         {
             EnterPlasticPair();
