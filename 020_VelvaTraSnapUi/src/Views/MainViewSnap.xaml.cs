@@ -365,7 +365,7 @@ namespace VelvaTra.Snap.Ui.Views
         /// </summary>
         private void LoadTheProject(string filePath)
         {
-            string info;
+            string info = null;
             var project = _interactor?.LoadProject(filePath,
                 out info,
                 () =>
