@@ -3,7 +3,7 @@
  * to subscribers, and the non-generic IsotropieChangedEvent sends no payload.
  */
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using Prism.Events;
 

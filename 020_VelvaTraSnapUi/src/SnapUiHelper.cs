@@ -75,22 +75,22 @@ public class SnapUiHelper
         
         switch (typeOfFederElement.Value)
         {
-            case ETypeOfFederElement.Torsion_zweiseitig:
-                case ETypeOfFederElement.Torsion_einseitig:
+            case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
+                case ETypeOfFederElement.EinseitigeTorsionsfeder:
                     return new TfResultView {ReadOnly = readOnly};
-                case ETypeOfFederElement.Bf_Querschnitt_gleichbleibend:
-                case ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme:
-                case ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme:
-                case ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze:
-                case ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt:
-                case ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
+                case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                     return new BfResultView {ReadOnly = readOnly};                    
-                case ETypeOfFederElement.Kugel_Geschlossen:
+                case ETypeOfFederElement.KugelGeschlossen:
                     return new KugelResultView{ReadOnly = readOnly};
-                case ETypeOfFederElement.Zylinder_geschlitzt:
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                     return new ZylinderGeschlitztResultView{ReadOnly = readOnly};
-                case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmInnenteil:
-                case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmAussenteil:
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
+                case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                     return new ZylinderGeschlossenResultView{ReadOnly = readOnly};
                 default:
                     return null;
@@ -110,40 +110,40 @@ public class SnapUiHelper
         switch (typeOfFederElement.Value)
         {
 
-            case ETypeOfFederElement.Torsion_einseitig:
+            case ETypeOfFederElement.EinseitigeTorsionsfeder:
                 return new TorsionEinseitigGraphicInputsView();
 
-            case ETypeOfFederElement.Torsion_zweiseitig:
+            case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
                 return new TorsionZweiseitigGraphicInputsView();
             
-            case ETypeOfFederElement.Bf_Querschnitt_gleichbleibend:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
                 return new BfQuerschnittGleichbleibendInputView();
             
-            case ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
                 return new BfAbgewinkeltQuerschnittGleichbleibendInputView();
             
-            case ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                 return new BfGekrümmtQuerschnittGleichbleibendInputView();
             
-            case ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
                 return new BfQuerschnittGleichbleibend_LineareHöhenabnahmeInputView();
             
-            case ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
                 return new BfQuerschnittGleichbleibend_LineareBreitenabnahmeInputView();
             
-            case ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
                 return new BfQuerschnittGleichbleibend_GleicheAbsätzeInputView();
 
-            case ETypeOfFederElement.Kugel_Geschlossen:
+            case ETypeOfFederElement.KugelGeschlossen:
                 return new KugelSnapInputView();
 
-            case ETypeOfFederElement.Zylinder_geschlitzt:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                 return new ZylinderGeschlitztInputView();
 
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmInnenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                 return new ZylinderGeschlossenAmInnenteilInputView();
             
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmAussenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                 return new ZylinderGeschlossenAmAußenteilInputView();
 
             default:
@@ -165,12 +165,12 @@ public class SnapUiHelper
         
         // The three fixed-geometry types share a read-only display view and ignore the readOnly
         // argument, while only Wulstraste gets an input view that honours it. Any other type,
-        // including undefined, falls through to null.
+        // including ZylinderUndKugelraste, falls through to null.
         switch (federElement.RastElement.TypeOfRastelement)
             {
-            case ETypeOfRastelement.winkelfreundlich:
-            case ETypeOfRastelement.EckStummel_spitz_Brechkante:
-            case ETypeOfRastelement.EckStummel_spitz_scharf:
+            case ETypeOfRastelement.Trapezraste:
+            case ETypeOfRastelement.Dreiecksraste:
+            case ETypeOfRastelement.Rasthaken:
                 
                 var item1 = new RastElementReadOnlyView {DataContext = federElementViewModel};
                 // The image URI is written into the view model that was just set as the view's
@@ -213,70 +213,70 @@ public class SnapUiHelper
         // already set as DataContext. An enum value not listed leaves view null.
         switch (typeOfFederElement.Value)
         {
-            case ETypeOfFederElement.Torsion_zweiseitig:
+            case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
                 {
                     view = CreateViewTorisonZweiseitig(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Torsion_einseitig:
+            case ETypeOfFederElement.EinseitigeTorsionsfeder:
                 {
                     view = CreateViewTorsionEinseitig(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Bf_Querschnitt_gleichbleibend:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
                 {
                     view = CreateView_BiegefederGleichbleibenderQuerschnitt(calculationParameters, federElement,
                         readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
                 {
                     view = CreateView_BiegefederMitLinearerHöhenabnahme(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
                 {
                     view = CreateView_BiegefederMitLinearerBreitenabnahme(calculationParameters, federElement,
                         readOnly);
                     break;
                 }
-            case ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
                 {
                     view = CreateView_BiegefederMitGleichenAbsätzen(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
                 {
                     view = CreateView_BiegefederAbgewinkeltGleichbleibenderQuerschnitt(calculationParameters,
                         federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                 {
                     view = CreateView_BiegefederGekrümmtGleichbleibenderQuerschnitt(calculationParameters, federElement,
                         readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Kugel_Geschlossen:
+            case ETypeOfFederElement.KugelGeschlossen:
                 {
                     view = CreateViewKugelGeschlossen(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Zylinder_geschlitzt:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                 {
                     view = CreateViewZylinderGeschlitzt(calculationParameters, federElement, readOnly);
                     break;
                 }
 
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmInnenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                 {
                     // The two closed-cylinder builders catch exceptions and return null, so view
                     // can be null here even for a listed type.
@@ -285,7 +285,7 @@ public class SnapUiHelper
                     break;
                 }
 
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmAussenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                 {
                     view = CreateViewZylinderGeschlossen_RastelementAmAußenteil(calculationParameters, federElement,
                         readOnly);
@@ -319,40 +319,40 @@ public class SnapUiHelper
    
         switch (value.Value)
         {
-            case ETypeOfFederElement.Torsion_einseitig:
+            case ETypeOfFederElement.EinseitigeTorsionsfeder:
                 return new TorsionEinseitig();
 
-            case ETypeOfFederElement.Torsion_zweiseitig:
+            case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
                 return new TorsionZweiseitig();
 
-            case ETypeOfFederElement.Bf_Querschnitt_gleichbleibend:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
                 return new BfQuerschnittGleichbleibend();
             
-            case ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
                 return new BfQSchnittGestaltGleichbleibend_LineareHöhenabnahme();
             
-            case ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
                 return new BfQSchnittGestaltGleichbleibend_LineareBreitenabnahme();
 
-            case ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
                 return new BfQSchnittGestaltGleichbleibend_GleicheAbsätze();
             
-            case ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
                 return new BfQuerschnittGleichbleibend90GradAbgewinkelt();
             
-            case ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                 return new BfQuerschnittGleichbleibendGekrümmt();
 
-            case ETypeOfFederElement.Kugel_Geschlossen:
+            case ETypeOfFederElement.KugelGeschlossen:
                 return new KugelGeschlossen();
 
-            case ETypeOfFederElement.Zylinder_geschlitzt:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                 return new ZylinderGeschlitzt();
 
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmInnenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                 return new ZylinderGeschlossenRastelementAmInnenteil();
             
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmAussenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                 return new ZylinderGeschlossenRastelementAmAussenteil();
 
             default:
@@ -374,15 +374,15 @@ public class SnapUiHelper
 
         switch(typeOfQuerschnitt.Value)
         {
-            case ETypeOfQuerschnitt.Kreis:
+            case ETypeOfQuerschnitt.Tf_Kreis:
                 return new QKreis();
-            case ETypeOfQuerschnitt.KreisRingSegment:
+            case ETypeOfQuerschnitt.Bf_Kreissegment:
                 return new QKreisRingSegment();
             case ETypeOfQuerschnitt.Rechteck:
                 return new QRechteck();
-            case ETypeOfQuerschnitt.Trapez:
+            case ETypeOfQuerschnitt.Bf_Trapez:
                 return new QTrapez();
-            case ETypeOfQuerschnitt.RegelmäßigesSechseck:
+            case ETypeOfQuerschnitt.Tf_RegelmäßigesSechseck:
                 return new QSechseck();
             case ETypeOfQuerschnitt.GleichseitigesDreieck:
                 return new QGleichseitigesDreieck();
@@ -408,7 +408,7 @@ public class SnapUiHelper
         // existing QKreis replaces it with a new QRechteck and returns TF_RechteckInputWindow.
         switch(typeOfQuerschnitt.Value)
         {
-            case ETypeOfQuerschnitt.Kreis:
+            case ETypeOfQuerschnitt.Tf_Kreis:
                 if (querschnittDataContext == null || !(querschnittDataContext is QKreis))
                     querschnittDataContext = new QKreis();
                 
@@ -416,7 +416,7 @@ public class SnapUiHelper
                 // possibly replaced querschnittDataContext.
                 return new TF_KreisInputWindow();
             
-            case ETypeOfQuerschnitt.KreisRingSegment:
+            case ETypeOfQuerschnitt.Bf_Kreissegment:
                 if (querschnittDataContext == null || !(querschnittDataContext is QKreisRingSegment))
                     querschnittDataContext = new QKreisRingSegment();
                 
@@ -430,13 +430,13 @@ public class SnapUiHelper
                 
                 return new TF_RechteckInputWindow();
             
-            case ETypeOfQuerschnitt.Trapez:
+            case ETypeOfQuerschnitt.Bf_Trapez:
                 if (querschnittDataContext == null || !(querschnittDataContext is QTrapez))
                     querschnittDataContext = new QTrapez();
                 
                 return new BF_TrapezInputWindow();
             
-            case ETypeOfQuerschnitt.RegelmäßigesSechseck:
+            case ETypeOfQuerschnitt.Tf_RegelmäßigesSechseck:
                 if (querschnittDataContext == null || !(querschnittDataContext is QSechseck))
                     querschnittDataContext = new QSechseck();
                 
@@ -768,8 +768,8 @@ public class SnapUiHelper
             // Halbkreis and Rechteck use the same image in both groups. For example,
             // Torsion_einseitig with Kreis gives Qs_Tf_Kreis.png. A bending type with Kreis, or
             // any ball or cylinder type, falls through to null.
-            if (typeOfFederElement == ETypeOfFederElement.Torsion_einseitig ||
-                typeOfFederElement == ETypeOfFederElement.Torsion_zweiseitig)
+            if (typeOfFederElement == ETypeOfFederElement.EinseitigeTorsionsfeder ||
+                typeOfFederElement == ETypeOfFederElement.ZweiseitigeTorsionsfeder)
             {
                 if (typeOfQuerschnitt.HasValue)
                 {
@@ -777,23 +777,23 @@ public class SnapUiHelper
                     {
                         case ETypeOfQuerschnitt.Halbkreis:
                             return "Qs_Halbkreis.png";
-                        case ETypeOfQuerschnitt.Kreis:
+                        case ETypeOfQuerschnitt.Tf_Kreis:
                             return "Qs_Tf_Kreis.png";
                         case ETypeOfQuerschnitt.Rechteck:
                             return "Qs_Rechteck.png";
-                        case ETypeOfQuerschnitt.RegelmäßigesSechseck:
+                        case ETypeOfQuerschnitt.Tf_RegelmäßigesSechseck:
                             return "Qs_RegelmäßigesSechseck.png";
                         case ETypeOfQuerschnitt.GleichseitigesDreieck:
                             return "Qs_GleichseitigesDreieck.png";
                     }
                 }
             }
-            else if (typeOfFederElement == ETypeOfFederElement.Bf_Querschnitt_gleichbleibend ||
-                     typeOfFederElement == ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme ||
-                     typeOfFederElement == ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme ||
-                     typeOfFederElement == ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt ||
-                     typeOfFederElement == ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt ||
-                     typeOfFederElement == ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze)
+            else if (typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße ||
+                     typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme ||
+                     typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme ||
+                     typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt ||
+                     typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt ||
+                     typeOfFederElement == ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen)
             {
                 if (typeOfQuerschnitt.HasValue)
                 {
@@ -805,9 +805,9 @@ public class SnapUiHelper
                             return "Qs_Rechteck.png";
                         case ETypeOfQuerschnitt.GleichschenkligesDreieck:
                             return "Qs_GleichschenkligesDreieck.png";
-                        case ETypeOfQuerschnitt.KreisRingSegment:
+                        case ETypeOfQuerschnitt.Bf_Kreissegment:
                             return "Qs_Bf_Kreissegment.png";
-                        case ETypeOfQuerschnitt.Trapez:
+                        case ETypeOfQuerschnitt.Bf_Trapez:
                             return "Qs_Bf_Trapez.png";
                     }
                 }
@@ -904,20 +904,20 @@ public class SnapUiHelper
 
         switch (typeOfSchnappverbindung)
         {
-            case ETypeOfFederElement.Bf_Querschnitt_gleichbleibend:
-            case ETypeOfFederElement.Torsion_zweiseitig:
-            case ETypeOfFederElement.Torsion_einseitig:
-            case ETypeOfFederElement.Bf_Schnappverbindung_lineare_Höhenabnahme:
-            case ETypeOfFederElement.Bf_Querschnitt_lineare_Breitenabnahme:
-            case ETypeOfFederElement.Bf_Querschnitt_Abgewinkelt:
-            case ETypeOfFederElement.Bf_Schnappverbindung_Gekrümmt:
-            case ETypeOfFederElement.Bf_Schnappverbindung_TypGleicheAbsätze:
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmAussenteil:
-            case ETypeOfFederElement.Zylinder_geschlossen_RastelementAmInnenteil:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
+            case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
+            case ETypeOfFederElement.EinseitigeTorsionsfeder:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
+            case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
+            case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                 // Each call builds a new filtered list, so changing it leaves the static list
                 // intact. Its entries are still the shared item view models.
                 return rastelementImageItems.Where(m =>
-                    m.TypeOfRastelement != ETypeOfRastelement.undefined).ToList(); //alle bis auf "undefined"
+                    m.TypeOfRastelement != ETypeOfRastelement.ZylinderUndKugelraste).ToList(); //alle bis auf die Zylinder- und Kugelraste
         }
         return null;
     }

@@ -1,5 +1,5 @@
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using System;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
@@ -129,18 +129,18 @@ namespace VelvaTra.Snap.Ui.Provider
 
             if (federElement is TorsionBase)
             {
-                if (typeOfQuerschnitt != ETypeOfQuerschnitt.ELLIPTISCH)
+                if (typeOfQuerschnitt != ETypeOfQuerschnitt.Tf_Kreis)
                 {
-                    possibleTypeOfQuerschnittForDemo = ETypeOfQuerschnitt.ELLIPTISCH;
+                    possibleTypeOfQuerschnittForDemo = ETypeOfQuerschnitt.Tf_Kreis;
                     return false;
                 }
             }
 
             if (federElement is GeradeBiegeFeder)
             {
-                if (typeOfQuerschnitt != ETypeOfQuerschnitt.RECHTECK)
+                if (typeOfQuerschnitt != ETypeOfQuerschnitt.Rechteck)
                 {
-                    possibleTypeOfQuerschnittForDemo = ETypeOfQuerschnitt.RECHTECK;
+                    possibleTypeOfQuerschnittForDemo = ETypeOfQuerschnitt.Rechteck;
                     return false;
                 }
             }

@@ -2,7 +2,7 @@
  * Pairs an ETypeOfFederElement value with a resource file name and an InArbeit flag. All three are
  * set by the constructor and stay writable afterwards.
  */
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Snap.Ui.UiDomain
 {

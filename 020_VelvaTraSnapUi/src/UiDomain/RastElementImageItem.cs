@@ -2,7 +2,7 @@
  * Pairs an ETypeOfRastelement value with a resource file name; both are set by the constructor and
  * stay writable afterwards.
  */
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Snap.Ui.UiDomain
 {

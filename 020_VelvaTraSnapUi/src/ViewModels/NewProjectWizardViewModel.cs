@@ -12,7 +12,7 @@ using System.Windows;
 using Telvibex.MVVM;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.Interfaces;
 using VelvaTra.Snap.Ui.ItemViewModels;
 
@@ -105,11 +105,11 @@ namespace VelvaTra.Snap.Ui.ViewModels
                 _snapProject.FederElement.WerkstoffKombination.UpdateDataItem1AsKunststoff($"[{str_Kunststoff}]");
 
                 var str_Data2 = str_Kunststoff;
-                if (value == ETypeOfWerkstoffKombination.MetallKunststoff)
+                if (value == ETypeOfWerkstoffKombination.KunststoffMetall)
                 {
                     str_Data2 = Resources.Metall;
                 }
-                else if (value == ETypeOfWerkstoffKombination.KunststoffKunststoff)
+                else if (value == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe)
                 {
                     str_Data2 = $"{Resources.Kunststoff} (2)";
                 }
@@ -127,7 +127,7 @@ namespace VelvaTra.Snap.Ui.ViewModels
                     casted.InnenTeil.Werkstoff = _snapProject.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff;
 
                     // Aussenteil
-                    if (value == ETypeOfWerkstoffKombination.Kunststoff)
+                    if (value == ETypeOfWerkstoffKombination.GleicheKunststoffe)
                     {
                         _snapProject.FederElement.WerkstoffKombination.Werkstoff2 = _snapProject.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff;
                         casted.AussenTeil.Werkstoff = casted.InnenTeil.Werkstoff;

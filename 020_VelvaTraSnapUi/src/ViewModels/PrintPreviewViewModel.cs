@@ -20,7 +20,7 @@ using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismServices;
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Ui.Provider;

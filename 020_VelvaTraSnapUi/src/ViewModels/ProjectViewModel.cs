@@ -18,7 +18,7 @@ using Telvibex.MVVM;
 using Telvibex.PrismServices;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Ui.Interfaces;
@@ -277,12 +277,12 @@ namespace VelvaTra.Snap.Ui.ViewModels
 
         private string CreateHinweisZuQuerschnittsangaben(ETypeOfSnapGroup? typeOfSnapGroup)
         {
-            if (typeOfSnapGroup == ETypeOfSnapGroup.Torsionsstab)
+            if (typeOfSnapGroup == ETypeOfSnapGroup.TorsionsSchnappVerbindung)
             {
                 return Resources.Querschnittsangaben_gelten_für_den_Torsionsstab;
             }
 
-            if (typeOfSnapGroup == ETypeOfSnapGroup.Schreckenkolben)
+            if (typeOfSnapGroup == ETypeOfSnapGroup.BiegeSchnappVerbindung)
             {
                 return Resources.Querschnittsangaben_gelten_für_die_Einspannstelle;
             }

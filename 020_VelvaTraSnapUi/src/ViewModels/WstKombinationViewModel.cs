@@ -5,7 +5,7 @@
  * method changes it silently.
  */
 using Telvibex.MVVM;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 
 namespace VelvaTra.Snap.Ui.ViewModels
@@ -34,7 +34,7 @@ public class WstKombinationViewModel : BaseViewmodel
 		get
 		{
 			// A null type compares as the enum's zero value.
-			return this.TypeOfWerkstoffKombination.GetValueOrDefault() == ETypeOfWerkstoffKombination.PaarungKunststoffMetall;
+			return this.TypeOfWerkstoffKombination.GetValueOrDefault() == ETypeOfWerkstoffKombination.KunststoffMetall;
 		}
 	}
 	

@@ -27,7 +27,7 @@ using VelvaTra.Language.Properties;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.Calculations;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Rastelemente;
@@ -144,40 +144,40 @@ namespace VelvaTra.Snap.Ui.Views
             {
                 switch (typeOfSchnappverbindung)
                 {
-                    case ETypeOfFederElement.TorsionsverbindungZweiseitig:
+                    case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
                         return @"Torsionsfeder/ZweiseitigeTorsionsfeder.png";
 
-                    case ETypeOfFederElement.TorsionsverbindungEinseitig:
+                    case ETypeOfFederElement.EinseitigeTorsionsfeder:
                         return @"Torsionsfeder/EinseitigeTorsionsfeder.png";
 
-                    case ETypeOfFederElement.BiegefederGleichbleibendenQuerschnittsmaßen:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsmaße.png";
 
-                    case ETypeOfFederElement.BiegefederLinearerHöhenabnahme:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme.png";
 
-                    case ETypeOfFederElement.BiegefederMit90GrdAbwinklung:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsmaße_90GradAbgewinkelt.png";
 
-                    case ETypeOfFederElement.KugelverbindungGeschlossen:
+                    case ETypeOfFederElement.KugelGeschlossen:
                         return @"KugelSnap/KugelSnap.png";
 
-                    case ETypeOfFederElement.BiegefederLinearerBreitenabnahme:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme.png";
 
-                    case ETypeOfFederElement.BiegefederGleichbleibendeQuerschnittsgestallt:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
                         return @"Biegefeder/Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen.png";
 
-                    case ETypeOfFederElement.BiegefederGekrümmt:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                         return @"Biegefeder/Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlitzt:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                         return @"ZylinderSnap/Zylinderschnappverbindung_geschlitzt.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlosseRastelementAmInnenteil:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                         return @"ZylinderSnap/Geschlossen_RastelementAmInnenteil.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlossenRastelementAmAußenteil:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                         return @"ZylinderSnap/Geschlossen_RastelementAmAußenteil.png";
 
                     default:

@@ -18,7 +18,7 @@ using Telvibex.PrismServices;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Domain.Querschnitte;
@@ -178,77 +178,77 @@ namespace VelvaTra.Snap.Ui.Views {
       }
 
       switch (typeOfFederElement) {
-        case ETypeOfFederElement.TfZweiseitig:
+        case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
           TfZweiseitigViewModel dataContextTfZweiseitig = view.DataContext as TfZweiseitigViewModel;
           RegisterOfCalculationInputsChanged(dataContextTfZweiseitig);
           RegisterForOtherDataViewModelPropertyChanges(dataContextTfZweiseitig);
           break;
 
-        case ETypeOfFederElement.TfEinseitig:
+        case ETypeOfFederElement.EinseitigeTorsionsfeder:
           TfEinseitigViewModel dataContextTfEinseitig = view.DataContext as TfEinseitigViewModel;
           RegisterOfCalculationInputsChanged(dataContextTfEinseitig);
           RegisterForOtherDataViewModelPropertyChanges(dataContextTfEinseitig);
           break;
 
-        case ETypeOfFederElement.BfGeradeQuerschnittGleichbleibend:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
           BfQuerschnittGleichbleibendViewModel dataContextBfGerade = view.DataContext as BfQuerschnittGleichbleibendViewModel;
           RegisterOfCalculationInputsChanged(dataContextBfGerade);
           RegisterForOtherDataViewModelPropertyChanges(dataContextBfGerade);
           break;
 
-        case ETypeOfFederElement.BfAbgewinkeltQuerschnittGleichbleibend:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
           BfAbgewinkeltQuerschnittGleichbleibendViewModel dataContextBfAbgewinkelt = view.DataContext as BfAbgewinkeltQuerschnittGleichbleibendViewModel;
           RegisterOfCalculationInputsChanged(dataContextBfAbgewinkelt);
           RegisterForOtherDataViewModelPropertyChanges(dataContextBfAbgewinkelt);
           break;
 
-        case ETypeOfFederElement.BfGekrümmtQuerschnittGleichbleibend:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
           BfGekrümmtQuerschnittGleichbleibendViewModel dataContextBfGekrümmt = view.DataContext as BfGekrümmtQuerschnittGleichbleibendViewModel;
           RegisterOfCalculationInputsChanged(dataContextBfGekrümmt);
           RegisterForOtherDataViewModelPropertyChanges(dataContextBfGekrümmt);
           break;
 
-        case ETypeOfFederElement.BfGeradeQuerschnittGleichbleibendLineareHöhenabnahme:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
           BfQuerschnittGleichbleibend_LineareHöhenabnahmeViewModel dataContextLineareHöhenab =
             view.DataContext as BfQuerschnittGleichbleibend_LineareHöhenabnahmeViewModel;
           RegisterOfCalculationInputsChanged(dataContextLineareHöhenab);
           RegisterForOtherDataViewModelPropertyChanges(dataContextLineareHöhenab);
           break;
 
-        case ETypeOfFederElement.BfGeradeQuerschnittGleichbleibendLineareBreitenabnahme:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
           BfQuerschnittGleichbleibend_LineareBreitenabnahmeViewModel dataContextLineareBreitenabnahme =
             view.DataContext as BfQuerschnittGleichbleibend_LineareBreitenabnahmeViewModel;
           RegisterOfCalculationInputsChanged(dataContextLineareBreitenabnahme);
           RegisterForOtherDataViewModelPropertyChanges(dataContextLineareBreitenabnahme);
           break;
 
-        case ETypeOfFederElement.BfGeradeQuerschnittGleichbleibendGleicheAbsätze:
+        case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
           BfQuerschnittGleichbleibend_GleicheAbsätzeViewModel dataContextGleicheAbsätze =
             view.DataContext as BfQuerschnittGleichbleibend_GleicheAbsätzeViewModel;
           RegisterOfCalculationInputsChanged(dataContextGleicheAbsätze);
           RegisterForOtherDataViewModelPropertyChanges(dataContextGleicheAbsätze);
           break;
 
-        case ETypeOfFederElement.KugelSnap:
+        case ETypeOfFederElement.KugelGeschlossen:
           KugelSnapViewModel dataContextKugelSnap = view.DataContext as KugelSnapViewModel;
             RegisterOfCalculationInputsChanged(dataContextKugelSnap);
           RegisterForOtherDataViewModelPropertyChanges(dataContextKugelSnap);
           break;
 
-        case ETypeOfFederElement.ZyklinderGeschlitztSnap:
+        case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
           ZylinderGeschlitztSnapViewModel dataContextZylinderGeschlitztSnap = view.DataContext as ZylinderGeschlitztSnapViewModel;
           RegisterOfCalculationInputsChanged(dataContextZylinderGeschlitztSnap);
           RegisterForOtherDataViewModelPropertyChanges(dataContextZylinderGeschlitztSnap);
           break;
 
-        case ETypeOfFederElement.ZylinderGeschlossenAmInnenteil:
+        case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
           ZylinderGeschlossenAmInnenteilSnapViewModel dataContextZylinderGeschlossenInnenteil =
             view.DataContext as ZylinderGeschlossenAmInnenteilSnapViewModel;
           RegisterOfCalculationInputsChanged(dataContextZylinderGeschlossenInnenteil);
           RegisterForOtherDataViewModelPropertyChanges(dataContextZylinderGeschlossenInnenteil);
           break;
 
-        case ETypeOfFederElement.ZylinderGeschlossenAmAußenteil:
+        case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
           ZylinderGeschlossenAmAußenteilSnapViewModel dataContextZylinderGeschlossenAussenteil =
             view.DataContext as ZylinderGeschlossenAmAußenteilSnapViewModel;
           RegisterOfCalculationInputsChanged(dataContextZylinderGeschlossenAussenteil);

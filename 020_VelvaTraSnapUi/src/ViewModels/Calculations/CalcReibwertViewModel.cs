@@ -7,8 +7,8 @@
  * whether the second material's inputs are shown. Acceptance is enabled only while Result is
  * non-null.
  */
-using Telvibex.Common.Logics.LogicDefinitions;
-using VelvaTra.Snap.Domain.Definitions;
+using static Telvibex.Common.Logics.LogicDefinitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using System.Windows;
 using System.Windows.Input;
 using Telvibex.MVVM;
@@ -34,7 +34,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
         EKunststoffeWerkstoffGruppe? _typeOfWerkstoffZuordnung2;
 
         /// <summary>
-        /// The pairing type is applied before the names are stored; for steel pairings this clears
+        /// The pairing type is applied before the names are stored; for pairings with one plastic this clears
         /// the second material's inputs, and those setters recompute Result, which stays null
         /// because no first value is set yet.
         /// </summary>
@@ -62,15 +62,15 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
         public ICommand CmdAccept { get { return _cmdAccept ?? (_cmdAccept = new RelayCommand(CmdAccept_Execute, CmdAccept_CanExecute)); } }
 
         /// <summary>
-        /// Only the two steel pairing types hide the second material; a null pairing type still
+        /// Only the pairings with one plastic hide the second material; a null pairing type still
         /// shows it.
         /// </summary>
         public bool HaveToShowInputsOfWerkstoff2
         {
             get
             {
-                if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Stahl_6_WSt) return false;
-                if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Stahl_7_WSt) return false;
+                if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe) return false;
+                if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall) return false;
 
                 return true;
             }
@@ -152,7 +152,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
         }
 
         /// <summary>
-        /// Without an operating condition or a first value the result is null. With Stahl_6_WSt, a
+        /// Without an operating condition or a first value the result is null. With GleicheKunststoffe, a
         /// first value of 0.3 gives 1.3 × 0.3 × f = 0.39 × f, where f is the application factor.
         /// </summary>
         private double? CalcTheResult()
@@ -162,11 +162,11 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
 
             var anwendungsFaktor = Verschleisskennwerte.GetAnwendungsFaktor(_typeOfAnwendungsBedingungFügenLösen);
 
-            // Stahl_7_WSt uses the first value unscaled, apart from the application factor.
-            if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Stahl_7_WSt)
+            // KunststoffMetall uses the first value unscaled, apart from the application factor.
+            if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
                 return _reibwertTrockgleitreibungStahlWerstoff1 * anwendungsFaktor;
 
-            if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Stahl_6_WSt)
+            if (_typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe)
             {
                 var factor = 1.3;
                 return factor * _reibwertTrockgleitreibungStahlWerstoff1 * anwendungsFaktor; ;
@@ -206,9 +206,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
             
             double? reibkoef_min;
             double? reibkoef_max;
-            // Only dry running without an interlayer is passed as true; every other condition
-            // selects the other set of guide values.
-            Verschleisskennwerte.GetOrientierungsWerte_ReibungsKoeffizientTrockengleitreibungPolymerStahl(_typeOfAnwendungsBedingungFügenLösen == ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.TrockenemLauf_ohneZwischenlage, typeOfWerkstoffGruppe, out reibkoef_min, out reibkoef_max);
+            // Only the friction-reducing additives condition is passed as true; every other
+            // condition selects the other set of guide values.
+            Verschleisskennwerte.GetOrientierungsWerte_ReibungsKoeffizientTrockengleitreibungPolymerStahl(_typeOfAnwendungsBedingungFügenLösen == ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Reibkraftmindernde_Zusatzstoffe, typeOfWerkstoffGruppe, out reibkoef_min, out reibkoef_max);
             // With "0.##", a minimum of 0.25 and a maximum of 0.4 show as "0.25...0.4".
             return string.Format("{0:0.##}...{1:0.##}", reibkoef_min, reibkoef_max);
   
@@ -217,12 +217,12 @@ namespace VelvaTra.Snap.Ui.ViewModels.Calculations
         void SetTypeOfWerkstoffKombination(ETypeOfWerkstoffKombination? typeOfWerkstoffKombination)
         {
             _typeOfWerkstoffKombination = typeOfWerkstoffKombination;
-            // Only the steel pairings clear the second material's value and group, so hidden
+            // Only the pairings with one plastic clear the second material's value and group, so hidden
             // inputs cannot feed a stale value into the average.
             switch (_typeOfWerkstoffKombination)
             {
-                case ETypeOfWerkstoffKombination.Stahl_6_WSt:
-                case ETypeOfWerkstoffKombination.Stahl_7_WSt:
+                case ETypeOfWerkstoffKombination.GleicheKunststoffe:
+                case ETypeOfWerkstoffKombination.KunststoffMetall:
                     ReibwertTrockgleitreibungStahlWerstoff2 = null;
                     TypeOfWerkstoffZuordnung2 = null;
                     break;

@@ -14,7 +14,7 @@ using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Domain.Interfaces;
@@ -370,12 +370,12 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 {
                     return false;
                 }
-                return fe.WerkstoffKombination?.GetTypeOfWerkstoffKombination() == ETypeOfWerkstoffKombination.Kunststoff_Kunststoff;
+                return fe.WerkstoffKombination?.GetTypeOfWerkstoffKombination() == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe;
             }
         }
 
         /// <summary>
-        /// True for any known combination except metal-metal. A missing combination gives false
+        /// True for any known combination except the same plastic. A missing combination gives false
         /// because `_` is then null.
         /// </summary>
         [ReadOnlyProperty]
@@ -387,7 +387,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 // `_` is an ordinary local variable here, not a discard.
                 var _ = fe?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
 
-                return _ != null && _ != ETypeOfWerkstoffKombination.Metall_Metall;
+                return _ != null && _ != ETypeOfWerkstoffKombination.GleicheKunststoffe;
             }
         }
 
@@ -730,8 +730,8 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         }
 
         /// <summary>
-        /// Material 1 is added only as a plastic, and material 2 is skipped for metal-metal. For
-        /// example, plastic-metal lists both materials, while metal-metal lists at most material 1.
+        /// Material 1 is added only as a plastic, and material 2 is skipped for the same plastic.
+        /// For example, plastic-metal lists both materials, while the same plastic lists at most material 1.
         /// </summary>
         protected void UpdateSelectableWerkstoffItemList()
         {
@@ -743,7 +743,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
             }
 
             var checkType = FederElement?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
-            if (FederElement?.WerkstoffKombination?.Werkstoff2 != null && checkType != ETypeOfWerkstoffKombination.Metall_Metall)
+            if (FederElement?.WerkstoffKombination?.Werkstoff2 != null && checkType != ETypeOfWerkstoffKombination.GleicheKunststoffe)
             {
                 _selectableWerkstoffItems.Add(FederElement.WerkstoffKombination.Werkstoff2);
             }
@@ -834,9 +834,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 return false;
             }
 
-            // Plastic-plastic needs both names, while metal-metal and plastic-metal need only the
-            // first name.
-            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Kunststoff_Kunststoff)
+            // Two different plastics need both names, while the same plastic and plastic-metal need
+            // only the first name.
+            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe)
             {
                 if ((string.IsNullOrWhiteSpace(WerkstoffBezeichnung1AsKunststoff) || string.IsNullOrWhiteSpace(WerkstoffBezeichnung2)))
                 {
@@ -846,7 +846,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 }
             }
 
-            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Metall_Metall ||
+            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe ||
                 typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
             {
                 if (string.IsNullOrWhiteSpace(WerkstoffBezeichnung1AsKunststoff))

@@ -14,7 +14,7 @@ using Telvibex.PrismServices;
 using Prism.Events;
 using VelvaTra.Language;
 using VelvaTra.Snap.Domain;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Prism;
 using VelvaTra.Snap.Ui.ViewModels.FederElement;

@@ -11,7 +11,7 @@ using System.Windows;
 using System.Windows.Input;
 using Telvibex.Common.App.UI;
 using Telvibex.MVVM;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.Interfaces;
 using VelvaTra.Snap.Ui.ItemViewModels;
 

@@ -7,7 +7,7 @@
  */
 using System.Windows;
 using Telvibex.Common.Language;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.ViewModels;
 using VelvaTra.Snap.Validation;
 using Xceed.Wpf.Toolkit;
@@ -58,10 +58,10 @@ public partial class NewProjectWizardWindow : Window
 
         if (Wizard.CurrentPage == PageFederElement)
         {
-            // UMR and UMRGeschlitzt skip the Rastelement page and go straight to the other-data
-            // page.
-            var nextPage = _viewModel.SnapProject.TypeOfFederElement is ETypeOfFederElement.UMR
-                or ETypeOfFederElement.UMRGeschlitzt
+            // The closed ball and the slotted cylinder skip the Rastelement page and go straight to
+            // the other-data page.
+            var nextPage = _viewModel.SnapProject.TypeOfFederElement is ETypeOfFederElement.KugelGeschlossen
+                or ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt
                 ? PageOtherData
                 : PageRastElement;
 

@@ -5,7 +5,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Telvibex.Common.Language;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Snap.Ui.Views.Wizard;
 

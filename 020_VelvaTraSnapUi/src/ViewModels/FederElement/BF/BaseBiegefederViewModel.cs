@@ -9,12 +9,11 @@ using System;
 using System.Windows.Media;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain.Calculations;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Prism;
 using Telvibex.Common;
-using Telvibex.MVVM.ViewModel;
 using System.Linq;
 using VelvaTra.Language.Properties;
 

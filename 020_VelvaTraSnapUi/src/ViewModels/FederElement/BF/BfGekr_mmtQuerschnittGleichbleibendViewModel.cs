@@ -5,7 +5,6 @@
  * input validation and routes invalid-input notices to HandleTheInvalidInfo.
  */
 using Telvibex.Common;
-using Telvibex.MVVM.Command;
 using Telvibex.VelvaTra.Logic;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
@@ -18,9 +17,8 @@ using VelvaTra.Shared.Wpf.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Prism;
-using VelvaTra.Snap.Prism.Events;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Validation;

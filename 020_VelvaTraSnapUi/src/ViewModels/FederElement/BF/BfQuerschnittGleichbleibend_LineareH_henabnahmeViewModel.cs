@@ -6,7 +6,6 @@
  * validation.
  */
 using Telvibex.Common;
-using Telvibex.MVVM.Command;
 using Telvibex.VelvaTra.Logic;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
@@ -19,9 +18,8 @@ using VelvaTra.Shared.Wpf.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Prism;
-using VelvaTra.Snap.Prism.Events;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Validation;

@@ -9,11 +9,9 @@
 using System;
 using System.Linq;
 using Telvibex.Common;
-using Telvibex.MVVM.ViewModel;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Telvibex.Common.Logics;
-using Telvibex.MVVM.Command;
 using Telvibex.VelvaTra.Project;
 using Telvibex.Common.Language;
 using Prism.Events;
@@ -22,7 +20,7 @@ using VelvaTra.Shared.Common;
 using VelvaTra.Shared.Wpf.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Services;
@@ -123,7 +121,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		{
 			get
 			{
-				// Returns true only when the latch type is I_90GradAbgewinkeltOhneHakenI. A
+				// Returns true only when the latch type is Rasthaken. A
 				// missing element or latch element gives false.
 				var m = (FederElementBase)FederElement;
 				if (m == null)
@@ -131,7 +129,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 					return false;
 				}
 
-				return m.RastElement?.TypeOfRastelement == ETypeOfRastelement.I_90GradAbgewinkeltOhneHakenI;
+				return m.RastElement?.TypeOfRastelement == ETypeOfRastelement.Rasthaken;
 			}
 		}
 

@@ -11,7 +11,7 @@ using Telvibex.Common;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using Xceed.Wpf.Toolkit;
 

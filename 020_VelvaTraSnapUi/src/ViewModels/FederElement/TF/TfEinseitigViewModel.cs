@@ -8,7 +8,7 @@
 using Telvibex.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Validation;
 using Xceed.Wpf.Toolkit;
@@ -74,7 +74,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		public override bool LöseWinkelIsReadOnly {
 			// The lifted comparison is false when the element or its snap element is null, so the
 			// release angle stays editable in that case.
-			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.KugelSchnapp; }
+			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.Wulstraste; }
 		}
 
 		[ReadOnlyProperty()]

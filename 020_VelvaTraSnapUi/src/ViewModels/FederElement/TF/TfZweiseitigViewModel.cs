@@ -9,7 +9,7 @@
 using Telvibex.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Validation;
 using Xceed.Wpf.Toolkit;
@@ -99,9 +99,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		}
 
 		public override bool LöseWinkelIsReadOnly {
-			// True only for a KugelSchnapp snap element. A null element or null snap element
+			// True only for a Wulstraste snap element. A null element or null snap element
 			// compares as not equal, which leaves the angle editable.
-			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.KugelSchnapp; }
+			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.Wulstraste; }
 		}
 
 		[ReadOnlyProperty()]

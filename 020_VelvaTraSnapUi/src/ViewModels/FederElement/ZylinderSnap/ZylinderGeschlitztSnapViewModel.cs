@@ -12,7 +12,7 @@ using VelvaTra.Shared.Common;
 using VelvaTra.Shared.Wpf;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Validation;
 using System.Linq;

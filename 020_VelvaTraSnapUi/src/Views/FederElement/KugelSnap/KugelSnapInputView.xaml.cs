@@ -3,7 +3,7 @@
  * which starts as true, from the base input view.
  */
 using System.Windows;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.KugelSnap
 {

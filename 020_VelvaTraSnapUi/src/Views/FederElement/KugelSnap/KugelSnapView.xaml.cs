@@ -3,7 +3,7 @@
  * model.
  */
 using System.Windows;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.ViewModels.FederElement.KugelSnap;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.KugelSnap

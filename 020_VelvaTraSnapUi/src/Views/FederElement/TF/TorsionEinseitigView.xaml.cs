@@ -7,7 +7,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Ui.ViewModels.FederElement.TF;
 

@@ -3,7 +3,7 @@
  * view, so ShowAssginedQuerschnittImage starts as true.
  */
 using System.Windows;
-using VelvaTra.Snap.Domain.Definitions;
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.Views.FederElement;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.ZylinderSnap

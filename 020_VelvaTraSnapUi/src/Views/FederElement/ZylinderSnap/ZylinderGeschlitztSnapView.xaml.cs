@@ -4,7 +4,7 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using VelvaTra.Snap.Domain.Definitions; 
+using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.ZylinderSnap

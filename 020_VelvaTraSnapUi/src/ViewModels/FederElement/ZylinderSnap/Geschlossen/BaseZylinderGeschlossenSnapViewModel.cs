@@ -24,7 +24,6 @@ using VelvaTra.Snap.Ui.ItemViewModels;
 using Telvibex.Common;
 using Telvibex.Common.Logics.Deformationskennwerte;
 using Telvibex.MVVM;
-using Telvibex.Prism.Events;
 
 namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
 {
@@ -358,7 +357,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         [ReadOnlyProperty]
         public override bool LöseWinkelIsReadOnly =>
-            FederElement?.RastElement?.TypeOfRastelement == Domain.Definitions.ETypeOfRastelement.KegeligesRastelement;
+            FederElement?.RastElement?.TypeOfRastelement == Domain.Definitions.ETypeOfRastelement.Wulstraste;
 
         /// <summary>
         ///     Gibt die Brush-Farbe (schwarz und rot) für das Ergebnis der
@@ -445,8 +444,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
 
                     // Werkstofftyp = MetallKunststoff oder KunststoffMetall der anderen Seite so setzen,
                     // dass der andere & dieser immer unterschiedlich sind.
-                    if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.MetallKunststoff ||
-                        currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
+                    if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
                     {
                         // In a mixed combination the list holds two materials, and the inner part
                         // gets the one that is not chosen here. With the list [A, B], picking B
@@ -478,8 +476,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
 
                     // Werkstofftyp = MetallKunststoff oder KunststoffMetall der anderen Seite so setzen,
                     // dass der andere & dieser immer unterschiedlich sind.
-                    if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.MetallKunststoff ||
-                        currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
+                    if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
                     {
                         // The field is written directly, so the outer setter does not run and push
                         // a choice back onto the inner part.
@@ -626,9 +623,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         private WerkstoffBase GetSelectedWerkstoffReferenzByBezeichnung(string bezeichnung, ETypeOfWerkstoffKombination? currentTypeOfWerkstoffKombination)
         {
             // Nur bei MetallKunststoff/ KunststoffMetall werden zwei verschiedende Werkstoffe animmt.
-            if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.MetallMetall)
+            if (currentTypeOfWerkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe)
             {
-                // Under MetallMetall both entries may carry the same designation, so the first
+                // Under GleicheKunststoffe both entries may carry the same designation, so the first
                 // match is taken.
                 return SelectableWerkstoffItems.FirstOrDefault(m => 
                 !string.IsNullOrWhiteSpace(m.Werkstoffbezeichnung) && 
