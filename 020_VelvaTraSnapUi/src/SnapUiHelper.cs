@@ -309,7 +309,7 @@ public class SnapUiHelper
 
     /// <summary>
     /// Each call returns a fresh, default-constructed domain object. For several bending types the
-    /// enum and class names differ; for example, Bf_Querschnitt_Abgewinkelt gives
+    /// enum and class names differ; for example, Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt gives
     /// BfQuerschnittGleichbleibend90GradAbgewinkelt. A null or unlisted value gives null.
     /// </summary>
     public static FederElementBase? CreateFederElementInstance(ETypeOfFederElement? value)

@@ -44,7 +44,7 @@ namespace VelvaTra.Snap.Ui.Views.FederElement
         /// The routed event's Source carries the chosen combination type, which is cast to
         /// ETypeOfWerkstoffKombination and published as WstKombinationChangedEvent.
         /// </summary>
-        protected void WstKombinationView_OnTypeOfWerkstoffKombinationClicked(object sender, RoutedEventArgs e)
+        protected void WstKombinationView_OnTypeOfWerstoffKombinationClicked(object sender, RoutedEventArgs e)
         {
             _eventAggregator
                 .GetEvent<WstKombinationChangedEvent>()

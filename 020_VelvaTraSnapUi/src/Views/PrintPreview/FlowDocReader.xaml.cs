@@ -62,7 +62,7 @@ namespace VelvaTra.Snap.Ui.Views.PrintPreview
             // sections use.
             var otherInputContent =
                 SnapUiHelper.CreateContentViewOfOtherInputData(project?.TypeOfFederElement, null, project?.FederElement, true,
-                    out var federElementViewModel);
+                    out var federElementViewModel, null);
 
             var graphicInputsContent = SnapUiHelper.CreateContentOfFederElementGraphicInputs(project?.TypeOfFederElement, project?.FederElement);
             if (graphicInputsContent != null)

@@ -24,8 +24,10 @@ namespace VelvaTra.Snap.Ui.Views.FederElement.TF
             var einsatzfall = (sender as Xceed.Wpf.Toolkit.MaterialRadioButton)?.Tag as string;
 
             // The en-GB culture fixes how the text is parsed, so a Tag of "210000" gives 210000
-            // whatever the user's culture is; a null Tag gives 0.
-            var querKontraktionszahl = Convert.ToDouble(einsatzfall, new System.Globalization.CultureInfo("en-GB"));
+            // whatever the user's culture is; the Tag is the E-modulus of the chosen material,
+            // from which the Poisson's ratio is derived.
+            var eModul = Convert.ToDouble(einsatzfall, new System.Globalization.CultureInfo("en-GB"));
+            var querKontraktionszahl = Telvibex.Common.Logics.Deformationskennwerte.GetQuerkontrationsZahlKunststoffe(eModul, false);
 
             EModulBereichChanged?.Invoke(querKontraktionszahl);
         }
