@@ -1,0 +1,13 @@
+/*
+ * Geometry inputs of a bending spring with its cross-section picture.
+ */
+namespace VelvaTra.Snap.Ui.Views.FederElement.BF
+{
+    public partial class BfAbgewinkeltQuerschnittGleichbleibendInputView : FederElementBaseGraphicInputsView
+    {
+        public BfAbgewinkeltQuerschnittGleichbleibendInputView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Other inputs of a bending spring: material pairing, E-modulus, allowed strain, friction and the number of spring elements.
+ */
+namespace VelvaTra.Snap.Ui.Views.FederElement.BF
+{
+    public partial class BfGekrümmtQuerschnittGleichbleibendView : OtherDataInputsView
+    {
+        public BfGekrümmtQuerschnittGleichbleibendView()
+        {
+            InitializeComponent();
+        }
+    }
+}
