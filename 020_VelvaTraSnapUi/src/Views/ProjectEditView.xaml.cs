@@ -259,8 +259,7 @@ namespace VelvaTra.Snap.Ui.Views {
 
     /// <summary>
     /// Sets every Expander in the grid to the stored value, then flips it, so clicks alternate
-    /// between collapse all and expand all. Children that are not expanders, such as the charts
-    /// view, are skipped.
+    /// between collapse all and expand all. Children that are not expanders are skipped.
     /// </summary>
     private void Expand_OnClick(object sender, RoutedEventArgs e) {
       foreach (object expander in ExpandersGrid.Children) {
