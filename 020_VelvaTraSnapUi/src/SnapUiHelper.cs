@@ -831,7 +831,7 @@ public class SnapUiHelper
         var message = default(string);
         // GetMaxDehnungProzent fills message with a reason when it cannot supply a strain. A null
         // federElement also yields no strain, and message then stays null.
-        var maxDehnung = federElement?.GetMaxDehnungProzent(ref message);
+        var maxDehnung = federElement?.GetMaxDehnungProzent(out message);
         if(!maxDehnung.HasValue)
         {
             // The reason is inserted into the localised text and shown in an information box. The
@@ -861,7 +861,7 @@ public class SnapUiHelper
         // The stored E0 modulus is passed only when iteration is requested, otherwise null is
         // passed, so oldEModulInpus is dereferenced only in the iterative case. The inner-part
         // flag is forwarded unchanged.
-        var maxDehnung = zylinderGeschlossen?.GetMaxDehnungProzent(!haveToCalculateItByIteration ? null : oldEModulInpus.E0Modul, haveToCalculateItFürInnenteil, ref message);
+        var maxDehnung = zylinderGeschlossen?.GetMaxDehnungProzent(!haveToCalculateItByIteration ? null : oldEModulInpus.E0Modul, haveToCalculateItFürInnenteil, out message);
 
         if (!maxDehnung.HasValue)
         {
@@ -957,7 +957,7 @@ public class SnapUiHelper
         // The constructor gets true, no deformation type and the maximum strain, whereas the
         // permissible-strain dialog below uses the same window with false, a deformation type and
         // no strain. lastInputs is read without a null check, so it must be supplied.
-        var viewmodel = new CalcZulässigeDehnungStauchungUndEModulViewModel(view, true, null, maxDehnungProzent, deformationsModul)
+        var viewmodel = new CalcZulässigeDehnungStauchungUndEModulViewModel(view, true, null, maxDehnungProzent, deformationsModul, ETypeOfZeitverlaufsArt.zügig_kurzzeitig, null, false)
         {
             AnwendungsTemperatur = lastInputs.AnwendungsTemperatur,
             WärmeformbeständigkeitsTemperatur = lastInputs.WärmeformbeständigkeitsTemperatur,
@@ -1038,7 +1038,7 @@ public class SnapUiHelper
         // No maximum strain is passed and the elastic modulus is fixed. The stored
         // MontageDemontageZahl seeds the view model's LastWechselzahl, and lastInputs may be null,
         // leaving every field unset.
-        var viewmodel = new CalcZulässigeDehnungStauchungUndEModulViewModel(view, false, typeOfVerformung, default, ETypeOfDeformationsModul.Elastizitätsmodul)
+        var viewmodel = new CalcZulässigeDehnungStauchungUndEModulViewModel(view, false, typeOfVerformung, default, ETypeOfDeformationsModul.Elastizitätsmodul, ETypeOfZeitverlaufsArt.zügig_kurzzeitig, null, false)
         {
             TypeOfDeformationsTyp = lastInputs?.TypeOfDeformationsTyp,
             BruchOderStreckgrenzDehnung = lastInputs?.BruchOderStreckgrenzDehnung,

@@ -141,8 +141,8 @@ namespace VelvaTra.Snap.Ui.ItemViewModels
             get
             {
                 if (_isInnenTeil)
-                    return _federElement?.InnenTeil?.GetE0ModulPlastics();
-                else return _federElement?.AussenTeil?.GetE0ModulPlastics();
+                    return _federElement?.InnenTeil?.GetE0ModulPlastics(null);
+                else return _federElement?.AussenTeil?.GetE0ModulPlastics(null);
             }
             set
             {

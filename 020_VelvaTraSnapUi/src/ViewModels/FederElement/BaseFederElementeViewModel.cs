@@ -232,7 +232,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
             {
                 // Looks up the "Lösekraft" result by name. SingleOrDefault throws if two results
                 // carry that name and gives null if there is none.
-                var tempValue = _results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+                var tempValue = _results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
                 // A negative release force marks a joint that cannot be released and is shown as
                 // text. A null value compares false here and falls through.

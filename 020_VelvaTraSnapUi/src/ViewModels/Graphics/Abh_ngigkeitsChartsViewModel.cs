@@ -306,7 +306,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 {
                     projectCloneForCharts.FederElement.RastElement.LöseWinkel = xValue;
                 }
-                else if (paramItem.NameOf == Definitions.CHART_X_PARAM_WULSTRASTE_WINKEL)
+                else if (paramItem.NameOf == Domain.Definitions.CHART_X_PARAM_WULSTRASTE_WINKEL)
                 {
                     // One x value drives both angles, matching the range derived from the release
                     // angle in UpdateTheDataPoints.
@@ -364,11 +364,11 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
 
                     if (paramItem.NameOf == "BogenWinkel")
                     {
-                        bf.BogenWinkel = (int)xValue;
+                        bf.BogenWinkel = xValue;
                     }
                     else if (paramItem.NameOf == "Radius")
                     {
-                        bf.Radius = (int)xValue;
+                        bf.Radius = xValue;
                     }
                 }
                 else if (projectCloneForCharts.FederElement is BfQuerschnittGleichbleibend90GradAbgewinkelt)
@@ -377,7 +377,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
 
                     if (paramItem.NameOf == "Schenkellänge")
                     {
-                        bf.Schenkellänge = (int)xValue;
+                        bf.Schenkellänge = xValue;
                     }
                 }
                 else if (paramItem.NameOf == "Torsionslänge")
@@ -426,7 +426,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                     return null;
                 }
                 // Only one entry was requested, so First is that result.
-                var value = resultList.First().ValueVon;
+                var value = resultList.First().ValueVon as double?;
                 return value;
             }
             catch (System.Exception e)
@@ -703,7 +703,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 // both angles together.
                 if (federElementBase.RastElement != null)
                 {
-                    if (federElementBase.RastElement?.TypeOfRastelement != Definitions.ETypeOfRastelement.Wulstraste)
+                    if (federElementBase.RastElement?.TypeOfRastelement != Domain.Definitions.ETypeOfRastelement.Wulstraste)
                     {
                         result.Insert(1, new YResultItem { KlarText = Resources.Lösekraft, Name = "Lösekraft", Unit = "N" });
                     }
@@ -1191,7 +1191,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 {
                     SetFromToAndUpdateDataPoints(federElement?.RastElement?.LöseWinkel, 10, 8);
                 }
-                else if (nameOfParameter == Definitions.CHART_X_PARAM_WULSTRASTE_WINKEL)
+                else if (nameOfParameter == Domain.Definitions.CHART_X_PARAM_WULSTRASTE_WINKEL)
                 {
                     // The bead catch parameter starts from the release angle, because GetYValue
                     // writes the same x value into both angles.

@@ -63,11 +63,11 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap
         /// SingleOrDefault throws if two results share the name, so each name must be unique.
         /// </summary>
         [ReadOnlyProperty]
-        public double? FügeBzwLösewinkel => Results?.SingleOrDefault(m => m.Name == "FügeBzwLöseWinkel")?.ValueVon;
+        public double? FügeBzwLösewinkel => Results?.SingleOrDefault(m => m.Name == "FügeBzwLöseWinkel")?.ValueVon as double?;
 
 
         [ReadOnlyProperty]
-        public double? FügeKraft => Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon;
+        public double? FügeKraft => Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon as double?;
 
 
         [ReadOnlyProperty]
@@ -95,10 +95,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap
         }
 
         [ReadOnlyProperty]
-        public double? LöseKraft => Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+        public double? LöseKraft => Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
         [ReadOnlyProperty]
-        public double? MaximaleDehnungProzent => Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon;
+        public double? MaximaleDehnungProzent => Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon as double?;
 
         public double? ÖffnungsHöhe
         {
@@ -137,7 +137,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap
         public bool ZulässigeHinterschneidungHasValue => Results?.SingleOrDefault(m => m.Name == "zulässige Hinterschneidung") is Result result && result.ValueVon != null;
 
         [ReadOnlyProperty]
-        public double? ZulässigeHinterschneidungResult => Results?.SingleOrDefault(m => m.Name == "zulässige Hinterschneidung")?.ValueVon;
+        public double? ZulässigeHinterschneidungResult => Results?.SingleOrDefault(m => m.Name == "zulässige Hinterschneidung")?.ValueVon as double?;
 
         /// <summary>
         /// Black or Crimson, depending on whether the local undercut exceeds the permitted value.
