@@ -145,7 +145,7 @@ namespace VelvaTra.Tank.Ui
         {
             // Das Projekt laden
             Domain.TankProject project = _storeProvider.LoadProject(filePath,
-                                                            onOldVersionDetected: (oldVersion, fileContent, jsonSerializeSettings) =>
+                                                            onHaveToMigrate: (oldVersion, fileContent, jsonSerializeSettings) =>
                                                                                   {
                                                                                       // For an older data version this callback always
                                                                                       // returns null and does not convert the file
@@ -401,6 +401,11 @@ namespace VelvaTra.Tank.Ui
                     out double? maximalerWanddruck_Npm2,
                     out double zulZugSpannung);
 
+                if (project.Durchmesser == null)
+                {
+                    return null;
+                }
+
                 // berechnung (13) PolRe
                 Behälterberechnungen.BerechnungMindestwanddicke(
                     project.Durchmesser.Value,
@@ -408,11 +413,6 @@ namespace VelvaTra.Tank.Ui
                     1,
                     zulZugSpannung,
                     out double? mindestWanddicke_mm);
-
-                if (project.Durchmesser == null)
-                {
-                    return null;
-                }
 
                 // The results are assembled by Stat_CreateAndLog_ProjectResults, which has its own
                 // catch, so an error there also ends as a null result.

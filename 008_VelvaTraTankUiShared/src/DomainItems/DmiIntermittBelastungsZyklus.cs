@@ -46,13 +46,10 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 		}
 
 		/// <summary>
-		/// Creates an empty cycle and hooks its change handler without resolving the aggregator or
-		/// the demo provider.
+		/// Creates an empty cycle and hooks its change handler.
 		/// </summary>
-		public DmiIntermittBelastungsZyklus()
+		public DmiIntermittBelastungsZyklus() : this(new IntermittBelastungsZyklus())
 		{
-			BelastungsZyklus = new IntermittBelastungsZyklus();
-			RegisterForPropertyChanges(BelastungsZyklus);
 		}
 		#endregion
 
@@ -295,12 +292,15 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
 		private void RegisterForPropertyChanges(IntermittBelastungsZyklus belastungsZyklus)
 		{
-			belastungsZyklus.PropertyChanged -= (sender, args) => { };
-			// The demo check runs first so that a clamped height is in place before the
-			// suggestions are recomputed. Publishing comes last, so subscribers see the final
-			// state.
-			belastungsZyklus.PropertyChanged += (sender, args) =>
-			{
+			belastungsZyklus.PropertyChanged -= BelastungsZyklus_PropertyChanged;
+			belastungsZyklus.PropertyChanged += BelastungsZyklus_PropertyChanged;
+		}
+
+		// The demo check runs first so that a clamped height is in place before the
+		// suggestions are recomputed. Publishing comes last, so subscribers see the final
+		// state.
+		private void BelastungsZyklus_PropertyChanged(object sender, PropertyChangedEventArgs args)
+		{
 
 				DemoVersionCheckMaximaleFüllhöhe(args);
 
@@ -310,9 +310,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
 				Reset_GesamtZykluszeit_MindestwandDicke();
 
-				_eventAggregator.GetEvent<IntermittZyklusDataChangedEvent>().Publish(belastungsZyklus);
-			};
-
+				_eventAggregator.GetEvent<IntermittZyklusDataChangedEvent>().Publish((IntermittBelastungsZyklus)sender);
 		}
 
 		private void DemoVersionCheckMaximaleFüllhöhe(PropertyChangedEventArgs args)

@@ -368,8 +368,8 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
             // The handlers read _project when invoked, so cycle items always get the current
             // material and project, also after UpdateProjectMember.
-            DmiIntermittBelastungsZyklus.OnGetWerkstoff += () => _project?.Werkstoff;
-            DmiIntermittBelastungsZyklus.OnGetProjectRef += () => _project;
+            DmiIntermittBelastungsZyklus.OnGetWerkstoff = () => _project?.Werkstoff;
+            DmiIntermittBelastungsZyklus.OnGetProjectRef = () => _project;
 
             // Removing before adding keeps a single subscription of this handler on the collection
             // across repeated preparations.

@@ -4,7 +4,6 @@ using Telvibex.EventLogging;
 using Telvibex.LoggingService;
 using VelvaTra.Tank.Domain;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
-using VelvaTra.Tank.Ui.Shared.MemberDefinitions;
 using VelvaTra.Tank.Ui.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

@@ -79,6 +79,7 @@ namespace VelvaTra.Tank.Ui.Provider
                 }
 
                 var dataContainerProject = JsonConvert.DeserializeObject<DataContainerTank>(jsonData, projectJsonSerializerSettings);
+                _filePathProject = filePath;
                 return dataContainerProject!.Project;
             }
             catch (Exception ex)

@@ -16,7 +16,6 @@ using VelvaTra.Tank.Domain;
 using VelvaTra.Tank.Domain.BelastungData;
 using VelvaTra.Tank.Ui.Shared;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
-using VelvaTra.Tank.Ui.TempWall;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -57,7 +56,13 @@ namespace VelvaTra.Tank.Ui.ViewModels
 
 				// TankUi-Projektdaten in den lokalen Member
 				_clonedProjectInstance = clonedProject;
+				// The clone's preparations take over the shared material delegates; the edited
+				// project's are put back afterwards.
+				var onGetWerkstoff = DmiIntermittBelastungsZyklus.OnGetWerkstoff;
+				var onGetProjectRef = DmiIntermittBelastungsZyklus.OnGetProjectRef;
 				_clonedDmiProject = new DmiProject(_clonedProjectInstance);
+				DmiIntermittBelastungsZyklus.OnGetWerkstoff = onGetWerkstoff;
+				DmiIntermittBelastungsZyklus.OnGetProjectRef = onGetProjectRef;
 			}
 			catch (Exception)
 			{

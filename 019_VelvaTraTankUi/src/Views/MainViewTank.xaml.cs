@@ -24,14 +24,12 @@ using VelvaTra.Tank.Domain;
 using VelvaTra.Tank.Domain.BelastungData;
 using VelvaTra.Tank.Prism;
 using VelvaTra.Tank.Ui.Controls;
-using VelvaTra.Tank.Ui.Controls.Controls;
 using VelvaTra.Tank.Ui.Interfaces;
 using VelvaTra.Tank.Ui.PrintPreview;
 using VelvaTra.Tank.Ui.Provider;
 using VelvaTra.Tank.Ui.Shared;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
 using VelvaTra.Tank.Ui.ViewModels;
-using VelvaTra.Tank.Ui.ViewModels.Conformity;
 using VelvaTra.Tank.Ui.Views.Intermittierend;
 using VelvaTra.Tank.Ui.Views.Statisch;
 using VelvaTra.Language.Properties;
@@ -47,8 +45,6 @@ using System.Windows.Controls.Primitives;
 using Xceed.Wpf.Toolkit;
 using MessageBox = System.Windows.MessageBox;
 using DataFormats = System.Windows.DataFormats;
-using VelvaTra.Tank.Ui.Shared.Drawing;
-using VelvaTra.Tank.Domain.ConformityCalculations;
 
 namespace VelvaTra.Tank.Ui.Views
 {

@@ -4,7 +4,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using VelvaTra.Tank.Ui.Events;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using VelvaTra.Tank.Ui.ViewModels;

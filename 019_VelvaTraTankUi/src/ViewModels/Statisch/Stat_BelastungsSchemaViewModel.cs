@@ -42,6 +42,7 @@ namespace VelvaTra.Tank.Ui.ViewModels.Statisch
       public Stat_BelastungsSchemaViewModel(DmiProject dmiProject)
       {
          _dmiProject = dmiProject;
+         _tankDemoVersionProvider = PrismServiceManager.Instance.Resolve<TankDemoVersionProvider>();
 
          var belastungsdaten = _dmiProject.BelastungStatisch?.GetBelastungsDaten();
 
@@ -56,8 +57,6 @@ namespace VelvaTra.Tank.Ui.ViewModels.Statisch
          // Serialising and deserialising the list produces new objects, so later edits to the
          // dialog's items do not alter this snapshot used by the caller's change comparison.
          _originalData = JsonConvert.DeserializeObject<List<StatBelastungData>>(JsonConvert.SerializeObject(belastungsdaten));
-
-         _tankDemoVersionProvider = PrismServiceManager.Instance.Resolve<TankDemoVersionProvider>();
       }
 
       #endregion

@@ -9,7 +9,6 @@
 using VelvaTra.Tank.Domain.BelastungData;
 using VelvaTra.Tank.Ui.Controls;
 using VelvaTra.Tank.Ui.Shared;
-using VelvaTra.Tank.Ui.TempWall;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
 using System;
 using System.Windows;
