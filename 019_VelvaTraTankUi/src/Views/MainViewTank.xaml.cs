@@ -13,8 +13,6 @@ using Telvibex.Common;
 using Telvibex.Common.Wpf.Applications;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.DataExchange;
-using Telvibex.Common.Wpf.Applications.MessageBoxes;
-using Telvibex.Common.Wpf.Resources.Models;
 using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismEvents;
