@@ -109,7 +109,7 @@ namespace VelvaTra.Snap.Ui
         {
             var result = new Result
             {
-                Name = Definitions.RESULT_FügeBzwLösewinkel,
+                Name = Domain.Definitions.RESULT_FügeBzwLösewinkel,
                 TypeOfValue = typeof(double),
                 Unit = "°"
             };
@@ -142,7 +142,7 @@ namespace VelvaTra.Snap.Ui
         {
             SnapProject project = _storeProvider.LoadProject(filePath,
                 (oldVersion, fileContent, jsonSerializerSettings) =>
-                    SnapProjectMigration.Migrate(oldVersion, Definitions.DATACONTAINER_VERSION, fileContent, jsonSerializerSettings)?.Project,
+                    SnapProjectMigration.Migrate(oldVersion, Domain.Definitions.DATACONTAINER_VERSION, fileContent, jsonSerializerSettings)?.Project,
                 out info);
 
             if (project == null)
@@ -236,7 +236,7 @@ namespace VelvaTra.Snap.Ui
             return results;
         }
 
-        public List<Result> SetRastElement_ExecuteCalculation(Definitions.ETypeOfRastelement typeOfRastElement)
+        public List<Result> SetRastElement_ExecuteCalculation(Domain.Definitions.ETypeOfRastelement typeOfRastElement)
         {
             SnapProject project = _stateProvider.SnapProject;
             project.UpdateRastElement(typeOfRastElement);

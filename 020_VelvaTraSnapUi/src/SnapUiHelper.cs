@@ -1143,14 +1143,14 @@ public class SnapUiHelper
         {
             // A new list is built on every read, with six material groups in a fixed order,
             // localised display text as the key and the enum as the value. Each thermoplastic
-            // family appears twice, once with a plain enum value and once with a _spröde value.
+            // family appears twice, once for Shore D up to 60 and once for Shore D above 60.
             var items = new List<KeyValuePair<string, EKunststoffeWerkstoffGruppe>>();
             items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Polytetrafluorethylen__PTFE_, EKunststoffeWerkstoffGruppe.PTFE));
             items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Duroplaste, EKunststoffeWerkstoffGruppe.Duroplaste));
-            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Teilkristalline_Thermoplaste_und_TPE__Shore_D_kgl_60_, EKunststoffeWerkstoffGruppe.Teilkristalline_TP));
-            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Teilkristalline_Thermoplaste_und_TPE__Shore_D_g_60_, EKunststoffeWerkstoffGruppe.Teilkristalline_TP_spröde));
-            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Amorphe_Thermoplaste_und_TPE__Shore_D_kgl_60_, EKunststoffeWerkstoffGruppe.Amorphe_TP));
-            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Amorphe_Thermoplaste_und_TPE__Shore_D_g_60_, EKunststoffeWerkstoffGruppe.Amorphe_TP_spröde));
+            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Teilkristalline_Thermoplaste_und_TPE__Shore_D_kgl_60_, EKunststoffeWerkstoffGruppe.TeilkristallineTP_Und_TPE_ShoreDBis60));
+            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Teilkristalline_Thermoplaste_und_TPE__Shore_D_g_60_, EKunststoffeWerkstoffGruppe.TeilkristallineTP_Und_TPE_ShoreDGrößer60));
+            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Amorphe_Thermoplaste_und_TPE__Shore_D_kgl_60_, EKunststoffeWerkstoffGruppe.AmorpheTP_Und_TPE_ShoreDBis60));
+            items.Add(new KeyValuePair<string, EKunststoffeWerkstoffGruppe>(Resources.Amorphe_Thermoplaste_und_TPE__Shore_D_g_60_, EKunststoffeWerkstoffGruppe.AmorpheTP_Und_TPE_ShoreDGrößer60));
             
 
             return items;

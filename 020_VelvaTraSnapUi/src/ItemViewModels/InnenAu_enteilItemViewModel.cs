@@ -390,7 +390,7 @@ namespace VelvaTra.Snap.Ui.ItemViewModels
             // information box asks for the missing entries and nothing else happens.
             if (!SekantenModulIterationsBerechnungIstMöglich())
             {
-                System.Windows.MessageBox.Show(Language.Properties.Resources.Für_die_überschlägige_Berechnung_des_Sekanten_E_Modul_fehlen_noch_Angaben, Res.Hinweis, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                System.Windows.MessageBox.Show(VelvaTra.Language.Properties.Resources.Für_die_überschlägige_Berechnung_des_Sekanten_E_Modul_fehlen_noch_Angaben, Res.Hinweis, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                 return;
             }
 

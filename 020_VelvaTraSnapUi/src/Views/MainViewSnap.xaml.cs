@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telvibex.Common.App.UI.Views;
-using Telvibex.Common.Logics.Provider;
 using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.Views;
@@ -370,8 +369,8 @@ namespace VelvaTra.Snap.Ui.Views
                 out info,
                 () =>
                 {
-                    MessageBox.Show(Resources.Die_Datei_enhält_ungültige_Daten_bzw__das_Datei_Format_ist_ungültig_,
-                        Resources.Fehler_beim_Laden,
+                    MessageBox.Show(VelvaTra.Language.Properties.Resources.Die_Datei_enhält_ungültige_Daten_bzw__das_Datei_Format_ist_ungültig_,
+                        VelvaTra.Language.Properties.Resources.Fehler_beim_Laden,
                         MessageBoxButton.OK,
                         MessageBoxImage.Error);
                 });

@@ -790,7 +790,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 return Brushes.Black;
             }
 
-            var zulassDehnungTemp = _results?.SingleOrDefault(m => m.Name == name)?.ValueVon;
+            var zulassDehnungTemp = _results?.SingleOrDefault(m => m.Name == name)?.ValueVon as double?;
             if (zulassDehnungTemp != null && _federElement.ZulässigeDehnung >= zulassDehnungTemp)
             {
                 return Brushes.Black;

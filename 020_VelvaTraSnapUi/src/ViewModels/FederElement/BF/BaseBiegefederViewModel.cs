@@ -32,7 +32,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		/// name. SingleOrDefault throws if two entries share the name.
 		/// </summary>
 		[ReadOnlyProperty]
-		public double? FügeKraft => Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon; 
+		public double? FügeKraft => Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon as double?; 
 
 		[ReadOnlyProperty]
 		public virtual bool? HaveToShowKippsicherheitsInfo { get; } 
@@ -44,10 +44,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		public virtual string KippsicherheitsInfo_RechteckQuerschnitt => null;
 
 		[ReadOnlyProperty]
-		public double? LöseKraft => Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+		public double? LöseKraft => Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
 		[ReadOnlyProperty]
-		public double? MaximaleRandfaserDehnung => Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon;
+		public double? MaximaleRandfaserDehnung => Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon as double?;
 
 		[ReadOnlyProperty]
 		public virtual string ParametersInfo => null;

@@ -11,10 +11,8 @@ using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Telvibex.Common.Logics;
 using Telvibex.Common.Wpf;
-using Telvibex.LoggingService.Logics;
 using Prism.Events;
 using VelvaTra.Shared.Common;
-using VelvaTra.Shared.Wpf.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
@@ -28,9 +26,7 @@ using System.Windows;
 using Telvibex.Common.Wpf.Applications;
 using Telvibex.VelvaTra.Project;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Services;
 using Telvibex.Common.App.UI;
-using Telvibex.DataContainer.DataClasses;
 
 namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 {

@@ -54,10 +54,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.KugelSnap {
 		/// missing, and a duplicate name makes SingleOrDefault throw.
 		/// </summary>
 		[ReadOnlyProperty()]
-		public double? FügeBzwLösewinkel => this.Results?.SingleOrDefault(m => m.Name == "FügeBzwLöseWinkel")?.ValueVon;
+		public double? FügeBzwLösewinkel => this.Results?.SingleOrDefault(m => m.Name == "FügeBzwLöseWinkel")?.ValueVon as double?;
 
 		[ReadOnlyProperty()]
-		public double? FügeKraft => this.Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon;
+		public double? FügeKraft => this.Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon as double?;
 
 		public double? InnenRadius {
 			get { return this.FederElement.InnenRadius; }
@@ -78,14 +78,14 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.KugelSnap {
 		}
 
 		[ReadOnlyProperty()]
-		public double? LöseKraft => this.Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+		public double? LöseKraft => this.Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
 		/// <summary>
 		/// Reads the same result entry as the torsion models' MaximaleRandfaserDehnung, under a
 		/// different property name.
 		/// </summary>
 		[ReadOnlyProperty()]
-		public double? MaximaleDehnung => this.Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon;
+		public double? MaximaleDehnung => this.Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon as double?;
 
 		public double? ÖffnungsHöhe {
 			get { return this.FederElement.ÖffnungsHöhe; }

@@ -51,16 +51,16 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		/// with the same name make SingleOrDefault throw.
 		/// </summary>
 		[ReadOnlyProperty()]
-		public double? AuslenkkraftKippbewegung => this.Results?.SingleOrDefault(m => m.Name == "AuslenkkraftFürKippbewegung")?.ValueVon;
+		public double? AuslenkkraftKippbewegung => this.Results?.SingleOrDefault(m => m.Name == "AuslenkkraftFürKippbewegung")?.ValueVon as double?;
 
 		[ReadOnlyProperty()]
-		public double? FügeKraft => this.Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon;
+		public double? FügeKraft => this.Results?.SingleOrDefault(m => m.Name == "Fügekraft")?.ValueVon as double?;
 
 		[ReadOnlyProperty()]
-		public double? LöseKraft => this.Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+		public double? LöseKraft => this.Results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
 		[ReadOnlyProperty()]
-		public double? MaximaleRandfaserDehnung => this.Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon;
+		public double? MaximaleRandfaserDehnung => this.Results?.SingleOrDefault(m => m.Name == "MaxRandfaserDehnung %")?.ValueVon as double?;
 
 		[ReadOnlyProperty()]
 		public virtual string ParametersInfo => null;
@@ -78,7 +78,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		public virtual string QuerschnittBezeichnung => null;
 
 		[ReadOnlyProperty()]
-		public double? TorsionsKippmoment => this.Results?.SingleOrDefault(m => m.Name == "Torsions-Kippmoment")?.ValueVon;
+		public double? TorsionsKippmoment => this.Results?.SingleOrDefault(m => m.Name == "Torsions-Kippmoment")?.ValueVon as double?;
 
 		protected override void CallPropertyChangedEventsForReadOnlyProperties()
 		{

@@ -4,7 +4,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using LanguageExtensions;
 
 namespace VelvaTra.Snap.Ui.Views.FederElement.BF
 {

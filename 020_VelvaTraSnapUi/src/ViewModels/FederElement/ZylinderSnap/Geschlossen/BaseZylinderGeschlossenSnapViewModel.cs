@@ -230,11 +230,11 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         [ReadOnlyProperty]
         public double? FügeBzwLösewinkel =>
             Results?.SingleOrDefault(m =>
-            m.Name == "FügeBzwLöseWinkel")?.ValueVon;
+            m.Name == "FügeBzwLöseWinkel")?.ValueVon as double?;
         [ReadOnlyProperty]
         public double? FügeKraft =>
             Results?.SingleOrDefault(m =>
-                m.Name == "Fügekraft")?.ValueVon;
+                m.Name == "Fügekraft")?.ValueVon as double?;
 
         /// <summary>
         /// Writes onto RastElement without a null check, so a snap element must be present before
@@ -335,7 +335,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         [ReadOnlyProperty]
         public double? LöseKraft =>
             Results?.SingleOrDefault(m =>
-                m.Name == "Lösekraft")?.ValueVon;
+                m.Name == "Lösekraft")?.ValueVon as double?;
 
         /// <summary>
         /// Writes onto RastElement without a null check. LöseWinkelIsReadOnly decides whether the
@@ -498,7 +498,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         [ReadOnlyProperty]
         public double? UmfangsdehnungProzent => 
-            Results?.SingleOrDefault(m => m.Name == "UmfangsDehnung %")?.ValueVon;
+            Results?.SingleOrDefault(m => m.Name == "UmfangsDehnung %")?.ValueVon as double?;
 
         /// <summary>
         /// Formats the strain with N2 in the current culture and appends the outer part's limit in
@@ -517,7 +517,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         [ReadOnlyProperty]
         public double? UmfangsstauchungProzent =>
-          Results?.SingleOrDefault(m => m.Name == "UmfangsStauchung %")?.ValueVon;
+          Results?.SingleOrDefault(m => m.Name == "UmfangsStauchung %")?.ValueVon as double?;
 
         /// <summary>
         /// Same format as UmfangsdehnungProzentText, using the circumferential compression and the
@@ -545,7 +545,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         [ReadOnlyProperty]
         public double? ZulässigeHinterschneidungResult =>
             Results?.SingleOrDefault(m =>
-                    m.Name == "zulässige Hinterschneidung")?.ValueVon;
+                    m.Name == "zulässige Hinterschneidung")?.ValueVon as double?;
 
         #endregion
 
