@@ -1,0 +1,304 @@
+/*
+ * Snap-fit jobs through SnapInteractor and the view models as MainViewSnap joins them: a project
+ * made like the new-project wizard makes it, inputs entered, the cross-section chosen, validated,
+ * calculated, saved and opened (also from a 1.0 file), and the dependency chart's values.
+ * Expected values are worked by hand from the textbook formulas of the snap-fit design rules.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Prism.Events;
+using Telvibex.Common.Wpf.Applications.DataExchange;
+using Telvibex.PrismServices;
+using VelvaTra.Shared.Common;
+using VelvaTra.Snap.Domain;
+using VelvaTra.Snap.Domain.DataExchange;
+using VelvaTra.Snap.Domain.FederElement;
+using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
+using VelvaTra.Snap.Domain.Querschnitte;
+using VelvaTra.Snap.Prism;
+using VelvaTra.Snap.Ui;
+using VelvaTra.Snap.Ui.Provider;
+using VelvaTra.Snap.Ui.ViewModels;
+using VelvaTra.Snap.Ui.ViewModels.Graphics;
+using VelvaTra.Snap.Validation;
+using Xunit;
+using static Telvibex.Common.Logics.Deformationskennwerte;
+using static VelvaTra.Snap.Domain.Definitions;
+
+namespace VelvaTra.Tests.Snap
+{
+    [Collection("Snap")]
+    public class SnapInteractorTests
+    {
+        // bending spring: b = 5, h = 2, snap height f = 1.5, lever l = 20, E = 1200, μ = 0.3,
+        // joining angle 30°, release angle 45°
+        private static double Eta(double mu, double winkelGrad)
+        {
+            double tan = Math.Tan(winkelGrad * Math.PI / 180);
+            return (mu + tan) / (1 - mu * tan);
+        }
+
+        // deflection angle β = atan(1.5·f / l)
+        private static readonly double Beta = Math.Atan(1.5 * 1.5 / 20) * 180 / Math.PI;
+
+        private static double Value(List<Result> results, string name) =>
+            (double)results.Single(m => m.Name == name).ValueVon;
+
+        /// <summary>
+        /// As MainViewSnap.NewProject: the wizard's project (spring type, latch, material pairing,
+        /// name) is cloned and handed to the interactor; the inputs are then entered as the views do.
+        /// </summary>
+        private static SnapProject NewProject(SnapInteractor interactor, ETypeOfFederElement type, ETypeOfRastelement rastElement)
+        {
+            interactor.SetAsDemoVersion(false);
+            var wizard = new NewProjectWizardViewModel();
+            wizard.SnapProject.TypeOfFederElement = type;
+            wizard.SnapProject.FederElement = SnapUiHelper.CreateFederElementInstance(type);
+            wizard.TypeOfWstKombination = ETypeOfWerkstoffKombination.GleicheKunststoffe;
+            wizard.SnapProject.UpdateRastElement(rastElement);
+            wizard.ProjektBezeichnung = "Schnapphaken";
+
+            var project = wizard.SnapProject.Clone();
+            project.FederElement.CheckAndUpdateWerkstoffReferences(false);
+            interactor.CreateNewProject(project);
+            return interactor.GetProjectInstance();
+        }
+
+        private static SnapProject NewBiegefeder(SnapInteractor interactor, out List<Result> results)
+        {
+            var project = NewProject(interactor, ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße, ETypeOfRastelement.Trapezraste);
+            var bf = (BfQuerschnittGleichbleibend)project.FederElement;
+            bf.SekantenEModul = 1200;
+            bf.SchnappHöhe = 1.5;
+            bf.RastWippLänge = 20;
+            bf.ReibungsKoeffizient = 0.3;
+            bf.ZulässigeDehnung = 3;
+            bf.RastElement.FügeWinkel = 30;
+            bf.RastElement.LöseWinkel = 45;
+            results = interactor.SetTheQuerschnitt_ExecuteCalculation(new QRechteck { A = 5, H = 2 });
+            return project;
+        }
+
+        [Fact]
+        public void NewStraightBendingSpring_WithinDemoLimits_CalculatesStrainAndForces()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewBiegefeder(interactor, out var results);
+
+            var demo = PrismServiceManager.Instance.Resolve<SnapDemoVersionProvider>();
+            Assert.True(demo.IsDemoVersion);
+            Assert.True(demo.CheckAllProjectValuesAgainstDemoVersion(project, ETypeOfQuerschnitt.Rechteck, (info, q) => { }));
+
+            // ε = 1.5·h·f / l² = 1.125 %; F = 3·I·f·η·E / l³ with I = b·h³/12
+            Assert.Equal(1.125, Value(results, RESULT_MaxRandfaserDehnungProzent), 6);
+            Assert.Equal(2.25 * Eta(0.3, 30 + Beta), Value(results, RESULT_Fügekraft), 6);
+            Assert.Equal(2.25 * Eta(0.3, 45 - Beta), Value(results, RESULT_Lösekraft), 6);
+        }
+
+        [Fact]
+        public void ChangedCrossSection_Recalculates()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out _);
+
+            var results = interactor.SetTheQuerschnitt_ExecuteCalculation(new QRechteck { A = 5, H = 2.5 });
+
+            // h 2 → 2.5: strain × 1.25, force × 1.25³
+            Assert.Equal(1.40625, Value(results, RESULT_MaxRandfaserDehnungProzent), 6);
+            Assert.Equal(2.25 * Math.Pow(1.25, 3) * Eta(0.3, 30 + Beta), Value(results, RESULT_Fügekraft), 6);
+        }
+
+        [Fact]
+        public void TorsionSpring_Calculates()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewProject(interactor, ETypeOfFederElement.EinseitigeTorsionsfeder, ETypeOfRastelement.Trapezraste);
+            var tf = (TorsionEinseitig)project.FederElement;
+            tf.SekantenEModul = 1200;
+            tf.QuerkontraktionsZahl = 0.35;
+            tf.SchnappHöhe = 1.5;
+            tf.RastWippLänge = 10;
+            tf.LastWippLänge = 10;
+            tf.Torsionslänge = 15;
+            tf.ReibungsKoeffizient = 0.3;
+            tf.ZulässigeDehnung = 3;
+            tf.RastElement.FügeWinkel = 30;
+            tf.RastElement.LöseWinkel = 45;
+
+            var results = interactor.SetTheQuerschnitt_ExecuteCalculation(new QKreis { Radius = 2 });
+
+            // φ = asin(f / l), It = π·r⁴/2, G = E / (2·(1 + ν)), M = φ·It·G / lt
+            double moment = Math.Asin(0.15) * Math.PI * 16 / 2 * 1200 / 2.7 / 15;
+            Assert.Equal(moment, Value(results, RESULT_TorsionsKippmoment), 6);
+            Assert.Equal(moment / 10, Value(results, RESULT_AuslenkkraftFürKippbewegung), 6);
+            Assert.Equal(moment * Eta(0.3, 30) / 10, Value(results, RESULT_Fügekraft), 6);
+            Assert.Equal(moment * Eta(0.3, 45) / 10, Value(results, RESULT_Lösekraft), 6);
+        }
+
+        [Fact]
+        public void ClosedCylinder_Calculates()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewProject(interactor, ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil, ETypeOfRastelement.Trapezraste);
+            var zylinder = (ZylinderGeschlossenRastelementAmInnenteil)project.FederElement;
+            var kunststoff = (IsotroperKunststoff)zylinder.InnenTeil.Werkstoff;
+            zylinder.InnenTeil.SetE0Modul_oder_EModul(null, 1400);
+            zylinder.InnenTeil.SetRechnEModul(1200);
+            kunststoff.QuerkontraktionsZahlE0Modul = 0.35;
+            zylinder.InnenTeil.InnenDurchmesser = 10;
+            zylinder.InnenTeil.AussenDurchmesser = 20;
+            zylinder.InnenTeil.TypeOfDeformationsTyp = ETypeOfDeformationsTyp.Zähhart_BegrenzteVerformbarkeit;
+            zylinder.AussenTeil.InnenDurchmesser = 20;
+            zylinder.AussenTeil.AussenDurchmesser = 30;
+            zylinder.SchnappHöhe = 0.5;
+            zylinder.RastWippLänge = 10;
+            zylinder.ReibungsKoeffizient = 0.3;
+            zylinder.RastElement.FügeWinkel = 30;
+            zylinder.RastElement.LöseWinkel = 45;
+
+            var results = interactor.SetProject_ExecuteCalculation(project);
+
+            // the undercut 2·f = 1 on the joint diameter 20 is shared between stretching the
+            // outer and compressing the inner part: 100·1/20 = 5 %
+            Assert.Equal(5, Value(results, RESULT_UmfangsdehnungProzent) + Value(results, RESULT_UmfangsstauchungProzent), 9);
+            // same plastic on both sides: the outer part (smaller wall ratio) stretches more
+            Assert.True(Value(results, RESULT_UmfangsdehnungProzent) > Value(results, RESULT_UmfangsstauchungProzent));
+            // joining and release force differ only by their friction factors
+            Assert.Equal(Eta(0.3, 30) / Eta(0.3, 45), Value(results, RESULT_Fügekraft) / Value(results, RESULT_Lösekraft), 9);
+        }
+
+        [Fact]
+        public void InvalidInput_GivesItsMessageAndNoResult()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewBiegefeder(interactor, out _);
+            string published = null;
+            var token = PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<ProjectDataUpdated>()
+                .Subscribe(p => published = p.inputsInvalidInfo);
+
+            project.FederElement.SchnappHöhe = null;
+            // as ProjectEditView: validate, then hand project and message to the main UI
+            string invalidInfo = BaseFederElementInputValidation.CreateInputValidationInstance(project.FederElement).InputsValidation();
+            var results = interactor.SetProject_ExecuteCalculation(project, invalidInfo);
+
+            PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<ProjectDataUpdated>().Unsubscribe(token);
+            Assert.False(string.IsNullOrWhiteSpace(invalidInfo));
+            Assert.Null(results);
+            Assert.Equal(invalidInfo, published);
+        }
+
+        [Fact]
+        public void SavedProject_OpensWithTheSameResults()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out var results);
+            string file = Path.Combine(Path.GetTempPath(), $"snap-{Guid.NewGuid():N}.json");
+            try
+            {
+                interactor.SaveUpdatedProjectManagementData(new ProjectManagementBaseData { Name = "Haken", Bearbeiter = "B", FilePath = file });
+
+                var opened = new SnapInteractor();
+                var project = opened.LoadProject(file, out string dataVersion, () => throw new InvalidOperationException());
+                var reopenedResults = opened.SetProject_ExecuteCalculation(project);
+
+                Assert.Equal("1.1", dataVersion);
+                Assert.Equal("Haken", project.Name);
+                foreach (var name in new[] { RESULT_MaxRandfaserDehnungProzent, RESULT_Fügekraft, RESULT_Lösekraft })
+                    Assert.Equal(Value(results, name), Value(reopenedResults, name), 9);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Version10File_OpensThroughTheMigration()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out var results);
+            string file = Path.Combine(Path.GetTempPath(), $"snap-{Guid.NewGuid():N}.json");
+            try
+            {
+                interactor.SaveUpdatedProjectManagementData(new ProjectManagementBaseData { Name = "Alt", FilePath = file });
+                // a 1.0 file names its plastics on the spring element itself
+                var json = JObject.Parse(File.ReadAllText(file));
+                json["DataVersion"] = "1.0";
+                var federElement = (JObject)json["Project"]["FederElement"];
+                federElement["TypeOfWerkstoffKombination"] = (int)ETypeOfWerkstoffKombination.GleicheKunststoffe;
+                federElement["FormmasseBezeichnung1"] = "PA6-GF30";
+                File.WriteAllText(file, json.ToString());
+
+                var opened = new SnapInteractor();
+                var project = opened.LoadProject(file, out string dataVersion, () => throw new InvalidOperationException());
+
+                Assert.Equal("1.0", dataVersion);
+                Assert.Equal("PA6-GF30", project.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff.Werkstoffbezeichnung);
+                Assert.Same(project.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff, project.FederElement.WerkstoffKombination.Werkstoff2);
+                Assert.Equal(Value(results, RESULT_Fügekraft), Value(opened.SetProject_ExecuteCalculation(project), RESULT_Fügekraft), 9);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void InvalidFile_CallsBackAndKeepsTheProject()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewBiegefeder(interactor, out _);
+            string file = Path.Combine(Path.GetTempPath(), $"snap-{Guid.NewGuid():N}.json");
+            File.WriteAllText(file, "{ kein Projekt");
+            bool called = false;
+            try
+            {
+                Assert.Null(interactor.LoadProject(file, out _, () => called = true));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.True(called);
+            Assert.Same(project, interactor.GetProjectInstance());
+        }
+
+        [Fact]
+        public void PrintPreviewCalculationOfAClone_KeepsTheInteractorsProject()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewBiegefeder(interactor, out var results);
+
+            var clone = project.Clone();
+            var cloneResults = interactor.SetProject_ExecuteCalculation(clone);
+
+            Assert.Same(project, interactor.GetProjectInstance());
+            Assert.Equal(Value(results, RESULT_Fügekraft), Value(cloneResults, RESULT_Fügekraft), 9);
+        }
+
+        [Fact]
+        public void DependencyChart_FollowsTheFrictionCoefficient()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewBiegefeder(interactor, out _);
+            ProjectViewModel.Instance.SetTheProjectReference(project);
+
+            var chart = new AbhängigkeitsChartsViewModel();
+            var points = new Dictionary<string, List<(double X, double Y)>>();
+            chart.OnGetYValue += (param, result, x) => chart.GetYValue(project.Clone(), result, param, x);
+            chart.OnDataPointsChanged += (dataPoints, param, result) =>
+                points[result.Name] = dataPoints.Select(p => (p.X, p.Y)).ToList();
+            chart.Init(project.Clone());
+
+            chart.SelectedXItem = chart.PossibleXItems.Single(m => m.XParameterItem.NameOf == "ReibungsKoeffizient");
+
+            var fügekraft = points[RESULT_Fügekraft];
+            Assert.True(fügekraft.Count > 2);
+            foreach (var (x, y) in fügekraft)
+                Assert.Equal(2.25 * Eta(x, 30 + Beta), y, 6);
+        }
+    }
+}
