@@ -18,6 +18,7 @@ using VelvaTra.Snap.Domain.DataExchange;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Domain.Querschnitte;
+using VelvaTra.Snap.Domain.Rastelemente;
 using VelvaTra.Snap.Prism;
 using VelvaTra.Snap.Ui;
 using VelvaTra.Snap.Ui.Provider;
@@ -168,6 +169,44 @@ namespace VelvaTra.Tests.Snap
             Assert.True(Value(results, RESULT_UmfangsdehnungProzent) > Value(results, RESULT_UmfangsstauchungProzent));
             // joining and release force differ only by their friction factors
             Assert.Equal(Eta(0.3, 30) / Eta(0.3, 45), Value(results, RESULT_Fügekraft) / Value(results, RESULT_Lösekraft), 9);
+        }
+
+        [Fact]
+        public void Wulstraste_AngleFromItsInputs_GivesTheForces()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out _);
+            // as the latch menu: another latch element, then the popup's angle calculation
+            interactor.SetRastElement_ExecuteCalculation(ETypeOfRastelement.Wulstraste);
+            var wulst = (WulstRaste)interactor.GetProjectInstance().FederElement.RastElement;
+            wulst.Rastbreite = 8;
+
+            var result = interactor.GetFügeBzwLösewinkel(wulst);
+
+            // arc through width 8 and height 1.5: R = b²/(8·f) + f/2, angle = 90° − acos(b/2/R)
+            double r = 64 / 12.0 + 0.75;
+            double winkel = 90 - Math.Acos(4 / r) * 180 / Math.PI;
+            Assert.Equal(winkel, (double)result.ValueVon, 9);
+
+            // the popup hands the angle to joining and release; a bead latch adds no deflection angle
+            wulst.FügeWinkel = wulst.LöseWinkel = winkel;
+            var results = interactor.SetProject_ExecuteCalculation(interactor.GetProjectInstance());
+            Assert.Equal(2.25 * Eta(0.3, winkel), Value(results, RESULT_Fügekraft), 6);
+        }
+
+        [Fact]
+        public void Wulstraste_SnapHeightNotBelowTheRadius_GivesNoAngleButItsReason()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out _);
+            interactor.SetRastElement_ExecuteCalculation(ETypeOfRastelement.Wulstraste);
+            var wulst = (WulstRaste)interactor.GetProjectInstance().FederElement.RastElement;
+            wulst.Rastbreite = 2;   // R = 4/12 + 0.75 < f = 1.5
+
+            var result = interactor.GetFügeBzwLösewinkel(wulst);
+
+            Assert.Null(result.ValueVon);
+            Assert.Contains("1,083", result.Info.Replace('.', ','));
         }
 
         [Fact]
