@@ -53,11 +53,10 @@ namespace VelvaTra.Snap.Ui
                 PrismServiceManager.Instance.RegisterInstance(_demoVersionProvider);
             }
 
-            // die Eingaben der Berechnungsfenster werden je Benutzer gespeichert
+            // die Eingaben der Berechnungsfenster werden für alle Benutzer neben den Datenbanken gespeichert
             string filePathCalculations = Path.Combine(
-                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+                Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 "Telvibex", "VelvaTra", "SnapCalculationParameters.json");
-            Directory.CreateDirectory(Path.GetDirectoryName(filePathCalculations));
             _storeProvider = new StoreProvider(filePathCalculations);
 
             var calculationParameters = _storeProvider.LoadCalculationParameters();
