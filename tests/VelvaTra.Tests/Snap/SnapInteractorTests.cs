@@ -14,6 +14,7 @@ using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.PrismServices;
 using VelvaTra.Shared.Common;
 using VelvaTra.Snap.Domain;
+using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
@@ -207,6 +208,23 @@ namespace VelvaTra.Tests.Snap
 
             Assert.Null(result.ValueVon);
             Assert.Contains("1,083", result.Info.Replace('.', ','));
+        }
+
+        [Fact]
+        public void FrictionDialogInputs_AreStoredForTheNextStart()
+        {
+            var interactor = new SnapInteractor();
+            // as ProjectEditView forwards the friction dialog's inputs to the main UI
+            interactor.SaveCalculationsInputsChanges(new ReibwertInputs
+            {
+                ReibwertTrockgleitreibungStahlWerstoff1 = 0.27,
+                TypeOfAnwendungsBedingungFügenLösen = Telvibex.Common.Logics.LogicDefinitions.ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Reibkraftmindernde_Zusatzstoffe
+            });
+
+            var reibwert = new SnapInteractor().GetCalculationParametersInstance().ReibwertInputs;
+
+            Assert.Equal(0.27, reibwert.ReibwertTrockgleitreibungStahlWerstoff1);
+            Assert.Equal(Telvibex.Common.Logics.LogicDefinitions.ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Reibkraftmindernde_Zusatzstoffe, reibwert.TypeOfAnwendungsBedingungFügenLösen);
         }
 
         [Fact]
