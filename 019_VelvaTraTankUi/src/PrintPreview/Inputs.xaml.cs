@@ -1,4 +1,3 @@
-using Telvibex.Common.Wpf.Helpers;
 using Telvibex.EventLogging;
 using Telvibex.LoggingService;
 using VelvaTra.Tank.Domain;

@@ -147,9 +147,9 @@ namespace VelvaTra.Tank.Ui.Views.Statisch
       get
       {
         if (CanEditTheFüllhöhe)
-          return Language.Properties.Resources.Sie_können_mehrere_Einträge_mit_unterschiedlichen_Füllhöhen_und_unterschiedlichen_Temperaturen_verwalten_;
+          return VelvaTra.Language.Properties.Resources.Sie_können_mehrere_Einträge_mit_unterschiedlichen_Füllhöhen_und_unterschiedlichen_Temperaturen_verwalten_;
         else
-          return Language.Properties.Resources.Sie_können_mehrere_Einträge_mit_unterschiedlichen_Temperaturen_und_gleicher_Füllhöhe_verwalten_;
+          return VelvaTra.Language.Properties.Resources.Sie_können_mehrere_Einträge_mit_unterschiedlichen_Temperaturen_und_gleicher_Füllhöhe_verwalten_;
       }
     }
 
