@@ -604,18 +604,19 @@ namespace VelvaTra.Tank.Ui.Views
 
         private void RegisterForProjectViewModelPropertyChanges(ProjectViewModel projectViewModel)
         {
-            projectViewModel.PropertyChanged -= (sender, args) => { return; };
+            projectViewModel.PropertyChanged -= ProjectViewModel_PropertyChanged;
+            projectViewModel.PropertyChanged += ProjectViewModel_PropertyChanged;
+        }
 
-            // Every view-model property change triggers a recalculation, except the three
-            // result-display properties. The recalculation sets those itself, so reacting to them
-            // would start another calculation in an endless loop.
-            projectViewModel.PropertyChanged += (sender, args) =>
-            {
-                if (args.PropertyName != nameof(projectViewModel.ProjectResults)
-                         && args.PropertyName != nameof(projectViewModel.ResultsHeaderTextBrush)
-                         && args.PropertyName != nameof(projectViewModel.ResultsHeaderText))
+        // Every view-model property change triggers a recalculation, except the three
+        // result-display properties. The recalculation sets those itself, so reacting to them
+        // would start another calculation in an endless loop.
+        private void ProjectViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
+        {
+                if (args.PropertyName != nameof(ProjectViewModel.ProjectResults)
+                         && args.PropertyName != nameof(ProjectViewModel.ResultsHeaderTextBrush)
+                         && args.PropertyName != nameof(ProjectViewModel.ResultsHeaderText))
                     CalculationAndUpdateProjectResults();
-            };
         }
 
         private void UnRegisterForProjectViewModelPropertyChanges(ProjectViewModel projectViewModel)
@@ -626,7 +627,7 @@ namespace VelvaTra.Tank.Ui.Views
             {
                 return;
             }
-            projectViewModel.PropertyChanged -= (sender, args) => { return; };
+            projectViewModel.PropertyChanged -= ProjectViewModel_PropertyChanged;
 
         }
 
