@@ -143,6 +143,26 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Fact]
+        public void After_a_print_preview_the_cycle_suggestions_read_the_edited_material()
+        {
+            var interactor = new TankInteractor();
+            var viewModel = new ProjectViewModel(interactor.CreateNewProject(false, true, false));
+            viewModel.BruchStreckgrenzDehnung = 10;
+            viewModel.DeformationsType = Telvibex.Common.Logics.Deformationskennwerte.ETypeOfDeformationsTyp.Zähhart_BegrenzteVerformbarkeit;
+            viewModel.WärmeformbeständigkeitsTemperaturHDTA = 80;
+            var cycle = AddCycle(viewModel, interactor, 2600);
+            var before = cycle.ZulDehnungProzent_Vorschlag;
+
+            // as MainViewTank.PrintPreview builds the preview of a clone
+            new PrintPreviewViewModel(interactor.GetProjectInstance().Clone(), new ProjectManagementBaseData());
+            viewModel.WärmeformbeständigkeitsTemperaturHDTA = 120;
+            cycle.CalculateAndNotify_Vorschlagswerte();
+
+            Assert.NotNull(before);
+            Assert.NotEqual(before, cycle.ZulDehnungProzent_Vorschlag);
+        }
+
+        [Fact]
         public void Orthotropic_material_uses_the_geometric_mean_of_both_E_moduli()
         {
             ProjectViewModel Project(bool isotrop)
