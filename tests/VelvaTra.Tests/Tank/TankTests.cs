@@ -258,8 +258,10 @@ namespace VelvaTra.Tests.Tank
         public void Missing_diameter_gives_no_result_and_no_exception(bool statisch)
         {
             var log = new ErrorRecorder();
+            var programLog = PrismServiceManager.Instance.Resolve<ILoggingService>();
             PrismServiceManager.Instance.RegisterInstance<ILoggingService>(log);
             var interactor = new TankInteractor();
+            PrismServiceManager.Instance.RegisterInstance(programLog);
             ProjectViewModel viewModel;
             if (statisch)
             {
