@@ -1,20 +1,13 @@
-// Stand-in piece for the maker's UserControlBase (Telvibex.Common.App.UI.Views): change
-// notification for properties that views declare on themselves (SetField).
+// Stand-in piece for the maker's UserControlBase (Telvibex.Common.App.UI.Views): SetField for
+// properties that views declare on themselves; the change notification itself is in
+// UserControlBase.Gear.cs.
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
 namespace Telvibex.Common.App.UI.Views
 {
-    public partial class UserControlBase : INotifyPropertyChanged
+    public partial class UserControlBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
         protected bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             if (EqualityComparer<T>.Default.Equals(field, value))
