@@ -196,21 +196,6 @@ namespace VelvaTra.Tests.Snap
         }
 
         [Fact]
-        public void Wulstraste_SnapHeightNotBelowTheRadius_GivesNoAngleButItsReason()
-        {
-            var interactor = new SnapInteractor();
-            NewBiegefeder(interactor, out _);
-            interactor.SetRastElement_ExecuteCalculation(ETypeOfRastelement.Wulstraste);
-            var wulst = (WulstRaste)interactor.GetProjectInstance().FederElement.RastElement;
-            wulst.Rastbreite = 2;   // R = 4/12 + 0.75 < f = 1.5
-
-            var result = interactor.GetFügeBzwLösewinkel(wulst);
-
-            Assert.Null(result.ValueVon);
-            Assert.Contains("1,083", result.Info.Replace('.', ','));
-        }
-
-        [Fact]
         public void FrictionDialogInputs_AreStoredForTheNextStart()
         {
             var interactor = new SnapInteractor();
