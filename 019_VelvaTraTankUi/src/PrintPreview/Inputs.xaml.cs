@@ -1,10 +1,7 @@
-using Telvibex.Common.App.UI.Wpf;
-using Telvibex.Common.Wpf.Helpers;
 using Telvibex.EventLogging;
 using Telvibex.LoggingService;
 using VelvaTra.Tank.Domain;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
-using VelvaTra.Tank.Ui.Shared.MemberDefinitions;
 using VelvaTra.Tank.Ui.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

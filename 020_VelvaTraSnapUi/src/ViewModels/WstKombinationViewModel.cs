@@ -34,7 +34,7 @@ public class WstKombinationViewModel : BaseViewmodel
 		get
 		{
 			// A null type compares as the enum's zero value.
-			return this.TypeOfWerkstoffKombination.GetValueOrDefault() == ETypeOfWerkstoffKombination.PaarungKunststoffMetall;
+			return this.TypeOfWerkstoffKombination.GetValueOrDefault() == ETypeOfWerkstoffKombination.KunststoffMetall;
 		}
 	}
 	
