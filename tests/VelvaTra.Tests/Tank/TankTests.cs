@@ -142,6 +142,29 @@ namespace VelvaTra.Tests.Tank
             Assert.Equal(1.0 * 9.81 * 2800 * 1e-6, results.MaximalerWanddruck_NproMm2.Value, 9);
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void A_cycle_change_is_published_once(bool mitZyklus)
+        {
+            var cycle = mitZyklus ? new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus()) : new DmiIntermittBelastungsZyklus();
+            cycle.Init();
+            var published = 0;
+            var token = PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+                .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Subscribe(z => { if (z == cycle.BelastungsZyklus) published++; });
+            try
+            {
+                cycle.BelastungsZyklus.Temperatur = 30;
+            }
+            finally
+            {
+                PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+                    .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Unsubscribe(token);
+            }
+
+            Assert.Equal(1, published);
+        }
+
         [Fact]
         public void After_a_print_preview_the_cycle_suggestions_read_the_edited_material()
         {
