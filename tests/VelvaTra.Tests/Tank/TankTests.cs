@@ -98,6 +98,20 @@ namespace VelvaTra.Tests.Tank
             Assert.Equal(erwarteteDichte, viewModel.DichteDerFlüssigkeit);
         }
 
+        [Theory]
+        [InlineData(2600, 2600)]
+        [InlineData(3000, 2800)]
+        public void Load_schema_dialog_holds_the_fill_height_to_the_demo_range(int füllhöhe, int erwartet)
+        {
+            var dmiProject = new TankInteractor().CreateNewProject(true, true, false);
+            dmiProject.BelastungStatisch.CreateFirstBelastungsDaten(füllhöhe);
+
+            var dialog = new VelvaTra.Tank.Ui.ViewModels.Statisch.Stat_BelastungsSchemaViewModel(dmiProject);
+
+            Assert.Equal(erwartet, dialog.StatischeFüllstandshöhe);
+            Assert.Equal(füllhöhe, dialog.OriginalData[0].Füllhöhe);
+        }
+
         private static DmiIntermittBelastungsZyklus AddCycle(ProjectViewModel viewModel, TankInteractor interactor, int maxFüllhöhe)
         {
             // as ItemsControlLastZyklen.Hinzufügen_OnClick, then the inputs as the cycle view binds them
