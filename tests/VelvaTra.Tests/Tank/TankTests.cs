@@ -85,6 +85,20 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void A_changed_E_modulus_gives_a_hint_unless_hints_are_switched_off(bool eingeschaltet)
+        {
+            var viewModel = new ProjectViewModel(new TankInteractor().CreateNewProject(true, true, false));
+            // MainViewTank switches the hints off while it loads a project
+            PrismServiceManager.Instance.Resolve<IDependendPropertiesProvider>().EnablePropertyChangedEvents(eingeschaltet);
+
+            viewModel.E0ModulIsotroperWerkstoff = 5000;
+
+            Assert.Equal(eingeschaltet, viewModel.Notes?.Contains(VelvaTra.Language.Properties.Resources.des_E0_Moduls) == true);
+        }
+
+        [Theory]
         [InlineData(2500.0, 1.1, 1900.0, 1.1)]
         [InlineData(2000.0, 1.5, 2000.0, 1.0)]
         public void Demo_version_resets_diameter_and_density_outside_its_range(double durchmesser, double dichte, double erwarteterDurchmesser, double erwarteteDichte)
