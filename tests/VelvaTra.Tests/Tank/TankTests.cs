@@ -85,6 +85,20 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void A_changed_E_modulus_gives_a_hint_unless_hints_are_switched_off(bool eingeschaltet)
+        {
+            var viewModel = new ProjectViewModel(new TankInteractor().CreateNewProject(true, true, false));
+            // MainViewTank switches the hints off while it loads a project
+            PrismServiceManager.Instance.Resolve<IDependendPropertiesProvider>().EnablePropertyChangedEvents(eingeschaltet);
+
+            viewModel.E0ModulIsotroperWerkstoff = 5000;
+
+            Assert.Equal(eingeschaltet, viewModel.Notes?.Contains(VelvaTra.Language.Properties.Resources.des_E0_Moduls) == true);
+        }
+
+        [Theory]
         [InlineData(2500.0, 1.1, 1900.0, 1.1)]
         [InlineData(2000.0, 1.5, 2000.0, 1.0)]
         public void Demo_version_resets_diameter_and_density_outside_its_range(double durchmesser, double dichte, double erwarteterDurchmesser, double erwarteteDichte)
@@ -96,6 +110,20 @@ namespace VelvaTra.Tests.Tank
 
             Assert.Equal(erwarteterDurchmesser, viewModel.Durchmesser);
             Assert.Equal(erwarteteDichte, viewModel.DichteDerFlüssigkeit);
+        }
+
+        [Theory]
+        [InlineData(2600, 2600)]
+        [InlineData(3000, 2800)]
+        public void Load_schema_dialog_holds_the_fill_height_to_the_demo_range(int füllhöhe, int erwartet)
+        {
+            var dmiProject = new TankInteractor().CreateNewProject(true, true, false);
+            dmiProject.BelastungStatisch.CreateFirstBelastungsDaten(füllhöhe);
+
+            var dialog = new VelvaTra.Tank.Ui.ViewModels.Statisch.Stat_BelastungsSchemaViewModel(dmiProject);
+
+            Assert.Equal(erwartet, dialog.StatischeFüllstandshöhe);
+            Assert.Equal(füllhöhe, dialog.OriginalData[0].Füllhöhe);
         }
 
         private static DmiIntermittBelastungsZyklus AddCycle(ProjectViewModel viewModel, TankInteractor interactor, int maxFüllhöhe)
@@ -140,6 +168,29 @@ namespace VelvaTra.Tests.Tank
             Assert.Equal(maßgebend.MindestWanddicke, results.MindestWanddicke);
             Assert.True(anderer.MindestWanddicke < results.MindestWanddicke);
             Assert.Equal(1.0 * 9.81 * 2800 * 1e-6, results.MaximalerWanddruck_NproMm2.Value, 9);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void A_cycle_change_is_published_once(bool mitZyklus)
+        {
+            var cycle = mitZyklus ? new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus()) : new DmiIntermittBelastungsZyklus();
+            cycle.Init();
+            var published = 0;
+            var token = PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+                .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Subscribe(z => { if (z == cycle.BelastungsZyklus) published++; });
+            try
+            {
+                cycle.BelastungsZyklus.Temperatur = 30;
+            }
+            finally
+            {
+                PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+                    .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Unsubscribe(token);
+            }
+
+            Assert.Equal(1, published);
         }
 
         [Fact]
