@@ -13,8 +13,6 @@ using Telvibex.Common;
 using Telvibex.Common.Wpf.Applications;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.DataExchange;
-using Telvibex.Common.Wpf.Applications.MessageBoxes;
-using Telvibex.Common.Wpf.Resources.Models;
 using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismEvents;
@@ -24,14 +22,12 @@ using VelvaTra.Tank.Domain;
 using VelvaTra.Tank.Domain.BelastungData;
 using VelvaTra.Tank.Prism;
 using VelvaTra.Tank.Ui.Controls;
-using VelvaTra.Tank.Ui.Controls.Controls;
 using VelvaTra.Tank.Ui.Interfaces;
 using VelvaTra.Tank.Ui.PrintPreview;
 using VelvaTra.Tank.Ui.Provider;
 using VelvaTra.Tank.Ui.Shared;
 using VelvaTra.Tank.Ui.Shared.DomainItems;
 using VelvaTra.Tank.Ui.ViewModels;
-using VelvaTra.Tank.Ui.ViewModels.Conformity;
 using VelvaTra.Tank.Ui.Views.Intermittierend;
 using VelvaTra.Tank.Ui.Views.Statisch;
 using VelvaTra.Language.Properties;
@@ -47,8 +43,6 @@ using System.Windows.Controls.Primitives;
 using Xceed.Wpf.Toolkit;
 using MessageBox = System.Windows.MessageBox;
 using DataFormats = System.Windows.DataFormats;
-using VelvaTra.Tank.Ui.Shared.Drawing;
-using VelvaTra.Tank.Domain.ConformityCalculations;
 
 namespace VelvaTra.Tank.Ui.Views
 {
@@ -610,18 +604,19 @@ namespace VelvaTra.Tank.Ui.Views
 
         private void RegisterForProjectViewModelPropertyChanges(ProjectViewModel projectViewModel)
         {
-            projectViewModel.PropertyChanged -= (sender, args) => { return; };
+            projectViewModel.PropertyChanged -= ProjectViewModel_PropertyChanged;
+            projectViewModel.PropertyChanged += ProjectViewModel_PropertyChanged;
+        }
 
-            // Every view-model property change triggers a recalculation, except the three
-            // result-display properties. The recalculation sets those itself, so reacting to them
-            // would start another calculation in an endless loop.
-            projectViewModel.PropertyChanged += (sender, args) =>
-            {
-                if (args.PropertyName != nameof(projectViewModel.ProjectResults)
-                         && args.PropertyName != nameof(projectViewModel.ResultsHeaderTextBrush)
-                         && args.PropertyName != nameof(projectViewModel.ResultsHeaderText))
+        // Every view-model property change triggers a recalculation, except the three
+        // result-display properties. The recalculation sets those itself, so reacting to them
+        // would start another calculation in an endless loop.
+        private void ProjectViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
+        {
+                if (args.PropertyName != nameof(ProjectViewModel.ProjectResults)
+                         && args.PropertyName != nameof(ProjectViewModel.ResultsHeaderTextBrush)
+                         && args.PropertyName != nameof(ProjectViewModel.ResultsHeaderText))
                     CalculationAndUpdateProjectResults();
-            };
         }
 
         private void UnRegisterForProjectViewModelPropertyChanges(ProjectViewModel projectViewModel)
@@ -632,7 +627,7 @@ namespace VelvaTra.Tank.Ui.Views
             {
                 return;
             }
-            projectViewModel.PropertyChanged -= (sender, args) => { return; };
+            projectViewModel.PropertyChanged -= ProjectViewModel_PropertyChanged;
 
         }
 

@@ -277,12 +277,12 @@ namespace VelvaTra.Snap.Ui.ViewModels
 
         private string CreateHinweisZuQuerschnittsangaben(ETypeOfSnapGroup? typeOfSnapGroup)
         {
-            if (typeOfSnapGroup == ETypeOfSnapGroup.Torsionsstab)
+            if (typeOfSnapGroup == ETypeOfSnapGroup.TorsionsSchnappVerbindung)
             {
                 return Resources.Querschnittsangaben_gelten_für_den_Torsionsstab;
             }
 
-            if (typeOfSnapGroup == ETypeOfSnapGroup.Schreckenkolben)
+            if (typeOfSnapGroup == ETypeOfSnapGroup.BiegeSchnappVerbindung)
             {
                 return Resources.Querschnittsangaben_gelten_für_die_Einspannstelle;
             }

@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telvibex.Common.App.UI.Views;
-using Telvibex.Common.Logics.Provider;
 using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.Views;
@@ -144,40 +143,40 @@ namespace VelvaTra.Snap.Ui.Views
             {
                 switch (typeOfSchnappverbindung)
                 {
-                    case ETypeOfFederElement.TorsionsverbindungZweiseitig:
+                    case ETypeOfFederElement.ZweiseitigeTorsionsfeder:
                         return @"Torsionsfeder/ZweiseitigeTorsionsfeder.png";
 
-                    case ETypeOfFederElement.TorsionsverbindungEinseitig:
+                    case ETypeOfFederElement.EinseitigeTorsionsfeder:
                         return @"Torsionsfeder/EinseitigeTorsionsfeder.png";
 
-                    case ETypeOfFederElement.BiegefederGleichbleibendenQuerschnittsmaßen:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsmaße.png";
 
-                    case ETypeOfFederElement.BiegefederLinearerHöhenabnahme:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsgestalt_LineareHöhenabnahme.png";
 
-                    case ETypeOfFederElement.BiegefederMit90GrdAbwinklung:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_90GradAbgewinkelt:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsmaße_90GradAbgewinkelt.png";
 
-                    case ETypeOfFederElement.KugelverbindungGeschlossen:
+                    case ETypeOfFederElement.KugelGeschlossen:
                         return @"KugelSnap/KugelSnap.png";
 
-                    case ETypeOfFederElement.BiegefederLinearerBreitenabnahme:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme:
                         return @"Biegefeder/Biegefeder_GleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme.png";
 
-                    case ETypeOfFederElement.BiegefederGleichbleibendeQuerschnittsgestallt:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen:
                         return @"Biegefeder/Biegefeder_gleichbleibendeQuerschnittsgestalt_MitGleichenAbsätzen.png";
 
-                    case ETypeOfFederElement.BiegefederGekrümmt:
+                    case ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt:
                         return @"Biegefeder/Biegefeder_gleichbleibendeQuerschnittsmaße_Gekrümmt.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlitzt:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt:
                         return @"ZylinderSnap/Zylinderschnappverbindung_geschlitzt.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlosseRastelementAmInnenteil:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil:
                         return @"ZylinderSnap/Geschlossen_RastelementAmInnenteil.png";
 
-                    case ETypeOfFederElement.ZylinderverbindungGeschlossenRastelementAmAußenteil:
+                    case ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil:
                         return @"ZylinderSnap/Geschlossen_RastelementAmAußenteil.png";
 
                     default:
@@ -365,13 +364,13 @@ namespace VelvaTra.Snap.Ui.Views
         /// </summary>
         private void LoadTheProject(string filePath)
         {
-            string info;
+            string info = null;
             var project = _interactor?.LoadProject(filePath,
                 out info,
                 () =>
                 {
-                    MessageBox.Show(Resources.Die_Datei_enhält_ungültige_Daten_bzw__das_Datei_Format_ist_ungültig_,
-                        Resources.Fehler_beim_Laden,
+                    MessageBox.Show(VelvaTra.Language.Properties.Resources.Die_Datei_enhält_ungültige_Daten_bzw__das_Datei_Format_ist_ungültig_,
+                        VelvaTra.Language.Properties.Resources.Fehler_beim_Laden,
                         MessageBoxButton.OK,
                         MessageBoxImage.Error);
                 });

@@ -232,7 +232,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
             {
                 // Looks up the "Lösekraft" result by name. SingleOrDefault throws if two results
                 // carry that name and gives null if there is none.
-                var tempValue = _results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon;
+                var tempValue = _results?.SingleOrDefault(m => m.Name == "Lösekraft")?.ValueVon as double?;
 
                 // A negative release force marks a joint that cannot be released and is shown as
                 // text. A null value compares false here and falls through.
@@ -370,12 +370,12 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 {
                     return false;
                 }
-                return fe.WerkstoffKombination?.GetTypeOfWerkstoffKombination() == ETypeOfWerkstoffKombination.Kunststoff_Kunststoff;
+                return fe.WerkstoffKombination?.GetTypeOfWerkstoffKombination() == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe;
             }
         }
 
         /// <summary>
-        /// True for any known combination except metal-metal. A missing combination gives false
+        /// True for any known combination except the same plastic. A missing combination gives false
         /// because `_` is then null.
         /// </summary>
         [ReadOnlyProperty]
@@ -387,7 +387,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 // `_` is an ordinary local variable here, not a discard.
                 var _ = fe?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
 
-                return _ != null && _ != ETypeOfWerkstoffKombination.Metall_Metall;
+                return _ != null && _ != ETypeOfWerkstoffKombination.GleicheKunststoffe;
             }
         }
 
@@ -730,8 +730,8 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         }
 
         /// <summary>
-        /// Material 1 is added only as a plastic, and material 2 is skipped for metal-metal. For
-        /// example, plastic-metal lists both materials, while metal-metal lists at most material 1.
+        /// Material 1 is added only as a plastic, and material 2 is skipped for the same plastic.
+        /// For example, plastic-metal lists both materials, while the same plastic lists at most material 1.
         /// </summary>
         protected void UpdateSelectableWerkstoffItemList()
         {
@@ -743,7 +743,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
             }
 
             var checkType = FederElement?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
-            if (FederElement?.WerkstoffKombination?.Werkstoff2 != null && checkType != ETypeOfWerkstoffKombination.Metall_Metall)
+            if (FederElement?.WerkstoffKombination?.Werkstoff2 != null && checkType != ETypeOfWerkstoffKombination.GleicheKunststoffe)
             {
                 _selectableWerkstoffItems.Add(FederElement.WerkstoffKombination.Werkstoff2);
             }
@@ -790,7 +790,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 return Brushes.Black;
             }
 
-            var zulassDehnungTemp = _results?.SingleOrDefault(m => m.Name == name)?.ValueVon;
+            var zulassDehnungTemp = _results?.SingleOrDefault(m => m.Name == name)?.ValueVon as double?;
             if (zulassDehnungTemp != null && _federElement.ZulässigeDehnung >= zulassDehnungTemp)
             {
                 return Brushes.Black;
@@ -834,9 +834,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 return false;
             }
 
-            // Plastic-plastic needs both names, while metal-metal and plastic-metal need only the
-            // first name.
-            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Kunststoff_Kunststoff)
+            // Two different plastics need both names, while the same plastic and plastic-metal need
+            // only the first name.
+            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe)
             {
                 if ((string.IsNullOrWhiteSpace(WerkstoffBezeichnung1AsKunststoff) || string.IsNullOrWhiteSpace(WerkstoffBezeichnung2)))
                 {
@@ -846,7 +846,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 }
             }
 
-            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.Metall_Metall ||
+            if (typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.GleicheKunststoffe ||
                 typeOfWerkstoffKombination == ETypeOfWerkstoffKombination.KunststoffMetall)
             {
                 if (string.IsNullOrWhiteSpace(WerkstoffBezeichnung1AsKunststoff))

@@ -5,22 +5,18 @@
  * input validation and routes invalid-input notices to HandleTheInvalidInfo.
  */
 using Telvibex.Common;
-using Telvibex.MVVM.Command;
 using Telvibex.VelvaTra.Logic;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Telvibex.Common.Logics;
 using Telvibex.Common.Wpf;
-using Telvibex.LoggingService.Logics;
 using Prism.Events;
 using VelvaTra.Shared.Common;
-using VelvaTra.Shared.Wpf.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
 using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Prism;
-using VelvaTra.Snap.Prism.Events;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Language.Properties;
 using VelvaTra.Snap.Validation;
@@ -29,9 +25,7 @@ using System.Windows;
 using Telvibex.Common.Wpf.Applications;
 using Telvibex.VelvaTra.Project;
 using VelvaTra.Snap.Domain.DataExchange;
-using VelvaTra.Snap.Domain.Services;
 using Telvibex.Common.App.UI;
-using Telvibex.DataContainer.DataClasses;
 
 namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 {

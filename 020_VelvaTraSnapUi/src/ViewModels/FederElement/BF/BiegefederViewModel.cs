@@ -9,25 +9,21 @@
 using System;
 using System.Linq;
 using Telvibex.Common;
-using Telvibex.MVVM.ViewModel;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Telvibex.Common.Logics;
-using Telvibex.MVVM.Command;
 using Telvibex.VelvaTra.Project;
 using Telvibex.Common.Language;
 using Prism.Events;
 using VelvaTra.Language.Properties;
 using VelvaTra.Shared.Common;
-using VelvaTra.Shared.Wpf.Common;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
 using static VelvaTra.Snap.Domain.Definitions;
 using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.Querschnitte;
-using VelvaTra.Snap.Domain.Services;
-using VelvaTra.Shared.Wpf.Definitions;
 using VelvaTra.Snap.Prism;
+using VelvaTra.Snap.Validation;
 using VelvaTra.Shared.Wpf;
 using Telvibex.Common.Wpf.Applications;
 using System.Windows;
@@ -123,7 +119,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		{
 			get
 			{
-				// Returns true only when the latch type is I_90GradAbgewinkeltOhneHakenI. A
+				// Returns true only when the latch type is Rasthaken. A
 				// missing element or latch element gives false.
 				var m = (FederElementBase)FederElement;
 				if (m == null)
@@ -131,7 +127,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 					return false;
 				}
 
-				return m.RastElement?.TypeOfRastelement == ETypeOfRastelement.I_90GradAbgewinkeltOhneHakenI;
+				return m.RastElement?.TypeOfRastelement == ETypeOfRastelement.Rasthaken;
 			}
 		}
 

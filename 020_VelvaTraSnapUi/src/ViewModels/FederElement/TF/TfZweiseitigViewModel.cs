@@ -99,9 +99,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		}
 
 		public override bool LöseWinkelIsReadOnly {
-			// True only for a KugelSchnapp snap element. A null element or null snap element
+			// True only for a Wulstraste snap element. A null element or null snap element
 			// compares as not equal, which leaves the angle editable.
-			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.KugelSchnapp; }
+			get { return this.FederElement?.RastElement?.TypeOfRastelement == ETypeOfRastelement.Wulstraste; }
 		}
 
 		[ReadOnlyProperty()]
