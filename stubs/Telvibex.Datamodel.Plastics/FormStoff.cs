@@ -74,12 +74,14 @@ namespace Telvibex.Datamodel.Plastics
         }
 
         /// <summary>
-        /// The application value of this name read as the enum member of its text; throws when it
-        /// is missing or names no member.
+        /// The application value of this name read as the enum member of its text; a compound from
+        /// the database, whose application values are not stored, gives its property value of the
+        /// same name. Throws when both are missing or the text names no member.
         /// </summary>
         public T GetAnwendungseigenschaftswertVon<T>(string nameAnwendungsEigenschaft) where T : struct, Enum
         {
-            var wert = AnwendungsEigenschaftsWerte.First(m => m.Eigenschaft == nameAnwendungsEigenschaft).WertVon;
+            var wert = AnwendungsEigenschaftsWerte.FirstOrDefault(m => m.Eigenschaft == nameAnwendungsEigenschaft)?.WertVon
+                ?? StoffeigenschaftsWerte.First(m => m.Eigenschaft.Key == nameAnwendungsEigenschaft).WertVon;
             return Enum.Parse<T>(wert);
         }
     }

@@ -122,7 +122,7 @@ namespace VelvaTra.Tests.Data
             var tabellen = _dataService.ReadPropertyChangesListOfFormstoff(pom.Id);
             var provider = new WerkstoffWerteProvider(tabellen, pom, true);
 
-            Assert.Equal(5, tabellen.Count);
+            Assert.Equal(6, tabellen.Count);
             Assert.All(tabellen, m => Assert.Equal("Spritzgießen", m.FertigungsVerfahren.Bezeichnung));
             Assert.Equal("MPa", tabellen.Single(m => m.Stoffeigenschaft.Key == "E0-Modul").Stoffeigenschaft.Einheit.Kuerzel);
             Assert.False(provider.IsOwnFormstoff());

@@ -61,8 +61,7 @@ namespace VelvaTra.Tests.Gear
             PrismServiceManager.Instance.RegisterInstance(dataService);
 
             // Own plastics saved as .ppdpf files before the module starts (typical values of POM and
-            // PA66 from data sheets); 017's database plastics carry no deformation characteristic,
-            // which the gear calculation needs.
+            // PA66 from data sheets).
             OwnPomFile = Path.Combine(OwnPlasticsFolder, "pom.ppdpf");
             OwnPolymersFileManager.Instance.SaveWst(OwnPomFile, new OwnPolymer
             {
@@ -137,10 +136,11 @@ namespace VelvaTra.Tests.Gear
         }
 
         /// <summary>
-        /// A plastic pair (own POM pinion, own PA66 wheel) inside the demo limits: 50/70 teeth,
-        /// module 1, 10 mm faces, 1400 1/min, 20 W, grease once, continuous running.
+        /// A plastic pair (POM pinion, PA66 wheel, own files or from the database) inside the demo
+        /// limits: 50/70 teeth, module 1, 10 mm faces, 1400 1/min, 20 W, grease once, continuous
+        /// running.
         /// </summary>
-        private void EnterPlasticPair()
+        private void EnterPlasticPair(bool fromDatabase = false)
         {
             _vm.TypeOfGetriebeStufe = BetriebsdatenZahnrad.ETypeOfGetriebeStufe.Aussenrad_Stufe;
             _vm.NormalModule = 1.0;
@@ -159,14 +159,19 @@ namespace VelvaTra.Tests.Gear
             _vm.UmgebungstemperaturGetriebe = 20;
             _vm.TypeOfGetriebeLaufzeit = BetriebsdatenZahnrad.ETypeOfGetriebeLaufzeit.durchgaengige_Getriebelaufzeit;
             _vm.GetriebeGesamtLaufzeit = 1000;
-            _vm.SelectedWerkstoffRitzel = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPomFile);
-            _vm.SelectedWerkstoffRad = GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File);
+            _vm.SelectedWerkstoffRitzel = fromDatabase ? GearGuiManager.Instance.GetItemByDesignation("POM") : GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPomFile);
+            _vm.SelectedWerkstoffRad = fromDatabase ? GearGuiManager.Instance.GetItemByDesignation("PA66") : GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File);
         }
 
-        [Fact]
-        public void PlasticPairWithinTheDemoLimitsGivesSafetiesAndTemperatures()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void PlasticPairWithinTheDemoLimitsGivesSafetiesAndTemperatures(bool fromDatabase)
         {
-            EnterPlasticPair();
+            EnterPlasticPair(fromDatabase);
+
+            Assert.NotNull(_vm.SelectedWerkstoffRitzel);
+            Assert.NotNull(_vm.SelectedWerkstoffRad);
 
             Assert.True(_vm.IsDemoVersion);
             Assert.Null(_vm.Info);
