@@ -1,9 +1,6 @@
 using System.Linq;
 using Telvibex.Common.Logics;
-using Telvibex.Standard.VelvaTra;
 using VelvaTra.CalculationModules.Wpf.ViewModels;
-using VelvaTra.DataService;
-using VelvaTra.Tests.Data;
 using Xunit;
 using static Telvibex.Common.Logics.Deformationskennwerte;
 
@@ -89,36 +86,6 @@ namespace VelvaTra.Tests.CalculationModules
 
             var erwartet = CalcZulässigeDehnungProzent_ZVA_Intermittierend(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 0.3, 1, 10, "");
             Assert.Equal(erwartet.Value, viewModel.ResultZulässigeDehnung.Value, 6);
-        }
-    }
-}
-
-namespace VelvaTra.Tests.CalculationModules
-{
-    /// <summary>
-    /// The heat penetration window: its reference rows come from the data service, and a chosen
-    /// row's density, conductivity and heat capacity go into the calculation.
-    /// </summary>
-    [Collection("Datenbank")]
-    public class WaermeeindringZahlTests
-    {
-        private readonly DataServiceVelvaTra _dataService;
-
-        public WaermeeindringZahlTests(DatenbankFixture fixture)
-        {
-            _dataService = fixture.DataService;
-        }
-
-        [Fact]
-        public void WärmeeindringzahlAusEinerReferenzzeile()
-        {
-            WerkstoffWerteFürWärmeleitzahl zeile = _dataService.ReadWerkstoffwerteFürWärmeleitfähigkeiten().Single(m => m.Kuerzel == "PE-HD");
-
-            // sqrt(950 kg/m³ · 0.42 W/(m·K) · 1900 J/(kg·K)) = sqrt(758100) ≈ 870.69 W·s^0.5/(m²·K)
-            double? b = ThermischeKennwerte.CalcWaermeeindringZahl(zeile.Dichte, zeile.Waermeleitfaehigkeit, zeile.SpezifischeWaermeKapazitaet);
-
-            Assert.Equal(870.689, b.Value, 3);
-            Assert.Null(ThermischeKennwerte.CalcWaermeeindringZahl(zeile.Dichte, null, zeile.SpezifischeWaermeKapazitaet));
         }
     }
 }

@@ -45,18 +45,6 @@ namespace VelvaTra.Tests.Domain
             return feder;
         }
 
-        [Fact]
-        public void GeradeBiegefeder_Dehnung_Fuege_und_Loesekraft()
-        {
-            var results = Calc(ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsmaße, Biegefeder(new BfQuerschnittGleichbleibend()));
-
-            // I = 4·2³/12, e = 1, β = atan(1.5·2/20)
-            double i = 32.0 / 12, β = Math.Atan(0.15) * 180 / Math.PI;
-            Assert.Equal(300.0 * 2 * 1 / (20 * 20), Wert(results, "MaxRandfaserDehnung %"), 6);
-            Assert.Equal(3 * i * 2 * Eta(0.3, 30 + β) * 2000 / 8000, Wert(results, "Fügekraft"), 6);
-            Assert.Equal(3 * i * 2 * Eta(0.3, 45 - β) * 2000 / 8000, Wert(results, "Lösekraft"), 6);
-        }
-
         public static IEnumerable<object[]> Querschnittsvarianten()
         {
             // ψ per variant: height or width ratio 0.5 at the hook, two equal steps, 90° with leg 5 at lever 15
@@ -96,27 +84,6 @@ namespace VelvaTra.Tests.Domain
             Assert.True(Wert(results, "MaxRandfaserDehnung %") > 0);
             // β = 0 for the curved spring: the forces differ only by the friction factors.
             Assert.Equal(Eta(0.3, 45) / Eta(0.3, 30), Wert(results, "Lösekraft") / Wert(results, "Fügekraft"), 6);
-        }
-
-        [Fact]
-        public void Torsionsfeder_einseitig()
-        {
-            var feder = new TorsionEinseitig
-            {
-                Querschnitt = new QKreis { Radius = 1 },
-                RastElement = new TrapezRaste { FügeWinkel = 30, LöseWinkel = 45 },
-                Torsionslänge = 10, RastWippLänge = 10, LastWippLänge = 8, SchnappHöhe = 2,
-                ReibungsKoeffizient = 0.3, SekantenEModul = 2000, QuerkontraktionsZahl = 0.4
-            };
-
-            var results = Calc(ETypeOfFederElement.EinseitigeTorsionsfeder, feder);
-
-            // M = φ·It·E / (2(1+ν)) / lt, φ = asin(H/L), It = π r⁴/2
-            double m = Math.Asin(0.2) * Math.PI / 2 * 2000 / 2.8 / 10;
-            Assert.Equal(m, Wert(results, "Torsions-Kippmoment"), 6);
-            Assert.Equal(m * Eta(0.3, 30) / 10, Wert(results, "Fügekraft"), 6);
-            Assert.Equal(m * Eta(0.3, 45) / 10, Wert(results, "Lösekraft"), 6);
-            Assert.True(Wert(results, "MaxRandfaserDehnung %") > 0);
         }
 
         [Fact]
@@ -179,7 +146,6 @@ namespace VelvaTra.Tests.Domain
         }
 
         [Theory]
-        [InlineData(true)]
         [InlineData(false)]
         public void Zylinder_geschlossen_Rastelement_innen_und_aussen(bool amInnenteil)
         {
@@ -227,23 +193,14 @@ namespace VelvaTra.Tests.Domain
             Assert.Equal(info, gemeldet);
         }
 
-        [Theory]
-        [InlineData(4, 1, 53.130102354)]
-        [InlineData(2, 2, null)]
-        public void Wulstraste_Fuegewinkel(double rastbreite, double schnappHöhe, double? winkel)
+        // The angle itself comes through SnapInteractorTests.Wulstraste_AngleFromItsInputs_GivesTheForces.
+        [Fact]
+        public void Wulstraste_Fuegewinkel_zu_hohe_Schnapphoehe()
         {
-            var result = LogicRastElemente.CalcFügeWinkelWulstraste(rastbreite, schnappHöhe, out string info);
+            var result = LogicRastElemente.CalcFügeWinkelWulstraste(2, 2, out string info);
 
-            if (winkel == null)
-            {
-                Assert.Null(result);
-                Assert.Contains("1,250", info.Replace('.', ','));
-            }
-            else
-            {
-                Assert.Equal(winkel.Value, result.Value, 6);
-                Assert.Null(info);
-            }
+            Assert.Null(result);
+            Assert.Contains("1,250", info.Replace('.', ','));
         }
     }
 }

@@ -24,16 +24,15 @@ namespace VelvaTra.Tests.Logics
             Assert.Equal(3.8326, dehnung.Value, 4);
         }
 
-        // The zügig path of the calculation module: Beiwerte, reduction factors, toughness factor.
+        // The reduction factors hand their product back through the ref argument (the gear logic
+        // reads it); the strain of the calculation module's zügig path is CalcModulesTests'.
         [Fact]
-        public void ZulaessigeDehnung_Zuegig_EinzelschritteWieModul()
+        public void ReduktionsFaktorenZVA_Zuegig_GebenIhrProduktZurueck()
         {
             CalcOrGetTemperaturUndDeformationsBeiwert(75, out double iTemp, out double tmp);
             double? k_K = null;
             double psi_t = 0;
             CalcOrGetReduktionsFaktorenZVA_Zuegig(tmp, 1000, ref k_K, ref psi_t, ref iTemp, "");
-            double dehnung = CalcZulaessigeDehnung(10, GetZaehigkeitsfaktor(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit), k_K.Value, psi_t);
-            Assert.Equal(3.8326, dehnung, 4);
             Assert.Equal(k_K.Value * psi_t, iTemp, 10);
         }
 
@@ -87,11 +86,9 @@ namespace VelvaTra.Tests.Logics
             Assert.Equal(0.3, CalcLastKorrekturbeiwert(1, 10, 0.25, 6, 4, 75).Value, 10);
         }
 
-        // E0 3000 at 40 °C, HDT 75, 2 % tension: 3000 · exp(−0.39950) / 1.2 = 1676.65;
-        // static 1000 h further · (60000)^−db = 696.10; start tangent without linearity.
+        // E0 3000 at 40 °C, HDT 75, 2 % strain: the start tangent without linearity (the secant
+        // modulus in tension, zügig and static, is CalcModulesTests' E-modulus window).
         [Theory]
-        [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, ETypeOfDeformationsModul.ZugDruck, 1676.646)]
-        [InlineData(ETypeOfZeitverlaufsArt.statisch_ruhend, ETypeOfDeformationsModul.ZugDruck, 696.100)]
         [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, ETypeOfDeformationsModul.StartTangentenModul, 2011.975)]
         public void EModulAbschaetzung(ETypeOfZeitverlaufsArt zeitverlaufsArt, ETypeOfDeformationsModul modul, double erwartet)
         {

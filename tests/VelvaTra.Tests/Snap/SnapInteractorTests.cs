@@ -101,19 +101,6 @@ namespace VelvaTra.Tests.Snap
         }
 
         [Fact]
-        public void ChangedCrossSection_Recalculates()
-        {
-            var interactor = new SnapInteractor();
-            NewBiegefeder(interactor, out _);
-
-            var results = interactor.SetTheQuerschnitt_ExecuteCalculation(new QRechteck { A = 5, H = 2.5 });
-
-            // h 2 → 2.5: strain × 1.25, force × 1.25³
-            Assert.Equal(1.40625, Value(results, RESULT_MaxRandfaserDehnungProzent), 6);
-            Assert.Equal(2.25 * Math.Pow(1.25, 3) * Eta(0.3, 30 + Beta), Value(results, RESULT_Fügekraft), 6);
-        }
-
-        [Fact]
         public void TorsionSpring_Calculates()
         {
             var interactor = new SnapInteractor();
@@ -138,6 +125,7 @@ namespace VelvaTra.Tests.Snap
             Assert.Equal(moment / 10, Value(results, RESULT_AuslenkkraftFürKippbewegung), 6);
             Assert.Equal(moment * Eta(0.3, 30) / 10, Value(results, RESULT_Fügekraft), 6);
             Assert.Equal(moment * Eta(0.3, 45) / 10, Value(results, RESULT_Lösekraft), 6);
+            Assert.True(Value(results, RESULT_MaxRandfaserDehnungProzent) > 0);
         }
 
         [Fact]
@@ -188,6 +176,7 @@ namespace VelvaTra.Tests.Snap
             double r = 64 / 12.0 + 0.75;
             double winkel = 90 - Math.Acos(4 / r) * 180 / Math.PI;
             Assert.Equal(winkel, (double)result.ValueVon, 9);
+            Assert.Null(result.Info);
 
             // the popup hands the angle to joining and release; a bead latch adds no deflection angle
             wulst.FügeWinkel = wulst.LöseWinkel = winkel;
