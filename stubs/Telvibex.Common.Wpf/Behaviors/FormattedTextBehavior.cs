@@ -1,7 +1,7 @@
 /*
  * Stand-in for the maker's formatted text behaviour (Telvibex.Common.Wpf.Behaviors): turns a text
- * with simple markup (<b>, <i>, <u>, <br/>) into WPF inlines, and attaches to a TextBlock either a
- * marked-up text (FormattedText) or a bound list of inlines (BindableInlines).
+ * with simple markup (<b>, <i>, <u>, <br/>) into WPF inlines, and attaches a bound list of inlines
+ * to a TextBlock (BindableInlines).
  */
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -13,15 +13,8 @@ namespace Telvibex.Common.Wpf.Behaviors
 {
     public static partial class FormattedTextBehavior
     {
-        public static readonly DependencyProperty FormattedTextProperty = DependencyProperty.RegisterAttached("FormattedText", typeof(string), typeof(FormattedTextBehavior),
-            new PropertyMetadata(null, (d, e) => SetTextBlockInlines(d as TextBlock, CreateInlines(e.NewValue as string))));
-
         public static readonly DependencyProperty BindableInlinesProperty = DependencyProperty.RegisterAttached("BindableInlines", typeof(IEnumerable<Inline>), typeof(FormattedTextBehavior),
             new PropertyMetadata(null, (d, e) => SetTextBlockInlines(d as TextBlock, e.NewValue as IEnumerable<Inline>)));
-
-        public static string GetFormattedText(DependencyObject element) => (string)element.GetValue(FormattedTextProperty);
-
-        public static void SetFormattedText(DependencyObject element, string value) => element.SetValue(FormattedTextProperty, value);
 
         public static IEnumerable<Inline> GetBindableInlines(DependencyObject element) => (IEnumerable<Inline>)element.GetValue(BindableInlinesProperty);
 
