@@ -19,14 +19,6 @@ namespace Xceed.Wpf.Toolkit
 
     public partial class IconButton : Button
     {
-        public static readonly DependencyProperty IconProperty =
-            DependencyProperty.Register(nameof(Icon), typeof(object), typeof(IconButton), new PropertyMetadata(null));
-
-        public object Icon
-        {
-            get => GetValue(IconProperty);
-            set => SetValue(IconProperty, value);
-        }
     }
 
     /// <summary>Radio button whose colors and border change with its checked state.</summary>

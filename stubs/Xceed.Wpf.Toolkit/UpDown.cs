@@ -1,13 +1,11 @@
 /*
- * Stand-in for the Xceed toolkit's numeric up-down inputs and busy indicator: a text box that
- * takes a number (empty = null) within Minimum and Maximum, arrow keys and the mouse wheel step by
- * Increment; and a content control that lays a waiting text over its content while IsBusy.
+ * Stand-in for the Xceed toolkit's numeric up-down inputs: a text box that takes a number
+ * (empty = null) within Minimum and Maximum, arrow keys and the mouse wheel step by Increment.
  */
 using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Data;
 using System.Windows.Input;
 
 namespace Xceed.Wpf.Toolkit
@@ -20,7 +18,6 @@ namespace Xceed.Wpf.Toolkit
         public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register(nameof(Minimum), typeof(T?), typeof(UpDownBase<T>), new PropertyMetadata(null));
         public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register(nameof(Maximum), typeof(T?), typeof(UpDownBase<T>), new PropertyMetadata(null));
         public static readonly DependencyProperty IncrementProperty = DependencyProperty.Register(nameof(Increment), typeof(T?), typeof(UpDownBase<T>), new PropertyMetadata(null));
-        public static readonly DependencyProperty FormatStringProperty = DependencyProperty.Register(nameof(FormatString), typeof(string), typeof(UpDownBase<T>), new PropertyMetadata(null));
 
         private bool _showing;
 
@@ -40,7 +37,6 @@ namespace Xceed.Wpf.Toolkit
         public T? Minimum { get => (T?)GetValue(MinimumProperty); set => SetValue(MinimumProperty, value); }
         public T? Maximum { get => (T?)GetValue(MaximumProperty); set => SetValue(MaximumProperty, value); }
         public T? Increment { get => (T?)GetValue(IncrementProperty); set => SetValue(IncrementProperty, value); }
-        public string FormatString { get => (string)GetValue(FormatStringProperty); set => SetValue(FormatStringProperty, value); }
 
         protected abstract bool TryParse(string text, out T value);
         protected abstract T Add(T value, T increment, int sign);
@@ -70,7 +66,7 @@ namespace Xceed.Wpf.Toolkit
         {
             if (IsKeyboardFocusWithin && !_showing && Value.HasValue && TryParse(Text, out var typed) && typed.Equals(Value.Value)) return;
             _showing = true;
-            Text = Value.HasValue ? string.Format(CultureInfo.CurrentCulture, "{0:" + (FormatString ?? string.Empty) + "}", Value.Value) : string.Empty;
+            Text = Value.HasValue ? Convert.ToString(Value.Value, CultureInfo.CurrentCulture) : string.Empty;
             _showing = false;
         }
     }
@@ -87,38 +83,5 @@ namespace Xceed.Wpf.Toolkit
         protected override bool TryParse(string text, out double value) => double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out value);
         protected override double Add(double value, double increment, int sign) => value + sign * increment;
         protected override double DefaultIncrement => 1.0;
-    }
-
-    public partial class BusyIndicator : ContentControl
-    {
-        public static readonly DependencyProperty IsBusyProperty = DependencyProperty.Register(nameof(IsBusy), typeof(bool), typeof(BusyIndicator), new PropertyMetadata(false));
-
-        public static readonly DependencyProperty BusyContentProperty = DependencyProperty.Register(nameof(BusyContent), typeof(object), typeof(BusyIndicator), new PropertyMetadata("Bitte warten ..."));
-
-        public BusyIndicator()
-        {
-            var grid = new FrameworkElementFactory(typeof(Grid));
-            var content = new FrameworkElementFactory(typeof(ContentPresenter));
-            content.SetBinding(IsEnabledProperty, new Binding(nameof(IsBusy)) { RelativeSource = RelativeSource.TemplatedParent, Converter = new NotConverter() });
-            grid.AppendChild(content);
-            var overlay = new FrameworkElementFactory(typeof(ContentPresenter));
-            overlay.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Center);
-            overlay.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
-            overlay.SetBinding(ContentPresenter.ContentProperty, new Binding(nameof(BusyContent)) { RelativeSource = RelativeSource.TemplatedParent });
-            overlay.SetBinding(VisibilityProperty, new Binding(nameof(IsBusy)) { RelativeSource = RelativeSource.TemplatedParent, Converter = new BooleanToVisibilityConverter() });
-            grid.AppendChild(overlay);
-            Template = new ControlTemplate(typeof(BusyIndicator)) { VisualTree = grid };
-        }
-
-        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
-
-        public object BusyContent { get => GetValue(BusyContentProperty); set => SetValue(BusyContentProperty, value); }
-
-        private sealed class NotConverter : IValueConverter
-        {
-            public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
-
-            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
-        }
     }
 }
