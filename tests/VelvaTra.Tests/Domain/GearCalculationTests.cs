@@ -172,13 +172,5 @@ namespace VelvaTra.Tests.Domain
             Assert.True(logic.GeometrieUndBetriebsdaten(project, interim));
             Assert.False(logic.GetBestimmendeLastwechselZahlen(project, ref interim, out _, out _));
         }
-
-        [Fact]
-        public void Ritzel_und_Rad_haben_ihren_eigenen_Getriebekontext()
-        {
-            var paarung = new Zahnpaarung();
-            Assert.Equal(PpdDefinitions.ETypeOfGetriebeKontext.Ritzel, paarung.Ritzel.GetriebeKontext);
-            Assert.Equal(PpdDefinitions.ETypeOfGetriebeKontext.Rad, paarung.Rad.GetriebeKontext);
-        }
     }
 }

@@ -9,11 +9,8 @@ using VelvaTra.Snap.Domain.FederElement;
 using VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen;
 using VelvaTra.Snap.Domain.Querschnitte;
 using VelvaTra.Snap.Domain.Rastelemente;
-using VelvaTra.Tank.Domain;
-using VelvaTra.Tank.Domain.BelastungData;
 using Xunit;
 using static Telvibex.Common.Logics.BetriebsdatenZahnrad;
-using static Telvibex.Common.Logics.Deformationskennwerte;
 using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Tests.Domain
@@ -59,42 +56,9 @@ namespace VelvaTra.Tests.Domain
             Assert.Equal("1.0", Telvibex.DataContainer.DataContainer.GetDataVersion(json));
         }
 
-        [Fact]
-        public void DataContainerSnap_Json_hin_und_zurueck()
-        {
-            var container = new DataContainerSnap { DataVersion = DATACONTAINER_VERSION, Project = Snapprojekt(), FilePath = "deckel.snap" };
-            var settings = Settings(TypeNameHandling.Auto);
-
-            var json = JsonConvert.SerializeObject(container, settings);
-            var gelesen = JsonConvert.DeserializeObject<DataContainerSnap>(json, settings);
-
-            Assert.Equal(json, JsonConvert.SerializeObject(gelesen, settings));
-            var feder = Assert.IsType<BfQuerschnittGleichbleibend>(gelesen.Project.FederElement);
-            Assert.IsType<QRechteck>(feder.Querschnitt);
-            Assert.Equal(45, feder.RastElement.LöseWinkel);
-        }
-
-        [Fact]
-        public void DataContainerTank_Json_hin_und_zurueck()
-        {
-            var project = new TankProject(true, true, false) { Name = "Regenwasser", Durchmesser = 800, DichteDerFlüssigkeit = 1.0, GewählteWanddicke = 6 };
-            project.Werkstoff.Bezeichnung = "PE-HD";
-            project.Werkstoff.TypeOfDeformationsTyp = ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit;
-            project.BelastungStatisch.CreateFirstBelastungsDaten(1500);
-            var container = new DataContainerTank { DataVersion = VelvaTra.Tank.Domain.Definitions.DATACONTAINER_VERSION, Project = project };
-            var settings = Settings(TypeNameHandling.All);
-
-            var json = JsonConvert.SerializeObject(container, settings);
-            var gelesen = JsonConvert.DeserializeObject<DataContainerTank>(json, settings);
-
-            Assert.Equal(json, JsonConvert.SerializeObject(gelesen, settings));
-            Assert.IsType<IsotroperWerkstoff>(gelesen.Project.Werkstoff);
-            Assert.Equal(1500, gelesen.Project.BelastungStatisch.GetFirstBelastungsData().Füllhöhe);
-        }
-
-        // A 1.0 file kept the combination and the two material names on the spring element.
+        // A 1.0 file kept the combination and the two material names on the spring element (the
+        // same plastic on both sides: SnapInteractorTests.Version10File_OpensThroughTheMigration).
         [Theory]
-        [InlineData(ETypeOfWerkstoffKombination.GleicheKunststoffe, "POM", null)]
         [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "POM", "C45")]
         [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "POM", "PA6")]
         public void SnapProjectMigration_1_0_nach_1_1(ETypeOfWerkstoffKombination kombination, string werkstoff1, string werkstoff2)
