@@ -59,12 +59,6 @@ namespace LiveCharts.Wpf
 
         public int ScalesYAt { get; set; }
 
-        public Brush Stroke { get; set; }
-
-        public double StrokeThickness { get; set; } = 2;
-
-        public string Title { get; set; }
-
         internal event EventHandler Changed;
 
         internal Point[] GetPoints()
@@ -194,7 +188,7 @@ namespace LiveCharts.Wpf
             {
                 var points = series.GetPoints();
                 var y = YRange(series.ScalesYAt);
-                var pen = new Pen(series.Stroke ?? Palette[index++ % Palette.Length], series.StrokeThickness);
+                var pen = new Pen(Palette[index++ % Palette.Length], 2);
                 for (int i = 1; i < points.Length; i++) dc.DrawLine(pen, Map(points[i - 1], x, y, plot), Map(points[i], x, y, plot));
             }
         }
