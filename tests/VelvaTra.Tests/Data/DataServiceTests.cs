@@ -27,6 +27,13 @@ namespace VelvaTra.Tests.Data
             DataService = new DataServiceVelvaTra(null);
             DataService.Init(FnWrapper.GetL9opft5789());
             AppDomain.CurrentDomain.SetData("DataDirectory", Ordner);
+            // EF runs a context's initializer once per process and connection string; when a test
+            // class before this one has created a database under its DataDirectory, it must run
+            // again for this folder.
+            using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
+            {
+                context.Database.Initialize(true);
+            }
             DataService.CreateDataBaseIfNotExist();
             DataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
         }

@@ -145,11 +145,11 @@ namespace VelvaTra.Tests.Domain
             return kunststoff;
         }
 
-        [Theory]
-        [InlineData(false)]
-        public void Zylinder_geschlossen_Rastelement_innen_und_aussen(bool amInnenteil)
+        // The latch at the inner part: SnapInteractorTests.ClosedCylinder_Calculates.
+        [Fact]
+        public void Zylinder_geschlossen_Rastelement_am_Aussenteil()
         {
-            ZylinderGeschlossen zylinder = amInnenteil ? new ZylinderGeschlossenRastelementAmInnenteil() : new ZylinderGeschlossenRastelementAmAussenteil();
+            ZylinderGeschlossen zylinder = new ZylinderGeschlossenRastelementAmAussenteil();
             zylinder.InnenTeil.InnenDurchmesser = 10;
             zylinder.InnenTeil.AussenDurchmesser = 20;
             zylinder.InnenTeil.Werkstoff = Kunststoff();
@@ -163,9 +163,7 @@ namespace VelvaTra.Tests.Domain
             zylinder.RastWippLänge = 5;
             zylinder.ReibungsKoeffizient = 0.3;
 
-            var results = Calc(amInnenteil
-                ? ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmInnenteil
-                : ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil, zylinder);
+            var results = Calc(ETypeOfFederElement.Zylinderschnappverbindung_geschlossen_RastelementAmAussenteil, zylinder);
 
             // The undercut 2·0.25 on the joint diameter 20 is shared out between strain and compression.
             Assert.Equal(100 * 0.5 / 20, Wert(results, "UmfangsDehnung %") + Wert(results, "UmfangsStauchung %"), 6);
