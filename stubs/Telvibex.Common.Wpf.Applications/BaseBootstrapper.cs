@@ -11,12 +11,10 @@ namespace Telvibex.Common.Wpf.Applications
 {
     public abstract partial class BaseBootstrapper
     {
-        public DependencyObject Shell { get; private set; }
-
         public void Run()
         {
             RegisterTypes(PrismServiceManager.Instance.Container);
-            Shell = CreateShell();
+            CreateShell();
         }
 
         protected abstract DependencyObject CreateShell();

@@ -21,8 +21,6 @@ namespace Telvibex.Common.App.Interaction.Provider
 
         public event Action OnConnectionHaveToCheck;
 
-        public bool IsRunning => _timer != null;
-
         public void Start()
         {
             Stop();
