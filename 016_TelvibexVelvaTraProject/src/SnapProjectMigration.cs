@@ -57,19 +57,19 @@ namespace Telvibex.VelvaTra.Project
                 {
                     // A blank second name is replaced by a localized placeholder in square
                     // brackets, so UpdateDataItem2 never receives an empty name.
-                    werkstoff2 = $"[{Resources.Kunststoff}]";
+                    werkstoff2 = $"[{Resources.Metall}]";
                 }
 
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem2(werkstoffKombination, werkstoff2);
             }
             else if (werkstoffKombination == ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe)
             {
-                //Migration for Metall + Kunststoff
+                // Migration for two different plastics
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem1AsKunststoff(werkstoff1);
 
                 if (string.IsNullOrWhiteSpace(werkstoff2))
                 {
-                    werkstoff2 = $"[{Resources.Metall}]";
+                    werkstoff2 = $"[{Resources.Kunststoff}]";
                 }
 
                 ret.Project.FederElement.WerkstoffKombination.UpdateDataItem2(werkstoffKombination, werkstoff2);

@@ -61,7 +61,9 @@ namespace VelvaTra.Tests.Domain
         [Theory]
         [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "POM", "C45")]
         [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "POM", "PA6")]
-        public void SnapProjectMigration_1_0_nach_1_1(ETypeOfWerkstoffKombination kombination, string werkstoff1, string werkstoff2)
+        [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "POM", "", "[Metall]")]
+        [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "POM", "", "[Kunststoff]")]
+        public void SnapProjectMigration_1_0_nach_1_1(ETypeOfWerkstoffKombination kombination, string werkstoff1, string werkstoff2, string platzhalter = null)
         {
             var settings = Settings(TypeNameHandling.Auto);
             var alt = JObject.Parse(JsonConvert.SerializeObject(new DataContainerSnap { DataVersion = "1.0", Project = Snapprojekt() }, settings));
@@ -76,7 +78,7 @@ namespace VelvaTra.Tests.Domain
             var wk = container.Project.FederElement.WerkstoffKombination;
             Assert.Equal(kombination, wk.GetTypeOfWerkstoffKombination());
             Assert.Equal(werkstoff1, wk.Werkstoff1AsKunststoff.Werkstoffbezeichnung);
-            Assert.Equal(werkstoff2 ?? werkstoff1, wk.Werkstoff2.Werkstoffbezeichnung);
+            Assert.Equal(platzhalter ?? werkstoff2, wk.Werkstoff2.Werkstoffbezeichnung);
             Assert.Equal(20, ((BfQuerschnittGleichbleibend)container.Project.FederElement).RastWippLänge);
             Assert.Null(SnapProjectMigration.Migrate("0.9", DATACONTAINER_VERSION, alt.ToString(), settings));
         }
