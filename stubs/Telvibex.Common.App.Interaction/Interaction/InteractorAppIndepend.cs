@@ -1,10 +1,12 @@
 /*
  * Stand-in for the maker's program-independent interactor (Telvibex.Common.App.Interaction): joins
  * the licence, update, version and connection providers for the program start. The licence always
- * refuses (the demo version stays), no update is found, and the Telvibex service at the configured
- * address is reported unavailable, since no such service exists.
+ * refuses (the demo version stays), no update is found, and the Telvibex service is asked at the
+ * configured address, where none runs.
  */
 using System;
+using System.Net;
+using System.Net.Http;
 using System.Windows;
 using Telvibex.Common.App.DataExchange;
 using Telvibex.Common.App.Interaction.Provider;
@@ -77,11 +79,25 @@ namespace Telvibex.Common.App.Interaction
             return new ProxySettings { Address = address, UserName = UserSettingsProvider.GetValue("Proxy.UserName") };
         }
 
-        /// <summary>There is no Telvibex service at RestFulBaseUrl: the connection is reported unavailable.</summary>
+        /// <summary>
+        /// Asks the service at RestFulBaseUrl (through the saved proxy, if any); it is available when
+        /// it answers. No Telvibex service runs at the configured address, so it is reported unavailable.
+        /// </summary>
         public void CheckServiceConnection(ProxySettings proxySettings, out bool connectionIsAvailable)
         {
-            connectionIsAvailable = false;
-            Log?.InfoFormat(GetType(), "CheckServiceConnection: service {0} unavailable (proxy: {1})", RestFulBaseUrl, proxySettings?.Address ?? "none");
+            try
+            {
+                var handler = new HttpClientHandler();
+                if (!string.IsNullOrEmpty(proxySettings?.Address))
+                    handler.Proxy = new WebProxy(proxySettings.Address);
+                using (var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) })
+                    connectionIsAvailable = client.GetAsync(RestFulBaseUrl).GetAwaiter().GetResult() != null;
+            }
+            catch (Exception)
+            {
+                connectionIsAvailable = false;
+            }
+            Log?.InfoFormat(GetType(), "CheckServiceConnection: service {0} {1} (proxy: {2})", RestFulBaseUrl, connectionIsAvailable ? "available" : "unavailable", proxySettings?.Address ?? "none");
         }
 
         /// <summary>
