@@ -24,17 +24,27 @@ namespace VelvaTra.Tests.Data
         {
             Ordner = Path.Combine(Path.GetTempPath(), "VelvaTraTests_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Ordner);
-            DataService = new DataServiceVelvaTra(null);
-            DataService.Init(FnWrapper.GetL9opft5789());
-            AppDomain.CurrentDomain.SetData("DataDirectory", Ordner);
+            DataService = ErstelleDatenbank(Ordner);
+        }
+
+        /// <summary>
+        /// Sets DataDirectory to the folder, creates the database there and loads the data file, as
+        /// the program does at its first start.
+        /// </summary>
+        public static DataServiceVelvaTra ErstelleDatenbank(string ordner)
+        {
+            var dataService = new DataServiceVelvaTra(null);
+            dataService.Init(FnWrapper.GetL9opft5789());
+            AppDomain.CurrentDomain.SetData("DataDirectory", ordner);
             // EF runs a context's initializer once per process and connection string; another
             // test's database under an earlier DataDirectory must not keep it from running here.
             using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
             {
                 context.Database.Initialize(true);
             }
-            DataService.CreateDataBaseIfNotExist();
-            DataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
+            dataService.CreateDataBaseIfNotExist();
+            dataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
+            return dataService;
         }
 
         public string Ordner { get; }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Prism.Events;
-using Telvibex.Common;
 using Telvibex.Common.App.DataExchange;
 using Telvibex.Common.App.Settings;
 using Telvibex.Common.Logics;
@@ -13,7 +12,6 @@ using Telvibex.LoggingService;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Telvibex.Standard.VelvaTra;
-using VelvaTra.DataService;
 using VelvaTra.Gear.Domain;
 using VelvaTra.Gear.Ui;
 using VelvaTra.Gear.Ui.Providers;
@@ -46,18 +44,7 @@ namespace VelvaTra.Tests.Gear
             PrismServiceManager.Instance.RegisterInstance<ILoggingService>(new LoggingService());
             // The program's database start (Program.InitDataServiceLocalDatabase) on a new database
             // in the test folder, loaded from 017's data file.
-            var dataService = new DataServiceVelvaTra(null);
-            dataService.Init(FnWrapper.GetL9opft5789());
-            AppDomain.CurrentDomain.SetData("DataDirectory", Folder);
-            // EF runs a context's initializer once per process and connection string; when another
-            // test has already created a database under an earlier DataDirectory, it must run again
-            // for this folder.
-            using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
-            {
-                context.Database.Initialize(true);
-            }
-            dataService.CreateDataBaseIfNotExist();
-            dataService.LoadDatendatei(Path.Combine(AppContext.BaseDirectory, DataServiceVelvaTra.DatendateiName));
+            var dataService = VelvaTra.Tests.Data.DatenbankFixture.ErstelleDatenbank(Folder);
             PrismServiceManager.Instance.RegisterInstance(dataService);
 
             // Own plastics saved as .ppdpf files before the module starts (typical values of POM and
