@@ -41,10 +41,14 @@ namespace Telvibex.Common.App.Startup
             onLanguageSelected?.Invoke(language);
         }
 
-        /// <summary>Lets the user choose a language; cancelling keeps the current one.</summary>
+        /// <summary>
+        /// Lets the user choose a language; cancelling keeps the preselected one (the current one,
+        /// else the first), which is applied and handed on as a choice is.
+        /// </summary>
         public static void SelectLanguage(Window owner, string currentLanguage, string softwareName, Action<string> onLanguageSelected)
         {
-            var list = new ListBox { ItemsSource = Languages, SelectedItem = string.IsNullOrEmpty(currentLanguage) ? Languages[0] : currentLanguage, Margin = new Thickness(8) };
+            string preselected = string.IsNullOrEmpty(currentLanguage) ? Languages[0] : currentLanguage;
+            var list = new ListBox { ItemsSource = Languages, SelectedItem = preselected, Margin = new Thickness(8) };
             var ok = new Button { Content = "OK", IsDefault = true, Margin = new Thickness(8), Width = 80 };
             var panel = new StackPanel();
             panel.Children.Add(list);
@@ -60,10 +64,7 @@ namespace Telvibex.Common.App.Startup
                 Topmost = true
             };
             ok.Click += (sender, args) => window.DialogResult = list.SelectedItem != null;
-            if (window.ShowDialog() != true)
-                return;
-
-            string language = (string)list.SelectedItem;
+            string language = window.ShowDialog() == true ? (string)list.SelectedItem : preselected;
             ApplyLanguage(language);
             onLanguageSelected?.Invoke(language);
         }
