@@ -7,8 +7,10 @@
 using System;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
+using System.Windows.Media;
 using Prism.Events;
 using Telvibex.Common.App.UI.ViewModels;
 using Telvibex.PrismEvents;
@@ -67,11 +69,18 @@ namespace Telvibex.Common.App.UI.Views
 
         public void ChangeAppUserSettings(string appUserSettings) => OnAppUserSettingsChanged?.Invoke(appUserSettings);
 
-        /// <summary>Sets the main view's scale from the status bar and publishes it.</summary>
+        /// <summary>
+        /// Sets the main view's scale from the status bar, scales the window's content beside the
+        /// status bar by it (so the slider stays under the pointer) and publishes it.
+        /// </summary>
         protected void SetAndPublish_ScaleFactorChanged(CommonAppMainViewModel viewModel, RoutedEventArgs e)
         {
             if (!(e?.OriginalSource is StatusBarView statusBar)) return;
             if (viewModel != null) viewModel.Scale = statusBar.ScaleFactor;
+            if (Content is Panel panel)
+                foreach (UIElement child in panel.Children)
+                    if (child != statusBar && child is FrameworkElement element)
+                        element.LayoutTransform = new ScaleTransform(statusBar.ScaleFactor, statusBar.ScaleFactor);
             EventAggregator?.GetEvent<ScaleFactorChangedEvent>().Publish(statusBar.ScaleFactor);
         }
 
