@@ -9,9 +9,9 @@ namespace VelvaTra.Tests.Base
         [Fact]
         public void HeatPenetrationCoefficientIsRootOfDensityConductivityAndHeatCapacity()
         {
-            // POM: 1410 kg/m³, 0.31 W/(m·K), 1465 J/(kg·K) → √640,351.5 ≈ 800.2
-            Assert.Equal(800.22, ThermischeKennwerte.CalcWaermeeindringZahl(1410, 0.31, 1465).Value, 2);
-            Assert.Null(ThermischeKennwerte.CalcWaermeeindringZahl(1410, null, 1465));
+            // POM: 1.41 g/cm³, 0.31 W/(m·K), 1.465 J/(g·K) → √0.6403515 ≈ 0.8002 N/(mm·s^½·K)
+            Assert.Equal(0.8002, ThermischeKennwerte.CalcWaermeeindringZahl(1.41, 0.31, 1.465).Value, 4);
+            Assert.Null(ThermischeKennwerte.CalcWaermeeindringZahl(1.41, null, 1.465));
         }
 
         [Theory]

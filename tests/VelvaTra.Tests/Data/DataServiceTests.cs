@@ -164,7 +164,7 @@ namespace VelvaTra.Tests.Data
 
             Assert.Equal(19, werte.Count);
             Assert.Equal(_dataService.ReadFormstoffByKuerzel("POM").GetStoffeigenschaftswertVon_De("WaermeEindringZahl").Value,
-                ThermischeKennwerte.CalcWaermeeindringZahl(pom.Dichte, pom.Waermeleitfaehigkeit, pom.SpezifischeWaermeKapazitaet).Value / 1000.0, 2);
+                ThermischeKennwerte.CalcWaermeeindringZahl(pom.Dichte, pom.Waermeleitfaehigkeit, pom.SpezifischeWaermeKapazitaet).Value, 2);
         }
 
         [Fact]
