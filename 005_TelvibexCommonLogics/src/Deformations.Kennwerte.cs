@@ -346,14 +346,15 @@ namespace Telvibex.Common.Logics
 
         /// <summary>
         /// Intermittent load: creep over the constant-strain share of the total load time,
-        /// (60 · konstanteDehnung · t)^−db, and cyclic softening N^−db/2.
+        /// (60 · konstanteDehnung · t)^−db, and cyclic softening N^−db/2. The callers pass
+        /// gesamtBelastungszeit as 100 × the total load time in hours, so t = gesamtBelastungszeit / 100.
         /// </summary>
         public static double? EModulBerechnung_Abschätzung_ZVA_Intermittierend(int? e0Modul, int? waermeFormbestTemperatur, double? maxDehnungProzent, double? anwendungsTemperatur, double? gesamtBelastungszeit, double? konstanteDehnung, ETypeOfDeformationsModul typeOfDeformationsModul, double? lastZyklenzahl, string logContextInfo)
         {
             if (!e0Modul.HasValue || !waermeFormbestTemperatur.HasValue || !maxDehnungProzent.HasValue || !anwendungsTemperatur.HasValue || !gesamtBelastungszeit.HasValue || !konstanteDehnung.HasValue || !lastZyklenzahl.HasValue)
                 return null;
             return EModulAbschaetzung(e0Modul.Value, waermeFormbestTemperatur.Value, maxDehnungProzent.Value, anwendungsTemperatur.Value, typeOfDeformationsModul,
-                db => CalcZeitFaktor(db, konstanteDehnung.Value * gesamtBelastungszeit.Value) * CalcSchaedigungsFaktor(0.5 * db, lastZyklenzahl.Value));
+                db => CalcZeitFaktor(db, konstanteDehnung.Value * gesamtBelastungszeit.Value / 100.0) * CalcSchaedigungsFaktor(0.5 * db, lastZyklenzahl.Value));
         }
 
         /// <summary>

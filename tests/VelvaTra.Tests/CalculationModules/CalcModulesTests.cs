@@ -44,8 +44,9 @@ namespace VelvaTra.Tests.CalculationModules
         [Fact]
         public void EModulIntermittierendTeiltDenZyklusNachDemLastZeitVerhältnis()
         {
-            // Cycle 10 s, load-time ratio 0.6: 6 s under load, 4 s at low load; load ratio 0.25.
-            // That gives the load correction 0.3, so 0.7 of the cycle acts as constant strain.
+            // Cycle 10 h, load-time ratio 0.6: 6 h under load, 4 h at low load; load ratio 0.25.
+            // That gives the load correction 0.3, so 0.7 of the cycle acts as constant strain:
+            // 3000 · exp(−0.001 · 19.9748 · 20) / (1 + 0.1 · 2) · (60 · 0.7 · 10 h)^−0.079899 = 1034.776.
             var viewModel = new EModuleViewModel { E0Modul = 3000, WärmeformbeständTemperatur = 75, MaximaleDehnungProzent = 2, AnwendungsTemperatur = 40 };
             SelectProfile(viewModel, ETypeOfZeitverlaufsArt.intermittierend_unterbrochen);
             viewModel.LastWechselzahl = 1;
@@ -53,8 +54,7 @@ namespace VelvaTra.Tests.CalculationModules
             viewModel.LastVerhältnis = 0.25;
             viewModel.LastZeitVerhältnis = 0.6;
 
-            var erwartet = EModulBerechnung_Abschätzung_ZVA_Intermittierend(3000, 75, 2, 40, 1000, 0.7, ETypeOfDeformationsModul.ZugDruck, 1, string.Empty);
-            Assert.Equal(erwartet.Value, viewModel.ResultEModul.Value, 6);
+            Assert.Equal(1034.776, viewModel.ResultEModul.Value, 3);
         }
 
         [Theory]
