@@ -195,18 +195,16 @@ namespace Telvibex.Common.Logics
         }
 
         /// <summary>
-        /// Guide value of Poisson's ratio from the modulus [N/mm²], fitted to unfilled and filled
-        /// thermoplastics (PE 800 → 0.45, PA/POM 3000 → 0.38, GF 10000 → 0.32):
-        /// ν = 0.78 − 0.05 · ln E. Under long-term (static) load the lateral contraction does
-        /// not fall below 0.35; short-term not below 0.3; never above 0.5. Rounded to 2 places.
+        /// Guide value of Poisson's ratio from the modulus [N/mm²], in the steps of the program's
+        /// guide texts: &lt; 300 → 0.50, 300 … &lt; 1200 → 0.45, 1200 … &lt; 2000 → 0.40,
+        /// 2000 … 3300 → 0.35, &gt; 3300 → 0.30. The steps hold for short- and long-term load alike.
         /// </summary>
         public static double? GetQuerkontrationsZahlKunststoffe(double? modul, bool langzeitBelastung)
         {
             if (!modul.HasValue || modul.Value <= 0)
                 return null;
-            double nu = 0.78 - 0.05 * Math.Log(modul.Value);
-            nu = Math.Min(0.5, Math.Max(langzeitBelastung ? 0.35 : 0.3, nu));
-            return Math.Round(nu, 2);
+            double e = modul.Value;
+            return e < 300 ? 0.5 : e < 1200 ? 0.45 : e < 2000 ? 0.4 : e <= 3300 ? 0.35 : 0.3;
         }
 
         /// <summary>

@@ -98,12 +98,15 @@ namespace VelvaTra.Tests.Logics
             Assert.Equal(erwartet, e.Value, 3);
         }
 
-        // ν = 0.78 − 0.05 · ln E: 3000 → 0.38; 20000 → 0.285, held at 0.3 short-term and
-        // 0.35 long-term.
+        // The steps of the guide texts: < 300 → 0.50, 300 … < 1200 → 0.45, 1200 … < 2000 → 0.40,
+        // 2000 … 3300 → 0.35, > 3300 → 0.30 (the ABS button 2300, the GE(HI)PS button 3600).
         [Theory]
-        [InlineData(3000, false, 0.38)]
-        [InlineData(20000, false, 0.3)]
-        [InlineData(20000, true, 0.35)]
+        [InlineData(299, false, 0.5)]
+        [InlineData(300, true, 0.45)]
+        [InlineData(1999, false, 0.4)]
+        [InlineData(2300, false, 0.35)]
+        [InlineData(3300, true, 0.35)]
+        [InlineData(3600, false, 0.3)]
         public void Querkontraktionszahl(int modul, bool langzeit, double erwartet)
         {
             Assert.Equal(erwartet, GetQuerkontrationsZahlKunststoffe(modul, langzeit).Value, 10);
