@@ -1,27 +1,22 @@
 /*
  * Stand-in for the maker's project management view (Telvibex.Common.Wpf.Applications.Views):
  * shows and edits the header data of the current project (name, editor, description, file,
- * last change) and raises routed events for new, load, save, save-as and print preview. Load and
- * save-as ask for the file first; the events carry the file path (load) or the header data
- * (save, save-as, data updated) as their source.
+ * last change) and raises events for new, load, save, save-as and print preview. Load and save-as
+ * ask for the file first, in the project folder of the user settings (Folder.ProjectFile); save
+ * without a file asks as save-as does. The events carry the file path (load) or the header data
+ * (save, save-as, print preview, data updated) as both their Source and OriginalSource.
  */
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using Telvibex.Common.App.Settings;
 using Telvibex.Common.Wpf.Applications.DataExchange;
 
 namespace Telvibex.Common.Wpf.Applications.Views
 {
     public partial class ProjectManagementView : UserControl
     {
-        public static readonly RoutedEvent NewProjectClickEvent = Register("NewProjectClick");
-        public static readonly RoutedEvent LoadProjectClickEvent = Register("LoadProjectClick");
-        public static readonly RoutedEvent SaveProjectClickEvent = Register("SaveProjectClick");
-        public static readonly RoutedEvent SaveAsProjectClickEvent = Register("SaveAsProjectClick");
-        public static readonly RoutedEvent PrintPreviewProjectClickEvent = Register("PrintPreviewProjectClick");
-        public static readonly RoutedEvent ProjectDataUpdatedEvent = Register("ProjectDataUpdated");
-
         private readonly TextBox _name = new TextBox { Margin = new Thickness(2) };
         private readonly TextBox _bearbeiter = new TextBox { Margin = new Thickness(2) };
         private readonly TextBox _beschreibung = new TextBox { Margin = new Thickness(2), AcceptsReturn = true, MinHeight = 60, TextWrapping = TextWrapping.Wrap };
@@ -45,7 +40,7 @@ namespace Telvibex.Common.Wpf.Applications.Views
             AddButton(buttons, "Öffnen...", (s, e) => LoadProject());
             AddButton(buttons, "Speichern", (s, e) => SaveProject());
             AddButton(buttons, "Speichern unter...", (s, e) => SaveAsProject());
-            AddButton(buttons, "Druckvorschau", (s, e) => RaiseEvent(new RoutedEventArgs(PrintPreviewProjectClickEvent, GetProjectBaseData())));
+            AddButton(buttons, "Druckvorschau", (s, e) => Raise(PrintPreviewProjectClick, GetProjectBaseData()));
             Grid.SetRow(buttons, grid.RowDefinitions.Count);
             Grid.SetColumnSpan(buttons, 2);
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -56,15 +51,17 @@ namespace Telvibex.Common.Wpf.Applications.Views
             _beschreibung.TextChanged += (s, e) => OnDataEdited();
         }
 
-        public event RoutedEventHandler NewProjectClick { add => AddHandler(NewProjectClickEvent, value); remove => RemoveHandler(NewProjectClickEvent, value); }
-        public event RoutedEventHandler LoadProjectClick { add => AddHandler(LoadProjectClickEvent, value); remove => RemoveHandler(LoadProjectClickEvent, value); }
-        public event RoutedEventHandler SaveProjectClick { add => AddHandler(SaveProjectClickEvent, value); remove => RemoveHandler(SaveProjectClickEvent, value); }
-        public event RoutedEventHandler SaveAsProjectClick { add => AddHandler(SaveAsProjectClickEvent, value); remove => RemoveHandler(SaveAsProjectClickEvent, value); }
-        public event RoutedEventHandler PrintPreviewProjectClick { add => AddHandler(PrintPreviewProjectClickEvent, value); remove => RemoveHandler(PrintPreviewProjectClickEvent, value); }
-        public event RoutedEventHandler ProjectDataUpdated { add => AddHandler(ProjectDataUpdatedEvent, value); remove => RemoveHandler(ProjectDataUpdatedEvent, value); }
+        // Plain events rather than routed ones: WPF's RaiseEvent would replace Source with this view,
+        // and the modules' handlers read the data from Source as well as OriginalSource.
+        public event RoutedEventHandler NewProjectClick;
+        public event RoutedEventHandler LoadProjectClick;
+        public event RoutedEventHandler SaveProjectClick;
+        public event RoutedEventHandler SaveAsProjectClick;
+        public event RoutedEventHandler PrintPreviewProjectClick;
+        public event RoutedEventHandler ProjectDataUpdated;
 
         /// <summary>File dialog filter for project files.</summary>
-        public string FileFilter { get; set; } = "Projektdateien (*.*)|*.*";
+        private const string FileFilter = "Projektdateien (*.*)|*.*";
 
         public string ProjectFilePath { get; private set; }
 
@@ -100,43 +97,57 @@ namespace Telvibex.Common.Wpf.Applications.Views
             }
         }
 
-        public void NewProject() => RaiseEvent(new RoutedEventArgs(NewProjectClickEvent, this));
+        public void NewProject() => Raise(NewProjectClick, this);
 
-        /// <summary>Asks for a project file and raises LoadProjectClick with its path as source.</summary>
+        /// <summary>
+        /// Asks for a project file, keeps its path as the project's file and raises LoadProjectClick
+        /// with the path as source.
+        /// </summary>
         public void LoadProject()
         {
-            var dialog = new OpenFileDialog { Filter = FileFilter, CheckFileExists = true };
+            var dialog = new OpenFileDialog { Filter = FileFilter, CheckFileExists = true, InitialDirectory = ProjectFolder() };
             if (dialog.ShowDialog(Window.GetWindow(this)) == true)
             {
-                RaiseEvent(new RoutedEventArgs(LoadProjectClickEvent, dialog.FileName));
+                ProjectFilePath = dialog.FileName;
+                _filePath.Text = dialog.FileName;
+                Raise(LoadProjectClick, dialog.FileName);
             }
         }
 
+        /// <summary>Without a file yet, asks for one as SaveAsProject does.</summary>
         public void SaveProject()
         {
+            if (string.IsNullOrEmpty(ProjectFilePath))
+            {
+                SaveAsProject();
+                return;
+            }
             _lastChange = DateTime.Now;
-            RaiseEvent(new RoutedEventArgs(SaveProjectClickEvent, GetProjectBaseData()));
+            Raise(SaveProjectClick, GetProjectBaseData());
         }
 
         /// <summary>Asks for the new file and raises SaveAsProjectClick with the data for it.</summary>
         public void SaveAsProject()
         {
-            var dialog = new SaveFileDialog { Filter = FileFilter, FileName = ProjectFilePath ?? _name.Text };
+            var dialog = new SaveFileDialog { Filter = FileFilter, FileName = ProjectFilePath ?? _name.Text, InitialDirectory = ProjectFolder() };
             if (dialog.ShowDialog(Window.GetWindow(this)) != true) return;
             ProjectFilePath = dialog.FileName;
             _filePath.Text = dialog.FileName;
             _lastChange = DateTime.Now;
-            RaiseEvent(new RoutedEventArgs(SaveAsProjectClickEvent, GetProjectBaseData()));
+            Raise(SaveAsProjectClick, GetProjectBaseData());
         }
 
         private void OnDataEdited()
         {
             if (_updating) return;
-            RaiseEvent(new RoutedEventArgs(ProjectDataUpdatedEvent, GetProjectBaseData()));
+            Raise(ProjectDataUpdated, GetProjectBaseData());
         }
 
-        private static RoutedEvent Register(string name) =>
-            EventManager.RegisterRoutedEvent(name, RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ProjectManagementView));
+        /// <summary>The data is both Source and OriginalSource of the arguments.</summary>
+        private void Raise(RoutedEventHandler handler, object data) => handler?.Invoke(this, new RoutedEventArgs(null, data));
+
+        /// <summary>The project folder chosen in the options, where the file dialogs start.</summary>
+        private static string ProjectFolder() => UserSettingsProvider.GetValue("Folder.ProjectFile");
 
         private static void AddRow(Grid grid, string label, UIElement element)
         {
