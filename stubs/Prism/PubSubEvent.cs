@@ -31,8 +31,6 @@ namespace Prism.Events
         }
     }
 
-    public enum ThreadOption { PublisherThread, UIThread, BackgroundThread }
-
     public partial class SubscriptionToken
     {
     }
@@ -46,11 +44,6 @@ namespace Prism.Events
             var token = new SubscriptionToken();
             lock (_subscriptions) _subscriptions.Add(new KeyValuePair<SubscriptionToken, Delegate>(token, action));
             return token;
-        }
-
-        protected void InternalUnsubscribe(Delegate action)
-        {
-            lock (_subscriptions) _subscriptions.RemoveAll(s => s.Value.Equals(action));
         }
 
         public void Unsubscribe(SubscriptionToken token)
@@ -68,10 +61,6 @@ namespace Prism.Events
     {
         public SubscriptionToken Subscribe(Action action) => InternalSubscribe(action);
 
-        public SubscriptionToken Subscribe(Action action, ThreadOption threadOption, bool keepSubscriberReferenceAlive = false) => InternalSubscribe(action);
-
-        public void Unsubscribe(Action action) => InternalUnsubscribe(action);
-
         public void Publish()
         {
             foreach (Action a in Subscribers()) a();
@@ -81,10 +70,6 @@ namespace Prism.Events
     public partial class PubSubEvent<TPayload> : EventBase
     {
         public SubscriptionToken Subscribe(Action<TPayload> action) => InternalSubscribe(action);
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive = false) => InternalSubscribe(action);
-
-        public void Unsubscribe(Action<TPayload> action) => InternalUnsubscribe(action);
 
         public void Publish(TPayload payload)
         {

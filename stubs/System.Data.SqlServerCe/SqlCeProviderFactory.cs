@@ -1,7 +1,6 @@
 // Stand-in for System.Data.SqlServerCe.SqlCeProviderFactory: creates the stand-in's connections
-// and commands, and SQLite parameters.
+// and commands.
 using System.Data.Common;
-using System.Data.SQLite;
 
 namespace System.Data.SqlServerCe
 {
@@ -12,9 +11,5 @@ namespace System.Data.SqlServerCe
         public override DbConnection CreateConnection() => new SqlCeConnection();
 
         public override DbCommand CreateCommand() => new SqlCeCommand();
-
-        public override DbParameter CreateParameter() => new SQLiteParameter();
-
-        public override DbConnectionStringBuilder CreateConnectionStringBuilder() => new DbConnectionStringBuilder();
     }
 }

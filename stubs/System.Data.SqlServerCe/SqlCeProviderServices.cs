@@ -39,9 +39,6 @@ namespace System.Data.SqlServerCe
         protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
             => File.Exists(connection.DataSource);
 
-        protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-            => File.Delete(connection.DataSource);
-
         protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
         {
             using (var ddl = new SQLiteConnection(Inner(connection).ConnectionString))

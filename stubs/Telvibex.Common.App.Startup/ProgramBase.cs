@@ -50,11 +50,10 @@ namespace Telvibex.Common.App.Startup
             Application.Current?.Shutdown();
         }
 
-        /// <summary>onUpdateInstalled gets true when an installed update asks for a new application start.</summary>
+        /// <summary>No update is ever installed (there is no update server), so onUpdateInstalled is never called.</summary>
         protected static void RegisterForUpdatesProviderActions(UpdatesProvider updatesProvider, Action<bool> onUpdateInstalled)
         {
             _updatesProvider = updatesProvider;
-            updatesProvider.OnUpdateInstalled += onUpdateInstalled;
         }
 
         /// <summary>
@@ -73,12 +72,11 @@ namespace Telvibex.Common.App.Startup
             initialization();
         }
 
-        /// <summary>Stores a language or the licence's app user settings chosen in the main window through the given callbacks.</summary>
+        /// <summary>Stores a language chosen in the main window, and the licence's app user settings (emptied by a licence reset), through the given callbacks.</summary>
         protected static void RegisterForBaseMainWindowUiActions(IInteractorUi ui, Action<string> onLanguageSelected, Action<string> onAppUserSettingsChanged)
         {
             _onAppUserSettingsChanged = onAppUserSettingsChanged;
             ui.OnLanguageSelected += onLanguageSelected;
-            ui.OnAppUserSettingsChanged += onAppUserSettingsChanged;
         }
 
         /// <summary>A refused licence is logged and shown to the user.</summary>

@@ -1,30 +1,16 @@
 /*
  * Stand-in for the maker's window base class (Telvibex.Common.Wpf.WindowBase): a plain WPF
- * window that closes on Escape and notifies changes of its plain properties. Code-only, so XAML
- * windows can use it as their root.
+ * window that notifies changes of its plain properties. Code-only, so XAML windows can use it as
+ * their root.
  */
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Input;
 
 namespace Telvibex.Common.Wpf
 {
     public partial class WindowBase : Window, INotifyPropertyChanged
     {
-        public WindowBase()
-        {
-            ShowInTaskbar = false;
-            PreviewKeyDown += (sender, e) =>
-            {
-                if (e.Key == Key.Escape && !e.Handled)
-                {
-                    e.Handled = true;
-                    Close();
-                }
-            };
-        }
-
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null)

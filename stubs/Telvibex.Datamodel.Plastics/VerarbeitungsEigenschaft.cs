@@ -1,6 +1,5 @@
 // Stand-in for Telvibex.Datamodel.Plastics.VerarbeitungsEigenschaft (maker's data model): a
-// processing property (e.g. shrinkage) of a manufacturing process, with value type, unit and
-// test standard.
+// processing property (e.g. shrinkage) of a manufacturing process, with value type and unit.
 using Telvibex.Datamodel.Common;
 
 namespace Telvibex.Datamodel.Plastics
@@ -14,7 +13,5 @@ namespace Telvibex.Datamodel.Plastics
         public virtual Fertigungsverfahren FertigungsVerfahren { get; set; }
 
         public virtual Einheit Einheit { get; set; }
-
-        public virtual Norm PruefNorm { get; set; }
     }
 }

@@ -10,13 +10,7 @@ using System.Windows.Data;
 
 namespace Visiblox.Charts
 {
-    public partial interface IDataPoint
-    {
-        double XValue { get; }
-        double YValue { get; }
-    }
-
-    public partial class DataPoint<TX, TY> : IDataPoint
+    public partial class DataPoint<TX, TY>
     {
         public DataPoint()
         {
@@ -31,10 +25,6 @@ namespace Visiblox.Charts
         public TX X { get; set; }
 
         public TY Y { get; set; }
-
-        double IDataPoint.XValue => Convert.ToDouble(X);
-
-        double IDataPoint.YValue => Convert.ToDouble(Y);
     }
 
     public partial interface IDataSeries

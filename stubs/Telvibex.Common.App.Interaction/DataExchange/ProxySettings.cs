@@ -7,7 +7,5 @@ namespace Telvibex.Common.App.DataExchange
     public partial class ProxySettings
     {
         public string Address { get; set; }
-
-        public string UserName { get; set; }
     }
 }

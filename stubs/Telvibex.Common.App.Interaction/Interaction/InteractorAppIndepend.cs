@@ -48,13 +48,10 @@ namespace Telvibex.Common.App.Interaction
 
         public string RestFulBaseUrl { get; }
 
-        public Window Ui { get; private set; }
-
         private static ILoggingService Log => PrismServiceManager.Instance.Resolve<ILoggingService>();
 
         public virtual void Init(Window ui)
         {
-            Ui = ui;
         }
 
         /// <summary>Starts the connection watch and the licence check; the licence is refused, so the demo version stays.</summary>
@@ -76,7 +73,7 @@ namespace Telvibex.Common.App.Interaction
             string address = UserSettingsProvider.GetValue("Proxy.Address");
             if (string.IsNullOrEmpty(address))
                 return null;
-            return new ProxySettings { Address = address, UserName = UserSettingsProvider.GetValue("Proxy.UserName") };
+            return new ProxySettings { Address = address };
         }
 
         /// <summary>

@@ -12,9 +12,6 @@ namespace Telvibex.Common.App.Interfaces
         /// <summary>The user chose another user interface language (language code).</summary>
         event Action<string> OnLanguageSelected;
 
-        /// <summary>The application user settings text (licence data) changed.</summary>
-        event Action<string> OnAppUserSettingsChanged;
-
         void UpdateServiceConnection(bool connectionIsAvailable);
 
         void ShowConnectionWindow(ProxySettings proxySettings);

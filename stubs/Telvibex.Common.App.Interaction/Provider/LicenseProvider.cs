@@ -14,13 +14,10 @@ namespace Telvibex.Common.App.Interaction.Provider
     {
         public LicenseProvider(string softwareName)
         {
-            SoftwareName = softwareName;
             LicenseFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Telvibex", softwareName, softwareName + ".lic");
         }
 
         public event Action<string> OnLicenseRefused;
-
-        public string SoftwareName { get; }
 
         public string LicenseFilePath { get; }
 

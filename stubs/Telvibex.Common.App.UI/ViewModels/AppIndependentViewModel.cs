@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's main window view model base (Telvibex.Common.App.UI.ViewModels): the
- * software name and the selected user interface language.
+ * selected user interface language.
  */
 using Telvibex.MVVM;
 
@@ -12,11 +12,8 @@ namespace Telvibex.Common.App.UI.ViewModels
 
         public AppIndependentViewModel(string softwareName, string language)
         {
-            SoftwareName = softwareName;
             _selectedLanguage = language;
         }
-
-        public string SoftwareName { get; }
 
         /// <summary>Language code as stored in the user settings ("de-DE", "en-US").</summary>
         public string SelectedLanguage

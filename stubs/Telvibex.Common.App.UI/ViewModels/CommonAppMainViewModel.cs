@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's main view view model base (Telvibex.Common.App.UI.ViewModels): display
- * scale, copyright text, the help commands and the licence state given at Init.
+ * scale, copyright text and the help commands.
  */
 using System;
 using System.Windows.Input;
@@ -22,10 +22,6 @@ namespace Telvibex.Common.App.UI.ViewModels
         {
             _loggingService = PrismServiceManager.Instance.Resolve<ILoggingService>();
         }
-
-        public string SoftwareName { get; private set; }
-
-        public bool LicenseActivated { get; private set; }
 
         public string CopyRightText
         {
@@ -50,12 +46,9 @@ namespace Telvibex.Common.App.UI.ViewModels
 
         public ICommand CmdLocalHelpHandelsProdukteDb => _cmdLocalHelpHandelsProdukteDb ??= new RelayCommand(CmdLocalHelpHandelsProdukteDb_Execute);
 
+        /// <summary>Nothing of the main view shows the software name or the licence state.</summary>
         public void Init(string softwareName, bool licenseActivated)
         {
-            SoftwareName = softwareName;
-            LicenseActivated = licenseActivated;
-            OnPropertyChanged(nameof(SoftwareName));
-            OnPropertyChanged(nameof(LicenseActivated));
         }
 
         protected abstract void CmdLocalHelp_Execute(object obj);

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the maker's main window base (Telvibex.Common.App.UI.Views.MainWindowBase): the
- * software name, the title view model, the event aggregator, help keys, the language and user
- * settings choices, and the display scale of the main view. Code-only, so the program's XAML
+ * software name, the title view model, the event aggregator, help keys, the language choice and
+ * the display scale of the main view. Code-only, so the program's XAML
  * main window can use it as its root.
  */
 using System;
@@ -42,9 +42,6 @@ namespace Telvibex.Common.App.UI.Views
         /// <summary>The user chose another user interface language (language code).</summary>
         public event Action<string> OnLanguageSelected;
 
-        /// <summary>The application user settings text changed.</summary>
-        public event Action<string> OnAppUserSettingsChanged;
-
         protected IEventAggregator EventAggregator => PrismServiceManager.Instance.Resolve<IEventAggregator>();
 
         /// <summary>Follows the view model's language in the window's language.</summary>
@@ -64,8 +61,6 @@ namespace Telvibex.Common.App.UI.Views
             if (_appIndependentViewModel != null) _appIndependentViewModel.SelectedLanguage = language;
             OnLanguageSelected?.Invoke(language);
         }
-
-        public void ChangeAppUserSettings(string appUserSettings) => OnAppUserSettingsChanged?.Invoke(appUserSettings);
 
         /// <summary>Sets the main view's scale from the status bar and publishes it.</summary>
         protected void SetAndPublish_ScaleFactorChanged(CommonAppMainViewModel viewModel, RoutedEventArgs e)

@@ -10,8 +10,8 @@ namespace Telvibex.Common.Wpf.Validation
     public static partial class Validations
     {
         /// <summary>
-        /// Checks a value against limits: "..." min ≤ v ≤ max, "&gt;" v &gt; min, "&gt;=" v ≥ min,
-        /// "&lt;" v &lt; max, "&lt;=" v ≤ max, "&gt;&amp;..." min &lt; v ≤ max. A missing value is invalid.
+        /// Checks a value against limits: "..." min ≤ v ≤ max, "&gt;" v &gt; min, "&lt;=" v ≤ max,
+        /// "&gt;&amp;..." min &lt; v ≤ max. A missing value is invalid.
         /// </summary>
         public static bool IsValueValid(double? value, string operation, double? min, double? max = null)
         {
@@ -21,8 +21,6 @@ namespace Telvibex.Common.Wpf.Validation
             {
                 case "...": return (min == null || v >= min) && (max == null || v <= max);
                 case ">": return min == null || v > min;
-                case ">=": return min == null || v >= min;
-                case "<": return max == null || v < max;
                 case "<=": return max == null || v <= max;
                 case ">&...": return (min == null || v > min) && (max == null || v <= max);
                 default: throw new ArgumentException("Unknown operation " + operation, nameof(operation));
