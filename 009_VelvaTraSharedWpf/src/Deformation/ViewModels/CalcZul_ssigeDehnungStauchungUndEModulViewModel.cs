@@ -183,7 +183,7 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         /// <summary>
         /// MaxDehnungProzent fills the format placeholder; a null value is formatted as empty text.
         /// </summary>
-        public String EModulErgebnisHinweisText => String.Format(Resources.Ergebnis___E_Modul + " (bei {0} % Dehnung):", MaxDehnungProzent);
+        public String EModulErgebnisHinweisText => String.Format(Resources.Ergebnis___E_Modul, MaxDehnungProzent);
 
         public String ErgebnisTextBlockTypeOfVerformung
         {
@@ -454,14 +454,14 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
 
         /// <summary>
         /// Requires the same inputs the strain calculation reads, plus Querkontraktionszahl for
-        /// compression, and a computed result. As a side effect, it clears the result whenever an input is missing, so
+        /// compression. As a side effect, it clears the result whenever an input is missing, so
         /// each enable query also resets a result that no longer has its inputs.
         /// </summary>
         private bool CanExecute_ContextDehnungStauchung()
         {
             try
             {
-                var result = _typeOfDeformationsTyp != null && _bruchOderStreckgrenzDehnung != null && _wärmeformbeständigkeitsTemperatur != null && _lastWechselzahl != null && _resultZulässigeDehnungStauchungProzent != null;
+                var result = _typeOfDeformationsTyp != null && _bruchOderStreckgrenzDehnung != null && _wärmeformbeständigkeitsTemperatur != null && _lastWechselzahl != null;
 
                 if (result && _typeOfVerformung == ETypeOfVerformung.Stauchung)
                 {
@@ -483,13 +483,12 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         }
 
         /// <summary>
-        /// Requires E0Modul, heat deflection temperature, application temperature and a computed
-        /// modulus. Like the
+        /// Requires E0Modul, heat deflection temperature and application temperature. Like the
         /// strain check, it clears the modulus result when any of them is missing.
         /// </summary>
         private bool CanExecute_ContextEModul()
         {
-            var result = _e0Modul != null && _wärmeformbeständigkeitsTemperatur != null && _anwendungsTemperatur != null && _resultEModul != null;
+            var result = _e0Modul != null && _wärmeformbeständigkeitsTemperatur != null && _anwendungsTemperatur != null;
 
             if (!result)
             {
