@@ -45,9 +45,6 @@ namespace Telvibex.Common.Logics
                 default:
                     return null;
             }
-            // A row removed from the shared table leaves the group without a value.
-            if (zeilen.Count == 0)
-                return null;
             return zeilen.Average(k => ThermischeKennwerte.OrientierungsWerteWaermeeindringzahl[k]);
         }
     }

@@ -79,10 +79,7 @@ namespace Telvibex.Common.Logics
         /// </summary>
         public static void CalcOrGetTemperaturUndDeformationsBeiwert(int waermeFormbestTemperatur, out double temperaturBeiwert, out double deformationsBeiwert)
         {
-            // An HDT at or below 20 °C would divide by zero or flip the sign; one kelvin is the
-            // smallest span used.
-            double spanne = Math.Max(waermeFormbestTemperatur - 20.0, 1.0);
-            temperaturBeiwert = 1000.0 * Math.Log(3.0) / spanne;
+            temperaturBeiwert = 1000.0 * Math.Log(3.0) / (waermeFormbestTemperatur - 20.0);
             deformationsBeiwert = 0.004 * temperaturBeiwert;
         }
 
