@@ -1,6 +1,7 @@
 /*
- * Code-behind for the torsion result panel; its XAML binds three deformation angles from the
- * DataContext, formats them to two decimals and shows '---' as the fallback.
+ * Code-behind for the torsion result panel; its XAML binds from the DataContext the maximum outer
+ * fibre strain, the torsion tilting moment, the deflection force of the tilting motion, the joining
+ * and release forces, and shows the message of invalid inputs in red.
  */
 using System.ComponentModel;
 using System.Windows;
