@@ -1704,8 +1704,8 @@ namespace VelvaTra.Gear.Ui.ViewModels
         }
 
         /// <summary>
-        /// The target path comes from the event's original source. Without
-        /// ProjectManagementBaseData, the path becomes null and SaveProjectData builds the JSON
+        /// The target path, name, editor and description come from the event's original source. Without
+        /// ProjectManagementBaseData, they become null and SaveProjectData builds the JSON
         /// without writing a file. The edit time is set on the model after writing, and listeners
         /// are told with a null payload.
         /// </summary>
@@ -1713,6 +1713,9 @@ namespace VelvaTra.Gear.Ui.ViewModels
         {
             var baseData = e.OriginalSource as ProjectManagementBaseData;
             CurrentProjectFilePath = baseData?.FilePath;
+            Project.Name = baseData?.Name;
+            Project.Bearbeiter = baseData?.Bearbeiter;
+            Project.Beschreibung = baseData?.Beschreibung;
             SaveProjectData(CurrentProjectFilePath);
             Project.LetzteBearbeitung = DateTime.Now;
             _eventAggregator.GetEvent<ProjectSavedEvent>()?.Publish(null);
@@ -2269,10 +2272,11 @@ namespace VelvaTra.Gear.Ui.ViewModels
                     else
                     {
                         // With unknown torque, the power stays and both torques are derived from
-                        // it and the two speeds.
+                        // it and the two speeds; the load cycles follow from the new Ritzel speed.
                         BetriebsdatenZahnrad.CalcDrehmoment(_project.GetriebeNennLeistung, _project.DrehzahlRitzel, _project.DrehzahlRad, out double? result1, out double? result2);
                         _project.SetDrehmomentRad(result2);
                         _project.SetDrehmomentRitzel(result1);
+                        _project.SetLastwechselzahlRitzel(BetriebsdatenZahnrad.CalcLastwechselzahl(_project.GetriebeGesamtLaufzeit, _project.DrehzahlRitzel));
                     }
                 }
                 else
@@ -2302,6 +2306,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                         BetriebsdatenZahnrad.CalcDrehmoment(_project.GetriebeNennLeistung, _project.DrehzahlRitzel, _project.DrehzahlRad, out double? result1, out double? result2);
                         _project.SetDrehmomentRad(result2);
                         _project.SetDrehmomentRitzel(result1);
+                        _project.SetLastwechselzahlRitzel(BetriebsdatenZahnrad.CalcLastwechselzahl(_project.GetriebeGesamtLaufzeit, _project.DrehzahlRitzel));
                     }
                 }
             }

@@ -221,6 +221,18 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void SpeedChangeWithThePowerGivenRecomputesThePinionLoadCycles()
+        {
+            EnterPlasticPair();
+
+            _vm.DrehzahlRitzel = 700;
+            Assert.Equal(1000L * 60 * 700, _vm.Project.LastwechselzahlRitzel);
+
+            _vm.DrehzahlRad = 700;
+            Assert.Equal(1000L * 60 * 980, _vm.Project.LastwechselzahlRitzel);
+        }
+
+        [Fact]
         public void SavedProjectOpensWithTheSameInputsAndResults()
         {
             EnterPlasticPair();
@@ -271,6 +283,23 @@ namespace VelvaTra.Tests.Gear
             Assert.Equal("Getriebe 2", _vm.Project.Name);
             Assert.Null(_vm.SelectedWerkstoffRitzel);
             Assert.Same(GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File), _vm.SelectedWerkstoffRad);
+        }
+
+        [Fact]
+        public void ProjectSavedAsKeepsTheNameEditorAndDescriptionOfThePanel()
+        {
+            var file = Path.Combine(_fixture.Folder, "speichern-unter.json");
+            typeof(ProjectViewModel).GetMethod("SaveProjectAsExecute").Invoke(_vm, new object[]
+            {
+                new System.Windows.RoutedEventArgs(null,
+                    new ProjectManagementBaseData { Name = "Neues Getriebe", Bearbeiter = "Test", Beschreibung = "Stufe 1", FilePath = file })
+            });
+            _vm.NewProjectExecute();
+            _vm.LoadProjectExecute(file);
+
+            Assert.Equal("Neues Getriebe", _vm.Project.Name);
+            Assert.Equal("Test", _vm.Project.Bearbeiter);
+            Assert.Equal("Stufe 1", _vm.Project.Beschreibung);
         }
 
         [Fact]
