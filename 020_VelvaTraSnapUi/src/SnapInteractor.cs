@@ -46,12 +46,6 @@ namespace VelvaTra.Snap.Ui
             _loggingService = PrismServiceManager.Instance.Resolve<ILoggingService>();
             _eventAggregator = PrismServiceManager.Instance.Resolve<IEventAggregator>();
             _demoVersionProvider = PrismServiceManager.Instance.Resolve<SnapDemoVersionProvider>();
-            if (_demoVersionProvider == null)
-            {
-                // the views and view models resolve the same instance
-                _demoVersionProvider = new SnapDemoVersionProvider();
-                PrismServiceManager.Instance.RegisterInstance(_demoVersionProvider);
-            }
 
             // die Eingaben der Berechnungsfenster werden für alle Benutzer neben den Datenbanken gespeichert
             string filePathCalculations = Path.Combine(

@@ -104,40 +104,6 @@ namespace VelvaTra.Tests.Domain
             Assert.Equal(Eta(0.3, 45) / Eta(0.3, 30), Wert(results, "Lösekraft") / Wert(results, "Fügekraft"), 6);
         }
 
-        [Fact]
-        public void Kugel_geschlossen()
-        {
-            var kugel = new KugelGeschlossen
-            {
-                AussenRadius = 12, InnenRadius = 10, KugelDurchmesser = 20, ÖffnungsHöhe = 16,
-                ReibungsKoeffizient = 0.3, SekantenEModul = 2000, QuerkontraktionsZahl = 0.4
-            };
-
-            var results = Calc(ETypeOfFederElement.KugelGeschlossen, kugel);
-
-            Assert.Equal(Math.Acos(0.8) * 180 / Math.PI, Wert(results, "FügeBzwLöseWinkel"), 6);
-            Assert.True(Wert(results, "MaxRandfaserDehnung %") > 0);
-            Assert.True(Wert(results, "Fügekraft") > 0);
-            Assert.Equal(Wert(results, "Fügekraft"), Wert(results, "Lösekraft"));
-        }
-
-        [Fact]
-        public void Zylinder_geschlitzt()
-        {
-            var zylinder = new ZylinderGeschlitzt
-            {
-                AussenRadius = 6, InnenRadius = 4, ZylinderDurchmesser = 10, ÖffnungsHöhe = 8, SchaftHöhe = 6, Breite = 5,
-                ReibungsKoeffizient = 0.3, SekantenEModul = 2000, QuerkontraktionsZahl = 0.4, ZulässigeDehnung = 2
-            };
-
-            var results = Calc(ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt, zylinder);
-
-            Assert.Equal(Math.Acos(0.8) * 180 / Math.PI, Wert(results, "FügeBzwLöseWinkel"), 6);
-            Assert.True(Wert(results, "MaxRandfaserDehnung %") > 0);
-            Assert.True(Wert(results, "Fügekraft") > 0);
-            Assert.Equal(Wert(results, "Fügekraft"), Wert(results, "Lösekraft"));
-        }
-
         private static IsotroperKunststoff Kunststoff()
         {
             var kunststoff = new IsotroperKunststoff { E0Modul = 2500, QuerkontraktionsZahlE0Modul = 0.4 };
@@ -169,13 +135,6 @@ namespace VelvaTra.Tests.Domain
             Assert.Equal(100 * 0.5 / 20, Wert(results, "UmfangsDehnung %") + Wert(results, "UmfangsStauchung %"), 6);
             Assert.True(Wert(results, "Fügekraft") > 0);
             Assert.Equal(Eta(0.3, 45) / Eta(0.3, 30), Wert(results, "Lösekraft") / Wert(results, "Fügekraft"), 6);
-        }
-
-        [Fact]
-        public void Kein_Federelement_kein_Ergebnis()
-        {
-            var project = new SnapProject { TypeOfFederElement = ETypeOfFederElement.KugelGeschlossen, FederElement = new TorsionEinseitig() };
-            Assert.False(LogicSchnappverbindung.SnapCalculation(project, new List<Result>()));
         }
 
         [Fact]

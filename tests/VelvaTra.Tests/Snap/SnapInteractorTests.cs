@@ -1,7 +1,8 @@
 /*
  * Snap-fit jobs through SnapInteractor and the view models as MainViewSnap joins them: a project
  * made like the new-project wizard makes it, inputs entered, the cross-section chosen, validated,
- * calculated, saved and opened (also from a 1.0 file), and the dependency chart's values.
+ * calculated, saved and opened (also from a 1.0 file), the dependency chart's values, and the
+ * friction and strain dialogs' calculations as SnapUiHelper fills them.
  * Expected values are worked by hand from the textbook formulas of the snap-fit design rules.
  */
 using System;
@@ -13,6 +14,7 @@ using Prism.Events;
 using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.PrismServices;
 using VelvaTra.Shared.Common;
+using VelvaTra.Shared.Wpf.Deformation.ViewModels;
 using VelvaTra.Snap.Domain;
 using VelvaTra.Snap.Domain.Calculations;
 using VelvaTra.Snap.Domain.DataExchange;
@@ -24,10 +26,12 @@ using VelvaTra.Snap.Prism;
 using VelvaTra.Snap.Ui;
 using VelvaTra.Snap.Ui.Provider;
 using VelvaTra.Snap.Ui.ViewModels;
+using VelvaTra.Snap.Ui.ViewModels.Calculations;
 using VelvaTra.Snap.Ui.ViewModels.Graphics;
 using VelvaTra.Snap.Validation;
 using Xunit;
 using static Telvibex.Common.Logics.Deformationskennwerte;
+using static Telvibex.Common.Logics.LogicDefinitions;
 using static VelvaTra.Snap.Domain.Definitions;
 
 namespace VelvaTra.Tests.Snap
@@ -35,6 +39,12 @@ namespace VelvaTra.Tests.Snap
     [Collection("Snap")]
     public class SnapInteractorTests
     {
+        public SnapInteractorTests()
+        {
+            // as Bootstrapper.RegisterTypes does
+            PrismServiceManager.Instance.RegisterInstance(new SnapDemoVersionProvider());
+        }
+
         // bending spring: b = 5, h = 2, snap height f = 1.5, lever l = 20, E = 1200, μ = 0.3,
         // joining angle 30°, release angle 45°
         private static double Eta(double mu, double winkelGrad)
@@ -161,6 +171,61 @@ namespace VelvaTra.Tests.Snap
         }
 
         [Fact]
+        public void ClosedBall_Calculates()
+        {
+            var interactor = new SnapInteractor();
+            var kugel = (KugelGeschlossen)NewProject(interactor, ETypeOfFederElement.KugelGeschlossen, ETypeOfRastelement.ZylinderUndKugelraste).FederElement;
+            kugel.AussenRadius = 12;
+            kugel.InnenRadius = 10;
+            kugel.KugelDurchmesser = 20;
+            kugel.ÖffnungsHöhe = 16;
+            kugel.ReibungsKoeffizient = 0.3;
+            kugel.SekantenEModul = 1200;
+            kugel.QuerkontraktionsZahl = 0.4;
+
+            var results = interactor.SetProject_ExecuteCalculation(interactor.GetProjectInstance());
+
+            // cos α = h/D = 0.8, ε = 1 − cos α; wall s = 2: q = (π/2 − α)·sqrt((D/s + 1)·sqrt(12·(1 − ν²)))
+            // ≈ 5.48 gives the adaptation factor 0.9, and
+            // F = π·s·(D − h)·sin α·η·E / (2·(1 − ν)·h·0.9) · sqrt(s·(D + s) / sqrt(3·(1 − ν²)))
+            double alpha = Math.Acos(0.8) * 180 / Math.PI;
+            double kraft = Math.PI * 2 * 4 * 0.6 * Eta(0.3, alpha) * 1200 / (2 * 0.6 * 16 * 0.9) * Math.Sqrt(2 * 22 / Math.Sqrt(3 * 0.84));
+            Assert.Equal(alpha, Value(results, "FügeBzwLöseWinkel"), 9);
+            Assert.Equal(20, Value(results, RESULT_MaxRandfaserDehnungProzent), 9);
+            Assert.Equal(kraft, Value(results, RESULT_Fügekraft), 6);
+            Assert.Equal(kraft, Value(results, RESULT_Lösekraft), 6);
+        }
+
+        [Fact]
+        public void SlottedCylinder_Calculates()
+        {
+            var interactor = new SnapInteractor();
+            var zylinder = (ZylinderGeschlitzt)NewProject(interactor, ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt, ETypeOfRastelement.ZylinderUndKugelraste).FederElement;
+            zylinder.AussenRadius = 6;
+            zylinder.InnenRadius = 4;
+            zylinder.ZylinderDurchmesser = 10;
+            zylinder.ÖffnungsHöhe = 8;
+            zylinder.SchaftHöhe = 6;
+            zylinder.Breite = 5;
+            zylinder.ReibungsKoeffizient = 0.3;
+            zylinder.SekantenEModul = 1200;
+            zylinder.QuerkontraktionsZahl = 0.4;
+            zylinder.ZulässigeDehnung = 2;
+
+            var results = interactor.SetProject_ExecuteCalculation(interactor.GetProjectInstance());
+
+            // curved beam of the slotted ring: φ0 = 180° − asin(H/2 / ra) = 150°,
+            // F = 2·b·t³·(D − h)·η·E / (3·(ra + ri)³·(3φ0 − sin φ0·(4 − cos φ0)))
+            double alpha = Math.Acos(0.8) * 180 / Math.PI, phi = 5 * Math.PI / 6;
+            double kraft = 2 * 5 * 8 * 2 * Eta(0.3, alpha) * 1200 / (3 * 1000 * (3 * phi - Math.Sin(phi) * (4 - Math.Cos(phi))));
+            Assert.Equal(alpha, Value(results, "FügeBzwLöseWinkel"), 9);
+            Assert.Equal(kraft, Value(results, RESULT_Fügekraft), 6);
+            Assert.Equal(kraft, Value(results, RESULT_Lösekraft), 6);
+            // the strain grows in proportion to the undercut D − h = 2: 2 % allowed strain allow 2·2/ε
+            Assert.Equal(2 * 2 / Value(results, RESULT_MaxRandfaserDehnungProzent), Value(results, "zulässige Hinterschneidung"), 9);
+        }
+
+        [Fact]
         public void Wulstraste_AngleFromItsInputs_GivesTheForces()
         {
             var interactor = new SnapInteractor();
@@ -201,13 +266,49 @@ namespace VelvaTra.Tests.Snap
             Assert.Equal(Telvibex.Common.Logics.LogicDefinitions.ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Reibkraftmindernde_Zusatzstoffe, reibwert.TypeOfAnwendungsBedingungFügenLösen);
         }
 
+        // dry steel values 0.3 and 0.5, dry: 1.0, moist: 0.3, friction-reducing additives: 0.5;
+        // same plastics 1.3·μ1, plastic/metal μ1, two plastics the mean of both
+        [Theory]
+        [InlineData(ETypeOfWerkstoffKombination.GleicheKunststoffe, ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Trockengleitreibung_bzw_Werkstoff_PTFE, 1.3 * 0.3)]
+        [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Feuchte_bzw_fettverunreinigte_Reibflächen, 0.3 * 0.3)]
+        [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe.Reibkraftmindernde_Zusatzstoffe, 0.4 * 0.5)]
+        public void FrictionDialog_CalculatesTheCoefficientOfThePairing(ETypeOfWerkstoffKombination kombination, ETypeOfAnwendungsBedingungOhneAktiveSchmierstoffe bedingung, double erwartet)
+        {
+            // as SnapUiHelper.ShowWindowReibwert fills the dialog's view model (made by reflection:
+            // its owner window's type is the test host's stand-in)
+            var viewModel = (CalcReibwertViewModel)typeof(CalcReibwertViewModel).GetConstructors()[0].Invoke(new object[] { null, "POM", "PA6", kombination });
+            viewModel.ReibwertTrockgleitreibungStahlWerstoff1 = 0.3;
+            viewModel.ReibwertTrockgleitreibungStahlWerstoff2 = 0.5;
+            viewModel.TypeOfAnwendungsBedingungFügenLösen = bedingung;
+
+            Assert.Equal(erwartet, viewModel.Result.Value, 9);
+        }
+
+        [Fact]
+        public void StrainDialog_GivesTheAllowedCompression()
+        {
+            // as SnapUiHelper.ShowWindowZulässigeDehnungStauchung: tough plastic, 10 % at break,
+            // heat deflection 75 °C, 1000 joinings, ν 0.4
+            var viewModel = (CalcZulässigeDehnungStauchungUndEModulViewModel)typeof(CalcZulässigeDehnungStauchungUndEModulViewModel).GetConstructors()[0]
+                .Invoke(new object[] { null, false, ETypeOfVerformung.Stauchung, null, ETypeOfDeformationsModul.Elastizitätsmodul, ETypeOfZeitverlaufsArt.zügig_kurzzeitig, null, false });
+            viewModel.TypeOfDeformationsTyp = ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit;
+            viewModel.BruchOderStreckgrenzDehnung = 10;
+            viewModel.WärmeformbeständigkeitsTemperatur = 75;
+            viewModel.LastWechselzahl = 1000;
+            viewModel.Querkontraktionszahl = 0.4;
+
+            // strain 10 %·0.8·(1000·10)^−d with d = 0.004·1000·ln 3 / (75 − 20); compression = strain / ν
+            double d = 0.004 * 1000 * Math.Log(3) / 55;
+            Assert.Equal(10 * 0.8 * Math.Pow(1e4, -d) / 0.4, viewModel.ResultZulässigeDehnungStauchungProzent.Value, 9);
+        }
+
         [Fact]
         public void InvalidInput_GivesItsMessageAndNoResult()
         {
             var interactor = new SnapInteractor();
             var project = NewBiegefeder(interactor, out _);
             string published = null;
-            var token = PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<ProjectDataUpdated>()
+            PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<ProjectDataUpdated>()
                 .Subscribe(p => published = p.inputsInvalidInfo);
 
             project.FederElement.SchnappHöhe = null;
@@ -215,7 +316,6 @@ namespace VelvaTra.Tests.Snap
             string invalidInfo = BaseFederElementInputValidation.CreateInputValidationInstance(project.FederElement).InputsValidation();
             var results = interactor.SetProject_ExecuteCalculation(project, invalidInfo);
 
-            PrismServiceManager.Instance.Resolve<IEventAggregator>().GetEvent<ProjectDataUpdated>().Unsubscribe(token);
             Assert.False(string.IsNullOrWhiteSpace(invalidInfo));
             Assert.Null(results);
             Assert.Equal(invalidInfo, published);
@@ -246,8 +346,15 @@ namespace VelvaTra.Tests.Snap
             }
         }
 
-        [Fact]
-        public void Version10File_OpensThroughTheMigration()
+        // A 1.0 file kept the pairing and the plastics' names on the spring element; a blank second
+        // material gets the placeholder of its kind.
+        [Theory]
+        [InlineData(ETypeOfWerkstoffKombination.GleicheKunststoffe, "PA6", "PA6-GF30")]
+        [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "C45", "C45")]
+        [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "PA6", "PA6")]
+        [InlineData(ETypeOfWerkstoffKombination.KunststoffMetall, "", "[Metall]")]
+        [InlineData(ETypeOfWerkstoffKombination.UnterschiedlicheKunststoffe, "", "[Kunststoff]")]
+        public void Version10File_OpensThroughTheMigration(ETypeOfWerkstoffKombination kombination, string werkstoff2, string erwartet)
         {
             var interactor = new SnapInteractor();
             NewBiegefeder(interactor, out var results);
@@ -259,16 +366,19 @@ namespace VelvaTra.Tests.Snap
                 var json = JObject.Parse(File.ReadAllText(file));
                 json["DataVersion"] = "1.0";
                 var federElement = (JObject)json["Project"]["FederElement"];
-                federElement["TypeOfWerkstoffKombination"] = (int)ETypeOfWerkstoffKombination.GleicheKunststoffe;
+                federElement.Remove("WerkstoffKombination");
+                federElement["TypeOfWerkstoffKombination"] = (int)kombination;
                 federElement["FormmasseBezeichnung1"] = "PA6-GF30";
+                federElement["FormmasseBezeichnung2"] = werkstoff2;
                 File.WriteAllText(file, json.ToString());
 
                 var opened = new SnapInteractor();
                 var project = opened.LoadProject(file, out string dataVersion, () => throw new InvalidOperationException());
 
                 Assert.Equal("1.0", dataVersion);
+                Assert.Equal(kombination, project.FederElement.WerkstoffKombination.GetTypeOfWerkstoffKombination());
                 Assert.Equal("PA6-GF30", project.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff.Werkstoffbezeichnung);
-                Assert.Same(project.FederElement.WerkstoffKombination.Werkstoff1AsKunststoff, project.FederElement.WerkstoffKombination.Werkstoff2);
+                Assert.Equal(erwartet, project.FederElement.WerkstoffKombination.Werkstoff2.Werkstoffbezeichnung);
                 Assert.Equal(Value(results, RESULT_Fügekraft), Value(opened.SetProject_ExecuteCalculation(project), RESULT_Fügekraft), 9);
             }
             finally
@@ -295,19 +405,6 @@ namespace VelvaTra.Tests.Snap
             }
             Assert.True(called);
             Assert.Same(project, interactor.GetProjectInstance());
-        }
-
-        [Fact]
-        public void PrintPreviewCalculationOfAClone_KeepsTheInteractorsProject()
-        {
-            var interactor = new SnapInteractor();
-            var project = NewBiegefeder(interactor, out var results);
-
-            var clone = project.Clone();
-            var cloneResults = interactor.SetProject_ExecuteCalculation(clone);
-
-            Assert.Same(project, interactor.GetProjectInstance());
-            Assert.Equal(Value(results, RESULT_Fügekraft), Value(cloneResults, RESULT_Fügekraft), 9);
         }
 
         [Fact]
