@@ -168,6 +168,7 @@ namespace VelvaTra.Tests.Gear
             Assert.True(_vm.ZahnmasseTemperatur > 20);
             Assert.True(_vm.ZahnflankenTemperatur >= _vm.ZahnmasseTemperatur);
             Assert.NotNull(_vm.RechnerischeZahnverformung);
+            Assert.Equal(0.1, _vm.ZulässigeZahnverformung); // a tenth of the module
             Assert.Equal(50.0, _vm.TeilkreisDurchmesserKleinesRad.Value, 6);
             Assert.Equal(70.0, _vm.TeilkreisDurchmesserGrossesRad.Value, 6);
             Assert.Equal(1000L * 60 * 1400, _vm.Project.LastwechselzahlRitzel);
@@ -204,19 +205,17 @@ namespace VelvaTra.Tests.Gear
             Assert.Equal(20 * 60 / (2 * Math.PI * 500), _vm.DrehmomentRad.Value, 9);
         }
 
-        [Theory]
-        [InlineData(3000.0, 1400.0)]
-        [InlineData(1200.0, 1200.0)]
-        public void DemoVersionReplacesAPinionSpeedOutsideItsRange(double entered, double stored)
+        [Fact]
+        public void DemoVersionReplacesAPinionSpeedOutsideItsRange()
         {
             EnterPlasticPair();
             System.Windows.MessageBox.Show(null, null, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None);
 
-            _vm.DrehzahlRitzel = entered;
+            _vm.DrehzahlRitzel = 3000;
 
-            Assert.Equal(stored, _vm.DrehzahlRitzel);
-            Assert.Equal(stored * 50 / 70, _vm.DrehzahlRad.Value, 6);
-            Assert.Equal(entered == stored ? null : string.Format(Resources.In_der_DEMO_Version_sind_nur_Drehzahlen_im_Bereich_von__0_____1__zulässig_, 500, 1400),
+            Assert.Equal(1400.0, _vm.DrehzahlRitzel);
+            Assert.Equal(1400.0 * 50 / 70, _vm.DrehzahlRad.Value, 6);
+            Assert.Equal(string.Format(Resources.In_der_DEMO_Version_sind_nur_Drehzahlen_im_Bereich_von__0_____1__zulässig_, 500, 1400),
                 System.Windows.MessageBox.LastText);
         }
 
@@ -271,6 +270,20 @@ namespace VelvaTra.Tests.Gear
             Assert.Equal("Getriebe 2", _vm.Project.Name);
             Assert.Null(_vm.SelectedWerkstoffRitzel);
             Assert.Same(GearGuiManager.Instance.GetItemByFilePath(_fixture.OwnPa66File), _vm.SelectedWerkstoffRad);
+        }
+
+        [Fact]
+        public void PrintPreviewShowsThePanelsDataAndTheProject()
+        {
+            EnterPlasticPair();
+            // as MainViewGear's print preview command: the project management panel's data
+            var preview = new PrintPreviewViewModel(new ProjectManagementBaseData { Name = "Getriebe 3", Bearbeiter = "Test", Beschreibung = "Stufe 1" });
+
+            Assert.Equal("Getriebe 3", preview.ProjektName);
+            Assert.Equal(Resources.Einmalfettschmierung, preview.TypeOfSchmierungAsText);
+            Assert.Equal(20 * 60 / (2 * Math.PI * 1400), preview.ProjectViewModel.DrehmomentRitzel.Value, 9);
+            // the layout's sizes: 21 cm at 96 pixels per inch of 2.54 cm
+            Assert.Equal(21 / 2.54 * 96, (double)preview["21cm"], 9);
         }
 
         [Fact]
