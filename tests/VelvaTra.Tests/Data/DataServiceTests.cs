@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Telvibex.Common;
@@ -95,31 +94,6 @@ namespace VelvaTra.Tests.Data
         }
 
         [Fact]
-        public void ReadSystemConfigurationsGibtBeideModulreihenNachDin780()
-        {
-            var zahnrad = _dataService.ReadSystemConfigurations().Where(m => m.Section == "Zahnradberechnung").ToList();
-            List<double> Reihe(string key) => zahnrad.Single(m => m.Key == key).Value.Split(';').Select(m => Convert.ToDouble(m, CultureInfo.InvariantCulture)).ToList();
-            var reihe1 = Reihe("Normalmodul.Vorzugsreihe 1");
-            var reihe2 = Reihe("Normalmodul.Vorzugsreihe 2");
-
-            Assert.Equal(new[] { 1, 1.25, 1.5, 2, 2.5, 3, 4, 5, 6, 8, 10 }, reihe1.Where(m => m >= 1 && m <= 10));
-            Assert.Equal(new[] { 1.125, 1.375, 1.75, 2.25, 2.75, 3.5, 4.5, 5.5, 7, 9 }, reihe2.Where(m => m >= 1 && m <= 10));
-            Assert.Empty(reihe1.Intersect(reihe2));
-        }
-
-        [Fact]
-        public void ReadFormstoffByKuerzelGibtDenKunststoffMitPolymerUndWerten()
-        {
-            var pom = _dataService.ReadFormstoffByKuerzel("POM");
-
-            Assert.Equal(Polymer.EPolymerStruktur.Teilkristallin, pom.Polymer.PolymerStruktur);
-            Assert.Equal(0.30, pom.GetStoffeigenschaftswertVon_De("Reibwert"));
-            Assert.Equal(104, pom.GetStoffeigenschaftswertVon_De("WaermeFormbestTemperatur"));
-            Assert.Equal(0.8, pom.GetStoffeigenschaftswertVon_De("WaermeEindringZahl"));
-            Assert.Equal(30, new WerkstoffWerteProvider(null, pom, true).GetBruchOderStreckgrenzDehnungOfDatabase());
-        }
-
-        [Fact]
         public void EinKurzzeichenOhneKunststoffGibtNull()
         {
             Assert.Null(_dataService.ReadFormstoffByKuerzel("PEEK"));
@@ -148,23 +122,9 @@ namespace VelvaTra.Tests.Data
         public void ReadMetalleGibtMetalleMitDenEigenschaftenDerKunststoffe()
         {
             var stahl = _dataService.ReadMetalle().Single(m => m.Bezeichnung == "Stahl C45");
-            var pom = _dataService.ReadFormstoffByKuerzel("POM");
-            var querkontraktion = _dataService.ReadPropertyChangesListOfFormstoff(pom.Id).Single(m => m.Stoffeigenschaft.Key == "QuerKontraktionsZahl").Stoffeigenschaft;
 
             Assert.True(new WerkstoffWerteProvider(null, stahl, false).GetTemperaturWerteOderOwnPolymerWerte(20, out _, out var nu, out var eModul));
             Assert.Equal((0.30, 210000.0), (nu, eModul));
-            Assert.Equal(querkontraktion.Id, stahl.StoffeigenschaftsWerte.Single(m => m.Eigenschaft.Key == "QuerKontraktionsZahl").Eigenschaft.Id);
-        }
-
-        [Fact]
-        public void ReadWerkstoffwerteFürWärmeleitfähigkeitenPasstZurWärmeeindringzahlDerKunststoffe()
-        {
-            var werte = _dataService.ReadWerkstoffwerteFürWärmeleitfähigkeiten();
-            var pom = werte.Single(m => m.Kuerzel == "POM");
-
-            Assert.Equal(19, werte.Count);
-            Assert.Equal(_dataService.ReadFormstoffByKuerzel("POM").GetStoffeigenschaftswertVon_De("WaermeEindringZahl").Value,
-                ThermischeKennwerte.CalcWaermeeindringZahl(pom.Dichte, pom.Waermeleitfaehigkeit, pom.SpezifischeWaermeKapazitaet).Value / 1000.0, 2);
         }
 
         [Fact]

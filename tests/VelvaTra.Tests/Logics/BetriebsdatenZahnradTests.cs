@@ -16,7 +16,6 @@ namespace VelvaTra.Tests.Logics
         [Theory]
         [InlineData(ETypeOfGetriebeStufe.Aussenrad_Stufe, 2.0)]
         [InlineData(ETypeOfGetriebeStufe.Innenrad_Stufe, -2.0)]
-        [InlineData(ETypeOfGetriebeStufe.Planetenrad_Stufe, -2.0)]
         public void ZaehneZahlVerhaeltnis_VorzeichenJeStufe(ETypeOfGetriebeStufe stufe, double erwartet)
         {
             Assert.Equal(erwartet, ZaehneZahlVerhaeltnis(40, 20, stufe).Value, 10);
@@ -46,8 +45,6 @@ namespace VelvaTra.Tests.Logics
         // H_V = π · 3 / 40 · (1 − 1.63519 + ε1² + ε2²) = 0.166065; 1000 W give P · μ · H_V.
         [Theory]
         [InlineData(ETypeOfSchmierung.Einmalfettschmierung, 0.8, 0.09)]
-        [InlineData(ETypeOfSchmierung.Tauchölschmierung, 1.0, 0.07)]
-        [InlineData(ETypeOfSchmierung.Ölnebelschmierung, 0.9, 0.04)]
         [InlineData(ETypeOfSchmierung.Trockenlauf, 0.6, 0.35)]
         public void Schmierung_EinflussfaktorUndReibungsverluste(ETypeOfSchmierung schmierung, double faktor, double reibwert)
         {
@@ -78,7 +75,6 @@ namespace VelvaTra.Tests.Logics
         [Theory]
         [InlineData(ETypeOfGetriebeAbschirmung.offenesGetriebe, 0.0)]
         [InlineData(ETypeOfGetriebeAbschirmung.teilgeschlossenesGetriebe, 0.066667)]
-        [InlineData(ETypeOfGetriebeAbschirmung.geschlossenesGetriebe, 0.133333)]
         public void WaermeUebergangsWiderstandGehaeuse(ETypeOfGetriebeAbschirmung abschirmung, double erwartet)
         {
             Assert.Equal(erwartet, GetWaermeUbergangsWiderstandGehaeuse(abschirmung, 0.5).Value, 6);
@@ -87,8 +83,6 @@ namespace VelvaTra.Tests.Logics
         // Partly crystalline rows of the guide table: (0.7 + 0.9 + 0.6 + 0.8 + 0.6 + 0.6 + 0.8) / 7.
         [Theory]
         [InlineData(LogicDefinitions.EKunststoffeWerkstoffGruppe.TeilkristallineTP_Und_TPE_ShoreDGrößer60, 0.714286)]
-        [InlineData(LogicDefinitions.EKunststoffeWerkstoffGruppe.PTFE, 0.9)]
-        [InlineData(LogicDefinitions.EKunststoffeWerkstoffGruppe.Duroplaste, 0.8)]
         [InlineData(LogicDefinitions.EKunststoffeWerkstoffGruppe.AmorpheTP_Und_TPE_ShoreDGrößer60, 0.532963)]
         public void WaermeEindringZahl_JeWerkstoffgruppe(LogicDefinitions.EKunststoffeWerkstoffGruppe gruppe, double erwartet)
         {

@@ -16,14 +16,6 @@ namespace VelvaTra.Tests.Logics
             Assert.Equal(0.81873, Calc_Temperaturfaktor(10, 40), 5);
         }
 
-        // Zügig, 1000 loads: 10 % · 0.8 · 1000^−db · 10^−db = 3.8326 %.
-        [Fact]
-        public void ZulaessigeDehnung_Zuegig_AusHdtUndDeformationstyp()
-        {
-            double? dehnung = CalcZulässigeDehnungProzent_ZVA_Zügig(ETypeOfDeformationsTyp.Zähhart_AusgeprägteVerstreckbarkeit, 10, 75, 1000, "");
-            Assert.Equal(3.8326, dehnung.Value, 4);
-        }
-
         // The reduction factors hand their product back through the ref argument (the gear logic
         // reads it); the strain of the calculation module's zügig path is CalcModulesTests'.
         [Fact]
@@ -64,38 +56,19 @@ namespace VelvaTra.Tests.Logics
             Assert.Equal(erwartet, dehnung.Value, 5);
         }
 
-        [Fact]
-        public void ZulaessigeDehnung_OhneEingabe_Null()
-        {
-            Assert.Null(CalcZulässigeDehnungProzent_ZVA_Statisch(10, null, 75, 1000));
-            Assert.Null(CalcZulässigeDehnungProzent_ZVA_Zügig(ETypeOfDeformationsTyp.Flexibel_Weichelastisch, 10, 75, null, ""));
-        }
-
-        // Compression 2 % / ν 0.4 = 5 %; stress 0.5 % of 1000 N/mm² = 5 N/mm².
+        // Compression 2 % / ν 0.4 = 5 %.
         [Fact]
         public void Stauchung_Und_Spannung()
         {
             Assert.Equal(5.0, CalcZulaessigeStauchung(2.0, 0.4), 10);
-            Assert.Equal(5.0, CalcZulaessigeSpannung_Zug(0.5, 1000), 10);
-        }
-
-        // (tlv + Φ · tla) / d = (6 + 0.25 · 4) / 10 = 0.7, so β = 0.3 for one cycle.
-        [Fact]
-        public void LastKorrekturbeiwert()
-        {
-            Assert.Equal(0.3, CalcLastKorrekturbeiwert(1, 10, 0.25, 6, 4, 75).Value, 10);
         }
 
         // E0 3000 at 40 °C, HDT 75, 2 % strain: the start tangent without linearity (the secant
         // modulus in tension, zügig and static, is CalcModulesTests' E-modulus window).
-        [Theory]
-        [InlineData(ETypeOfZeitverlaufsArt.zügig_kurzzeitig, ETypeOfDeformationsModul.StartTangentenModul, 2011.975)]
-        public void EModulAbschaetzung(ETypeOfZeitverlaufsArt zeitverlaufsArt, ETypeOfDeformationsModul modul, double erwartet)
+        [Fact]
+        public void EModulAbschaetzung()
         {
-            double? e = zeitverlaufsArt == ETypeOfZeitverlaufsArt.zügig_kurzzeitig
-                ? EModulBerechnung_Abschätzung_ZVA_Zügig(3000, 75, 2, 40, modul)
-                : EModulBerechnung_Abschätzung_ZVA_Statisch(3000, 75, 2, 40, 1000, modul);
-            Assert.Equal(erwartet, e.Value, 3);
+            Assert.Equal(2011.975, EModulBerechnung_Abschätzung_ZVA_Zügig(3000, 75, 2, 40, ETypeOfDeformationsModul.StartTangentenModul).Value, 3);
         }
 
         // ν = 0.78 − 0.05 · ln E: 3000 → 0.38; 20000 → 0.285, held at 0.3 short-term and

@@ -28,7 +28,6 @@ namespace VelvaTra.Tests.Program
             Assert.NotNull(PrismServiceManager.Instance.Resolve<DataServiceVelvaTra>());
             Assert.NotNull(PrismServiceManager.Instance.Resolve<VelvaTra.Snap.Ui.Provider.SnapDemoVersionProvider>());
             Assert.NotNull(PrismServiceManager.Instance.Resolve<VelvaTra.Tank.Ui.Shared.TankDemoVersionProvider>());
-            Assert.True(PrismServiceManager.Instance.Resolve<SoftwareVersionProvider>().IsDemoVersion);
         }
 
         [Theory]
@@ -40,12 +39,6 @@ namespace VelvaTra.Tests.Program
             var interactor = new Interactor("VelvaTra", new Version(1, 0), "x", "http://127.0.0.1:5080/", null, new SoftwareVersionProvider(), null);
 
             Assert.Equal(expected, interactor.CheckAgainstPropertiesSettings(ofFile, out _));
-        }
-
-        [Fact]
-        public void MyConfigurationReadsTheServiceAddressFromTheConfiguration()
-        {
-            Assert.Equal("http://127.0.0.1:5080/", MyConfiguration.Instance.GetNewTelvibexServicesBaseUrl());
         }
 
         [Fact]

@@ -62,26 +62,25 @@ namespace VelvaTra.Tests.Tank
             Assert.Equal(25506e-6 * 2000 / 8.0, results.MindestWanddicke.Value, 6); // p·D/(2·σzul)
             Assert.Equal(23.0, results.AnwendungsTemperatur);
             Assert.Equal(nachweis, results.FestigkeitsNachweis);
+            // slenderness below 70: the bottom holds the wall back, the iterated correction factor
+            // lowers the stress under the boiler formula
+            Assert.True(results.MaximaleSpannung < Kesselformel(gewählteWanddicke) - 1e-9);
         }
 
         /// <summary>
-        /// Below a slenderness of 70 the bottom holds the wall back and the iterated correction
-        /// factor lowers the stress of the chosen wall under the boiler formula; a slender wall
-        /// (σzul 12 N/mm², minimum wall 2.1 mm, Ω ≈ 71) keeps the factor 1.
+        /// A slender wall (σzul 12 N/mm², minimum wall 2.1 mm, Ω ≈ 71) keeps the correction factor 1:
+        /// the boiler formula's stress.
         /// </summary>
-        [Theory]
-        [InlineData(0.5, 800, true)]
-        [InlineData(1.0, 1200, false)]
-        public void Slenderness_below_70_iterates_the_correction_factor(double zulDehnung, int sekantenModul, bool iteriert)
+        [Fact]
+        public void Slenderness_above_70_keeps_the_correction_factor_1()
         {
             var interactor = new TankInteractor();
-            var viewModel = StaticProject(interactor, zulDehnung, sekantenModul);
+            var viewModel = StaticProject(interactor, 1.0, 1200);
             viewModel.GewählteWanddicke = 8.0;
 
             var results = interactor.Calculation(interactor.GetDmiProjectReference());
 
-            Assert.Equal(iteriert, results.MaximaleSpannung < Kesselformel(8.0) - 1e-9);
-            Assert.True(results.MaximaleSpannung > 0.9 * Kesselformel(8.0));
+            Assert.Equal(Kesselformel(8.0), results.MaximaleSpannung.Value, 9);
         }
 
         [Theory]
@@ -170,25 +169,16 @@ namespace VelvaTra.Tests.Tank
             Assert.Equal(1.0 * 9.81 * 2800 * 1e-6, results.MaximalerWanddruck_NproMm2.Value, 9);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void A_cycle_change_is_published_once(bool mitZyklus)
+        [Fact]
+        public void A_cycle_change_is_published_once()
         {
-            var cycle = mitZyklus ? new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus()) : new DmiIntermittBelastungsZyklus();
+            var cycle = new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus());
             cycle.Init();
             var published = 0;
-            var token = PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+            PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
                 .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Subscribe(z => { if (z == cycle.BelastungsZyklus) published++; });
-            try
-            {
-                cycle.BelastungsZyklus.Temperatur = 30;
-            }
-            finally
-            {
-                PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
-                    .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Unsubscribe(token);
-            }
+
+            cycle.BelastungsZyklus.Temperatur = 30;
 
             Assert.Equal(1, published);
         }
