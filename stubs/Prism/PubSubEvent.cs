@@ -46,11 +46,6 @@ namespace Prism.Events
             return token;
         }
 
-        public void Unsubscribe(SubscriptionToken token)
-        {
-            lock (_subscriptions) _subscriptions.RemoveAll(s => s.Key == token);
-        }
-
         protected IEnumerable<Delegate> Subscribers()
         {
             lock (_subscriptions) return _subscriptions.Select(s => s.Value).ToList();
