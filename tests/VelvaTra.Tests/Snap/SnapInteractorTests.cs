@@ -5,9 +5,11 @@
  * Expected values are worked by hand from the textbook formulas of the snap-fit design rules.
  */
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using Newtonsoft.Json.Linq;
 using Prism.Events;
 using Telvibex.Common.Wpf.Applications.DataExchange;
@@ -308,6 +310,22 @@ namespace VelvaTra.Tests.Snap
 
             Assert.Same(project, interactor.GetProjectInstance());
             Assert.Equal(Value(results, RESULT_Fügekraft), Value(cloneResults, RESULT_Fügekraft), 9);
+        }
+
+        [Fact]
+        public void CrossSectionPictures_AreResourcesUnderTheirPackUris()
+        {
+            var assembly = typeof(SnapUiHelper).Assembly;
+            using var reader = new ResourceReader(assembly.GetManifestResourceStream("VelvaTra.Snap.Ui.g.resources"));
+            var names = reader.Cast<DictionaryEntry>().Select(e => (string)e.Key).ToHashSet();
+
+            var fileNames = (from ETypeOfFederElement type in Enum.GetValues(typeof(ETypeOfFederElement))
+                             from ETypeOfQuerschnitt querschnitt in Enum.GetValues(typeof(ETypeOfQuerschnitt))
+                             select SnapUiHelper.GetImageResourceFileName(type, querschnitt)).Where(n => n != null).ToList();
+            Assert.NotEmpty(fileNames);
+            // "/VelvaTra.Snap.Ui;component/resources/<name>" is looked up by its path, escaped and lower-cased
+            foreach (var fileName in fileNames)
+                Assert.Contains(new Uri("http://localhost/resources/" + fileName).AbsolutePath.TrimStart('/').ToLowerInvariant(), names);
         }
 
         [Fact]
