@@ -221,6 +221,17 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void DemoVersionReplacesAPinionToothCountOutsideItsRangeWithANotice()
+        {
+            EnterPlasticPair();
+
+            _vm.ZaehnezahlRitzel = 20;
+
+            Assert.Equal(50, _vm.ZaehnezahlRitzel);
+            Assert.Contains("50...70", System.Windows.MessageBox.LastText);
+        }
+
+        [Fact]
         public void SavedProjectOpensWithTheSameInputsAndResults()
         {
             EnterPlasticPair();
