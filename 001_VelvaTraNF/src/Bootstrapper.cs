@@ -34,8 +34,8 @@ namespace VelvaTra.NF
         {
             base.RegisterTypes(containerRegistry);
 
-            // An exception while building any provider is swallowed, and the providers after it
-            // stay unregistered.
+            // An exception while building any provider is logged, and the providers after it stay
+            // unregistered.
             try
             {
                 // BAUVORHABEN_3209_rezepturen_zu_polymer_rxx_zuordnen
@@ -59,9 +59,9 @@ namespace VelvaTra.NF
 
                 PrismServiceManager.Instance.RegisterInstance(demoVersionProvider);
             }
-            catch (Exception)
+            catch (Exception exception)
             {
-
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", exception);
             }
         }
 
