@@ -331,7 +331,7 @@ namespace VelvaTra.NF
             }
 
             BusyIndicator busyIndicator = null;
-            // Any exception stops the remaining steps and is swallowed without logging.
+            // Any exception stops the remaining steps and is logged.
             try
             {
                 busyIndicator = BusyIndicator.Start();
@@ -419,7 +419,10 @@ namespace VelvaTra.NF
                 PublishLicenseChecked_AfterHandelsprodukteLoaded();
                 
             }
-            catch (Exception) { }
+            catch (Exception exception)
+            {
+                loggingService?.ErrorFormat(typeof(Program), MethodBase.GetCurrentMethod()?.Name + ": " + exception.Message);
+            }
             finally
             {
                 // The busy indicator closes even when a step threw.
