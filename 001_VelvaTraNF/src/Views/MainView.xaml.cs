@@ -9,6 +9,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telvibex.Common.App.UI.Views;
+using Telvibex.LoggingService;
 using Telvibex.VelvaTra.Prism;
 using Telvibex.PrismServices;
 using VelvaTra.CalculationModules.Wpf;
@@ -36,8 +37,9 @@ namespace VelvaTra.NF.Views
                 // MainViewViewModel instance.
                 DataContext = this;
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", exception);
             }
         }
 
