@@ -35,24 +35,26 @@ namespace VelvaTra.NF.Views
 
         private void SelectAblageVerzeichnisPolymerFiles_OnClick(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            using (System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                // Cancelling the picker leaves the stored path unchanged.
+                if (folderBrowserDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
 
-            // Cancelling the picker leaves the stored path unchanged.
-            if (folderBrowserDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-                return;
-
-            (DataContext as ViewModels.SettingsViewModel).AblageVerzeichnisEigeneKunststoffe = folderBrowserDialog.SelectedPath;
+                (DataContext as ViewModels.SettingsViewModel).AblageVerzeichnisEigeneKunststoffe = folderBrowserDialog.SelectedPath;
+            }
         }
 
         private void SelectAblageVerzeichnisProjectFiles_OnClick(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            using (System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                // Same flow as the polymer folder picker, writing the project files path instead.
+                if (folderBrowserDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
 
-            // Same flow as the polymer folder picker, writing the project files path instead.
-            if (folderBrowserDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-                return;
-
-            (DataContext as ViewModels.SettingsViewModel).AblageVerzeichnisProjectFiles = folderBrowserDialog.SelectedPath;
+                (DataContext as ViewModels.SettingsViewModel).AblageVerzeichnisProjectFiles = folderBrowserDialog.SelectedPath;
+            }
         }
 
         #endregion methods
