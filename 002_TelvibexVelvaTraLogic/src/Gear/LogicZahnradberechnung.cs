@@ -1898,9 +1898,9 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             interimResults.ZulaessigeZahnflankenTemperatur = maxTemp;
 
-            // The actual temperature is truncated to int first, so 70.9 against a limit of 70.2
-            // compares 70 > 70.2 and passes.
-            if ((int)vorhZahnFlankenTemperatur.Value > maxTemp)
+            // The actual temperature is compared without rounding, so 70.9 against a limit of
+            // 70.2 exceeds it.
+            if (vorhZahnFlankenTemperatur.Value > maxTemp)
             {
                 // An actual temperature more than five times the limit selects a message asking
                 // the user to check the inputs. Otherwise the message quotes both temperatures to
