@@ -3,6 +3,7 @@
  * returns null with a message.
  */
 using System;
+using VelvaTra.Language.Properties;
 
 namespace Telvibex.VelvaTra.Logic.Snap
 {
@@ -11,6 +12,11 @@ namespace Telvibex.VelvaTra.Logic.Snap
         public static double? CalcFügeWinkelWulstraste(double? rastbreite, double? schnappHöhe, out string info)
         {
             info = null;
+            if (!rastbreite.HasValue || !schnappHöhe.HasValue)
+            {
+                info = Resources.es_fehlen__noch__Eingabewerte_bezüglich_Federelement_bzw__Verbindungsart;
+                return null;
+            }
 
             // Arc radius for chord rastbreite and rise schnappHöhe, so width 4 and height 1 give
             // 2.5.
