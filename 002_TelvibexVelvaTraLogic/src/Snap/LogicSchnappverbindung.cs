@@ -235,8 +235,8 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 EventLog.PublishIt(contextInfo + " Reibkraftübersetzungsfaktor (Fügen)", reibkraftÜbersetzungsFaktorAuslegen, typeof(LogicSchnappverbindung).Namespace);
                 // Example: β = 8.53°, joining angle 30° and release angle 45° give effective
                 // angles of 38.53° and 36.47°.
-                double? reibkraftÜbersetzungsFaktorLösen = LogicSchnappverbindung.ReibkraftÜbersetzungsFaktor(-auslenkWinkelGrad, geradeBiegeFeder.ReibungsKoeffizient.Value, rastElement.LöseWinkel.Value);
-                EventLog.PublishIt(contextInfo + " Wirkwinkel (Lösen)", -auslenkWinkelGrad + rastElement.LöseWinkel.Value, typeof(LogicSchnappverbindung).Namespace);
+                double? reibkraftÜbersetzungsFaktorLösen = rastElement.LöseWinkel.HasValue ? LogicSchnappverbindung.ReibkraftÜbersetzungsFaktor(-auslenkWinkelGrad, geradeBiegeFeder.ReibungsKoeffizient.Value, rastElement.LöseWinkel.Value) : (double?)null;
+                EventLog.PublishIt(contextInfo + " Wirkwinkel (Lösen)", -auslenkWinkelGrad + rastElement.LöseWinkel, typeof(LogicSchnappverbindung).Namespace);
                 EventLog.PublishIt(contextInfo + " Reibkraftübersetzungsfaktor (Lösen)", reibkraftÜbersetzungsFaktorLösen, typeof(LogicSchnappverbindung).Namespace);
 
                 // ψ enters as (1+ψ) in the denominator of both forces, so a larger ψ lowers them.
@@ -397,6 +397,10 @@ namespace Telvibex.VelvaTra.Logic.Snap
             double? anpassungsBeiwert = LogicSchnappverbindung.GetAnpassungsBeiwert(LogicSchnappverbindung.Calc_Q(contextInfo, kugelGeschl,fügeBzwLösewinkel, out wandDicke));
 
             EventLog.PublishIt(contextInfo + " Anpassungsbeiwert", anpassungsBeiwert, typeof(LogicSchnappverbindung).Namespace);
+            if (!anpassungsBeiwert.HasValue || !wandDicke.HasValue)
+            {
+                return false;
+            }
 
             // One friction factor with zero deflection serves both directions, because joining and
             // release use the same angle here.
@@ -419,7 +423,7 @@ namespace Telvibex.VelvaTra.Logic.Snap
         /// <summary>
         /// Computes the intermediate value q for GetAnpassungsBeiwert and hands out the wall
         /// thickness. Returns null when the angle, diameter or Poisson's ratio is missing, or when
-        /// the wall thickness is null or within 0.00001 of 0.0001.
+        /// the wall thickness is null or within 0.00001 of 0.
         /// </summary>
         static double? Calc_Q(string contextInfo,  KugelGeschlossen kugelGeschl, double? fügeBzwLösewinkel, out double? wandDicke)
         {
@@ -436,7 +440,7 @@ namespace Telvibex.VelvaTra.Logic.Snap
             double w1 = Math.PI / 2 - fügeBzwLösewinkel.Value * Math.PI / 180;
             wandDicke = kugelGeschl.GetWanddicke();
 
-            if (wandDicke == null || Math.Abs(wandDicke.Value - 0.0001) < 0.00001)
+            if (wandDicke == null || Math.Abs(wandDicke.Value) < 0.00001)
             {
                 return null;
             }
