@@ -412,6 +412,7 @@ namespace VelvaTra.Gear.Ui
         {
             _dataService = dataServiceVelvaTra;
 
+            Dispose();
             _folderFileObserver = new FolderFileObserver("ppdpf");
             _folderFileObserver.OnFolderContentChanged += OnFolderContentChanged;
             // Starts watching the folder as it is set now; later folder changes made through
