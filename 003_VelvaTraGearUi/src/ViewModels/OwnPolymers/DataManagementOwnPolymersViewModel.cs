@@ -162,6 +162,7 @@ namespace VelvaTra.Gear.Ui.ViewModels.OwnPolymers
             // The name is saved before editing so the duplicate check can skip an unchanged name.
             // Otherwise the entry would match itself and could never be saved again.
             string oldDesignation = _selectedOwnPolymerFileItem.OwnPolymer.FormmasseBezeichnung;
+            OwnPolymerFileItem editedItem = _selectedOwnPolymerFileItem;
             
             viewModel.OnAccept += (editedPolymer) =>
             {
@@ -174,14 +175,15 @@ namespace VelvaTra.Gear.Ui.ViewModels.OwnPolymers
                 }
 
                 inputWindow.Close();
-                OwnPolymersFileManager.Instance.SaveWst(_selectedOwnPolymerFileItem.FilePath, editedPolymer);
+                OwnPolymersFileManager.Instance.SaveWst(editedItem.FilePath, editedPolymer);
                 // The material entry is always built with the de-DE culture, whatever the UI
                 // culture is.
                 FormStoff formStoff = GearGuiManager.Instance.CreateFormStoffInstance(editedPolymer, new CultureInfo("de-DE"));
-                GearGuiManager.Instance.UpdateWerkstoffeItem(formStoff, _selectedOwnPolymerFileItem?.FilePath);
+                GearGuiManager.Instance.UpdateWerkstoffeItem(formStoff, editedItem.FilePath);
                 
-                SelectedOwnPolymerFileItem.OwnPolymer = editedPolymer;
-                ViewModelOfSelectedItem.OwnPolymer = editedPolymer;
+                editedItem.OwnPolymer = editedPolymer;
+                if (SelectedOwnPolymerFileItem == editedItem)
+                    ViewModelOfSelectedItem.OwnPolymer = editedPolymer;
             };
             
             inputWindow.DataContext = viewModel;
