@@ -2253,14 +2253,14 @@ namespace VelvaTra.Gear.Ui.ViewModels
                     var drehzahlBerechnung = _logicZahnradBerechnung.CalcDrehzahl(_project.DrehzahlRad, _project.ZahnPaarung.Rad, _project.ZahnPaarung.Ritzel);
                     _project.SetDrehzahlRitzel(drehzahlBerechnung);
 
-                    // With known torque, the Rad torque is recomputed from its old value, the Rad
-                    // speed and the new Ritzel speed. The power then follows from the Ritzel side,
-                    // and the load cycles follow from the runtime and Ritzel speed.
+                    // With known torque, the Ritzel torque is recomputed from the Rad torque, the
+                    // Rad speed and the new Ritzel speed. The power then follows from the Ritzel
+                    // side, and the load cycles follow from the runtime and Ritzel speed.
                     if (_project.DrehMomentIstBekannt)
                     {
                         //Rad
                         var drehmoment = BetriebsdatenZahnrad.CalcDrehmoment(_project.DrehmomentRad, _project.DrehzahlRad, drehzahlBerechnung);
-                        _project.SetDrehmomentRad(drehmoment);
+                        _project.SetDrehmomentRitzel(drehmoment);
 
                         //Getriebenennleistung
                         var nennLeistungBerechnung = BetriebsdatenZahnrad.CalcGetriebeNennLeistung(_project.DrehzahlRitzel, _project.DrehmomentRitzel, _project.DrehzahlRad, out double? result);
