@@ -9,7 +9,9 @@
 using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.Views;
+using Telvibex.LoggingService;
 using Telvibex.MVVM;
+using Telvibex.PrismServices;
 using VelvaTra.Gear.Ui.ViewModels;
 using VelvaTra.Gear.Ui.Views.PrintPreview;
 using System;
@@ -55,7 +57,7 @@ namespace VelvaTra.Gear.Ui.Views
             }
             catch (Exception ex)
             {
-
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", ex);
             }
         }
         #endregion Constructors
