@@ -59,7 +59,7 @@ namespace Telvibex.Datamodel.Metalle
                 // catch rather than picking one.
                 var swerte = _stoffeigenschaftsWerte.SingleOrDefault(m =>
                     m.Eigenschaft.Key == nameStoffeigenschaft);
-                if (swerte == null) return null;
+                if (swerte == null || swerte.WertVon == null) return null;
                 // With de-DE the comma is the decimal separator: "7,85" gives 7.85.
                 Double stoffeigenschaftswert = Convert.ToDouble(swerte.WertVon, new System.Globalization.CultureInfo("de-DE"));
                 return stoffeigenschaftswert;
