@@ -21,9 +21,21 @@ namespace VelvaTra.Tank.Ui.Controls
             // If OnCanRemove is null, the comparison is false and the item stays.
             if (OnCanRemove?.Invoke(item) == true)
             {
-                await Task.Run(() => Remove(index));
+                await Task.Run(() => RemoveItemOf(item));
                 OnRemoveIt?.Invoke(item);
             }
+        }
+        private void RemoveItemOf(T item)
+        {
+            var _dispatcher = Application.Current.Dispatcher;
+            if (_dispatcher?.CheckAccess() == false)
+            {
+                _dispatcher.Invoke(DispatcherPriority.Normal, new Action<T>(RemoveItemOf), item);
+                return;
+            }
+            int current = IndexOf(item);
+            if (current >= 0)
+                Remove(current);
         }
         private void Remove(int index)
         {
