@@ -73,7 +73,7 @@ namespace VelvaTra.Tank.Ui.Controls.Provider
             // Shifting this entry's start by diff also stretches the previous entry's duration by
             // diff, so the previous entry still ends where this one begins. For example, a
             // previous entry at 0 for 4 h, with this entry moved from 4 to 6, becomes 6 h long.
-            _belastungsDaten[index - 1].DurationAsHour += diff;
+            if (index > 0) _belastungsDaten[index - 1].DurationAsHour += diff;
             for (int i = index + 1; i < _belastungsDaten.Count; i++)
             {
                 _belastungsDaten[i].StartAtAsHour = _belastungsDaten[i - 1].StartAtAsHour + _belastungsDaten[i - 1].DurationAsHour;
