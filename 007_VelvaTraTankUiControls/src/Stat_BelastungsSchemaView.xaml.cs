@@ -576,8 +576,9 @@ namespace VelvaTra.Tank.Ui.Controls
                     UpdateXAxis(orderedUpdatedBelastungen);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _loggingService.ErrorFormat(GetType(), "{0}: {1}", MethodBase.GetCurrentMethod()?.Name, ex.Message);
             }
             finally
             {
@@ -598,7 +599,8 @@ namespace VelvaTra.Tank.Ui.Controls
             var editedData = (StatBelastungData)e.Row.Item;
 
             var sum = editedData.DurationAsHour;
-            var changedValue = Convert.ToDouble(((TextBox)e.EditingElement).Text);
+            if (!double.TryParse(((TextBox)e.EditingElement).Text, out var changedValue))
+                return;
 
             if (editedData.Id == 0)
                 return;
@@ -632,7 +634,8 @@ namespace VelvaTra.Tank.Ui.Controls
             // to 1100 passes +100.
             if (!start.ToString().Equals(editedStart))
             {
-                var sum = Convert.ToDouble(editedStart);
+                if (!double.TryParse(editedStart, out var sum))
+                    return;
                 var newSum = Convert.ToDouble(start);
 
                 _belastungsDatenEditingProvider.UpdateStartTimesFromCurrent(editedData, sum - newSum);
