@@ -67,7 +67,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
             var werkstoffOrtho = _werkstoff as OrthotroperWerkstoff;
             if (werkstoffOrtho != null)
                 return werkstoffOrtho.E0ModulAxial == null || werkstoffOrtho.E0ModulUmfang == null ? (double?)null :
-                    Math.Sqrt((int)werkstoffOrtho.E0ModulAxial * (int)werkstoffOrtho.E0ModulUmfang);
+                    Math.Sqrt((double)werkstoffOrtho.E0ModulAxial * (double)werkstoffOrtho.E0ModulUmfang);
 
             return null;
         }
