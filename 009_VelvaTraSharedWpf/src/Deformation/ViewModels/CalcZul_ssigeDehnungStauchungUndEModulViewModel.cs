@@ -483,12 +483,14 @@ namespace VelvaTra.Shared.Wpf.Deformation.ViewModels
         }
 
         /// <summary>
-        /// Requires E0Modul, heat deflection temperature and application temperature. Like the
-        /// strain check, it clears the modulus result when any of them is missing.
+        /// Requires E0Modul, heat deflection temperature, application temperature, the maximum
+        /// strain and, for static load, the hours. Like the strain check, it clears the modulus
+        /// result when any of them is missing.
         /// </summary>
         private bool CanExecute_ContextEModul()
         {
-            var result = _e0Modul != null && _wärmeformbeständigkeitsTemperatur != null && _anwendungsTemperatur != null;
+            var result = _e0Modul != null && _wärmeformbeständigkeitsTemperatur != null && _anwendungsTemperatur != null && _maxDehnungProzent != null &&
+                         (TypeOfZeitverlaufsArt != ETypeOfZeitverlaufsArt.statisch_ruhend || _anwendungsZeitStunden != null);
 
             if (!result)
             {
