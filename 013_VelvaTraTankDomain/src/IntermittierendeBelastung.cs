@@ -62,11 +62,12 @@ namespace VelvaTra.Tank.Domain
 		public int? GetAnwendungszeit()
 		{
 			if (_belastungsZyklen.Count == 0 ||
-				_belastungsZyklen.Any(m => m.LastZeitBeiMaximalerFüllhöhe == null || m.LastZeitBeiMinimalerFüllhöhe == null))
+				_belastungsZyklen.Any(m => m.LastZeitBeiMaximalerFüllhöhe == null || m.LastZeitBeiMinimalerFüllhöhe == null ||
+					m.GesamtLastZykluszeit == null))
 			{
 				return null;
 			}
-			// A cycle with no cycle count has a null total, which Sum skips, so it adds 0; for
+			// A cycle with no cycle count has a null total and makes the result null above; for
 			// example totals of 23000 and 5000 give 28000.
 			return _belastungsZyklen.Sum(m => m.GesamtLastZykluszeit);
 		}
