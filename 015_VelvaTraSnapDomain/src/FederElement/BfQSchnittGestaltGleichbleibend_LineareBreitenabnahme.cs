@@ -54,10 +54,9 @@ namespace VelvaTra.Snap.Domain.FederElement
 
             // Returns null on success, otherwise the first failing message. The width order is
             // tested before positivity: 5 and 5 fail as b1 not greater than b2, while 5 and −1
-            // pass that test and fail the next one. The clamp width is not in the presence check;
-            // when it is null, its lifted comparisons are false and checking moves on to
-            // RastWippLänge.
-            if (!BreiteAmHaken.HasValue || !SchnappHöhe.HasValue || !RastWippLänge.HasValue)
+            // pass that test and fail the next one. The clamp width is part of the presence check,
+            // so a missing cross-section is reported as missing input.
+            if (!BreitAnEinspannstelle.HasValue || !BreiteAmHaken.HasValue || !SchnappHöhe.HasValue || !RastWippLänge.HasValue)
                 info = Resources.es_fehlen__noch__Eingabewerte_bezüglich_Federelement_bzw__Verbindungsart;
 
 
