@@ -53,9 +53,8 @@ namespace VelvaTra.Snap.Domain.FederElement
 
             // Null means valid; otherwise only the first failing rule's message is returned. The
             // height order comes before positivity, so h1 = 2 and h2 = 3 report h1 not greater
-            // than h2, while h1 = 3 and h2 = 2 go on to the next rule. A null clamp height makes
-            // both of its lifted comparisons false.
-            if (!HöheAmHaken.HasValue || !SchnappHöhe.HasValue || !RastWippLänge.HasValue)
+            // than h2, while h1 = 3 and h2 = 2 go on to the next rule.
+            if (!HöheAnEinspannstelle.HasValue || !HöheAmHaken.HasValue || !SchnappHöhe.HasValue || !RastWippLänge.HasValue)
                 info = Resources.es_fehlen__noch__Eingabewerte_bezüglich_Federelement_bzw__Verbindungsart;
 
 
