@@ -206,13 +206,13 @@ namespace VelvaTra.Snap.Domain.FederElement
 			grenzwertφ = null;
 			if (_kugelDurchmesser == null ||
 				_öffnungsHöhe == null ||
-				Math.Abs(_kugelDurchmesser.Value - 0.0001) < 0.00001//  - Fehleingaben abfangen
+				Math.Abs(_kugelDurchmesser.Value) < 0.00001//  - Fehleingaben abfangen
 			)
 			{
 				return null;
 			}
 			var wandDicke = this.GetWanddicke();
-			if (wandDicke == null || Math.Abs(wandDicke.Value - 0.0001) < 0.00001)
+			if (wandDicke == null || Math.Abs(wandDicke.Value) < 0.00001)
 			{
 				return null;
 			}
