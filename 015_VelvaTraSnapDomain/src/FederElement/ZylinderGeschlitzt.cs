@@ -344,7 +344,7 @@ namespace VelvaTra.Snap.Domain.FederElement
             }
             else if (ÖffnungsHöhe >= 2 * AussenRadius)
             {
-                info = string.Format(VelvaTra.Language.Properties.Resources.die_Schafthöhe__H2__muss_kl_dem_Außen_Durchm__0_0____mm__sein, 2 * AussenRadius);
+                info = string.Format(VelvaTra.Language.Properties.Resources.die_Öffnungshöhe__H1__muss_kl_dem_Außen_Durchm__0_0____mm__sein, 2 * AussenRadius);
             }
             else if (ÖffnungsHöhe > 2 * InnenRadius)
             {
