@@ -121,7 +121,7 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             // The result is c × fiktiveFugenlänge / (rJ + QuerkontraktionsZahlE0Modul). Because c
             // is a nullable int, a missing modulus makes the whole expression null. Example: c
             // 2000, length 10, rJ 1.667 and 0.4 give 20000 / 2.067 ≈ 9676.
-            return (c * fiktiveFugenlänge * delta) / (rJ.Value + GetQuerkontraktionsZahl());
+            return (c * fiktiveFugenlänge * delta) / (rJ + GetQuerkontraktionsZahl());
         }
         /// <summary>
         /// True isotrop Kunststoff or orthotrop Kunststoff
@@ -217,16 +217,16 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
 
         public void SetE0ModulAxial(int? value)
         {
-            // Isotropic plastic and a missing material are silently ignored. The three setters
-            // below use the same guard.
-            if (_werkstoff == null || _werkstoff is IsotroperKunststoff) return;
+            // Isotropic plastic, metal and a missing material are silently ignored. The three
+            // setters below use the same guard.
+            if (_werkstoff == null || _werkstoff is IsotroperKunststoff || _werkstoff is MetallWerkstoff) return;
 
             ((OrthotroperKunststoff)_werkstoff).E0Modul_Achsrichtung = value;
         }
 
         public void SetE0ModulUmfang(int? value)
         {
-            if (_werkstoff == null || _werkstoff is IsotroperKunststoff) return;
+            if (_werkstoff == null || _werkstoff is IsotroperKunststoff || _werkstoff is MetallWerkstoff) return;
 
             ((OrthotroperKunststoff)_werkstoff).E0Modul_Umfangsrichtung = value;
         }
@@ -237,14 +237,14 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
         }
         public void SetSekantenModulAxial(int? value)
         {
-            if (_werkstoff == null || _werkstoff is IsotroperKunststoff) return;
+            if (_werkstoff == null || _werkstoff is IsotroperKunststoff || _werkstoff is MetallWerkstoff) return;
 
             ((OrthotroperKunststoff)_werkstoff).SekantenEModul_Achsrichtung = value;
         }
 
         public void SetSekantenModulUmfang(int? value)
         {
-            if (_werkstoff == null || _werkstoff is IsotroperKunststoff) return;
+            if (_werkstoff == null || _werkstoff is IsotroperKunststoff || _werkstoff is MetallWerkstoff) return;
 
             ((OrthotroperKunststoff)_werkstoff).SekantenEModul_Umfangsrichtung = value;
         }
@@ -296,8 +296,11 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             if (!_werkstoff.ValidateData(out invalidInfo)) return false;
 
             if (!_zulässigeDehnungStauchung.HasValue)
+            {
                 invalidInfo =
                     Language.Properties.Resources.es_fehlen_noch_Eingaben__Dehnung_Stauchung_;
+                return false;
+            }
 
             return true;
         }
@@ -333,7 +336,7 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
                         kunstorth.E0Modul_Umfangsrichtung = e0Modul;
                 }
             }
-            else
+            else if (_werkstoff != null)
                 ((MetallWerkstoff)_werkstoff).EModul = e0Modul;
         }
 
