@@ -428,6 +428,10 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             if ( haveToCalculateItFürInnenteil )
             {
                 fiktiveFugenlänge = CalcFiktiveFugenlänge( true );
+                if ( fiktiveFugenlänge == null )
+                {
+                    return null;
+                }
 
                 axialeSteifigkeitFacheAngebauterInnenteil = InnenTeil.CalcSteifigkeitsparameter( true, (double)fiktiveFugenlänge, (double)dmKegel, eModul );
                 axialeSteifigkeitFacheAngebauterAusenteil = AussenTeil.CalcSteifigkeitsparameter( false, (double)fiktiveFugenlänge, (double)dmKegel, eModul );
@@ -444,6 +448,10 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             else
             {
                 fiktiveFugenlänge = CalcFiktiveFugenlänge( false );
+                if ( fiktiveFugenlänge == null )
+                {
+                    return null;
+                }
 
                 axialeSteifigkeitFacheAngebauterInnenteil = InnenTeil.CalcSteifigkeitsparameter( true, (double)fiktiveFugenlänge, (double)dmKegel, eModul );
                 axialeSteifigkeitFacheAngebauterAusenteil = AussenTeil.CalcSteifigkeitsparameter( false, (double)fiktiveFugenlänge, (double)dmKegel, eModul );
@@ -457,6 +465,10 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
                 umfangsDehnungStauchung = uDkGesp / nenner;
             }
 
+            if ( umfangsDehnungStauchung == null )
+            {
+                return null;
+            }
             //prüfen, ob auf 0.1 genau
             if ( lastUmfangsDehnungStauchung != null && Math.Abs( (double)( lastUmfangsDehnungStauchung - umfangsDehnungStauchung ) ) < 0.1 )
             {
@@ -479,11 +491,11 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
         {
             // Matching is by designation text, so both parts receive the same new instance when
             // they share a material name.
-            if ( InnenTeil.Werkstoff.Werkstoffbezeichnung == werkstoffBezeichnung )
+            if ( InnenTeil.Werkstoff != null && InnenTeil.Werkstoff.Werkstoffbezeichnung == werkstoffBezeichnung )
             {
                 InnenTeil.Werkstoff = newWerkstoffInstance;
             }
-            if ( AussenTeil.Werkstoff.Werkstoffbezeichnung == werkstoffBezeichnung )
+            if ( AussenTeil.Werkstoff != null && AussenTeil.Werkstoff.Werkstoffbezeichnung == werkstoffBezeichnung )
             {
                 AussenTeil.Werkstoff = newWerkstoffInstance;
             }
