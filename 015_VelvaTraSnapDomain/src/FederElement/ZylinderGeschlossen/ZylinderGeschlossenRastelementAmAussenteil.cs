@@ -24,7 +24,7 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             // is 20 − 19 = 1. It is always 2 × SchnappHöhe when both inputs exist.
             var hinterschnitt = AussenTeil.InnenDurchmesser - 2 * SchnappHöhe;
 
-            if (!hinterschnitt.HasValue || AussenTeil?.AussenDurchmesser == null) return null;
+            if (!hinterschnitt.HasValue || AussenTeil?.InnenDurchmesser == null) return null;
 
             return AussenTeil?.InnenDurchmesser.Value - hinterschnitt.Value;
         }
