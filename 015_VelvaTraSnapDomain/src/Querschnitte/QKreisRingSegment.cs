@@ -24,7 +24,7 @@ namespace VelvaTra.Snap.Domain.Querschnitte
 
         #region - overrides
         /// <summary>
-        /// Width is 2·RadiusAußen·sin(Winkel in radians); RadiusAußen 10 and Winkel 30 give
+        /// Width is 2·RadiusAußen·sin(half of Winkel in radians); RadiusAußen 10 and Winkel 60 give
         /// 2·10·0.5 = 10.
         /// </summary>
         public override double? BreiteAnEinspannstelle
@@ -34,7 +34,7 @@ namespace VelvaTra.Snap.Domain.Querschnitte
                 if (!RadiusAußen.HasValue || !Winkel.HasValue)
                     return null;
 
-                var l = RadiusAußen * 2 * Math.Sin(Winkel.Value * Math.PI / 180);
+                var l = RadiusAußen * 2 * Math.Sin(Winkel.Value * Math.PI / 360);
                 return l;
             }
         }
