@@ -52,9 +52,10 @@ namespace VelvaTra.Snap.Domain
 
         public WerkstoffBase? GetWerkstofReferencefByName(string werkstoffbezeichnung)
         {
-            if (_werkstoff1AsKunststoff.Werkstoffbezeichnung == werkstoffbezeichnung)
+            if (_werkstoff1AsKunststoff != null &&
+                _werkstoff1AsKunststoff.Werkstoffbezeichnung == werkstoffbezeichnung)
                 return _werkstoff1AsKunststoff;
-            if (_werkstoff2.Werkstoffbezeichnung == werkstoffbezeichnung)
+            if (_werkstoff2 != null && _werkstoff2.Werkstoffbezeichnung == werkstoffbezeichnung)
                 return _werkstoff2;
             return null;
         }
@@ -85,9 +86,10 @@ namespace VelvaTra.Snap.Domain
         public void UpdateWerkstoffInstanceMemberByName(string werkstoffbezeichnung,
             WerkstoffBase updatedWerkstoff)
         {
-            if (_werkstoff1AsKunststoff.Werkstoffbezeichnung == werkstoffbezeichnung)
+            if (_werkstoff1AsKunststoff != null &&
+                _werkstoff1AsKunststoff.Werkstoffbezeichnung == werkstoffbezeichnung)
                 _werkstoff1AsKunststoff = updatedWerkstoff;
-            if (_werkstoff2.Werkstoffbezeichnung == werkstoffbezeichnung)
+            if (_werkstoff2 != null && _werkstoff2.Werkstoffbezeichnung == werkstoffbezeichnung)
                 _werkstoff2 = updatedWerkstoff;
         }
 
