@@ -271,13 +271,19 @@ namespace VelvaTra.DataService
                 // an empty segment.
                 connectionString = connectionString.TrimEnd(';');
                 var engine = new System.Data.SqlServerCe.SqlCeEngine(connectionString);
-                var decrypted = FnWrapper.GetL9opft5789();
-                // The first Compact has no destination, so the file is compacted in place. The
-                // second writes the database again with the password added to the connection
-                // string.
-                engine.Compact(null);
-                engine.Compact(connectionString + "; Password=" + decrypted);
-                engine.Dispose();
+                try
+                {
+                    var decrypted = FnWrapper.GetL9opft5789();
+                    // The first Compact has no destination, so the file is compacted in place. The
+                    // second writes the database again with the password added to the connection
+                    // string.
+                    engine.Compact(null);
+                    engine.Compact(connectionString + "; Password=" + decrypted);
+                }
+                finally
+                {
+                    engine.Dispose();
+                }
             }
         }
 
@@ -288,9 +294,10 @@ namespace VelvaTra.DataService
                 return null;
             }
 
-            // The lookup queries the database by Key. A property matched this way replaces the
-            // caller's instance, while an unmatched one is added as new.
-            var stoffEigenschaft = context.StoffEigenschaften.SingleOrDefault(m => m.Key == eigenschaft.Key);
+            // The lookup checks tracked rows, then the database, by Key. A property matched this
+            // way replaces the caller's instance, while an unmatched one is added as new.
+            var stoffEigenschaft = context.StoffEigenschaften.Local.SingleOrDefault(m => m.Key == eigenschaft.Key)
+                ?? context.StoffEigenschaften.SingleOrDefault(m => m.Key == eigenschaft.Key);
             if (stoffEigenschaft == null)
             {
                 stoffEigenschaft = context.StoffEigenschaften.Add(eigenschaft);
@@ -308,7 +315,8 @@ namespace VelvaTra.DataService
 
             // The unit is matched by its short name, the same way GetEigenschaft matches
             // properties by Key.
-            var dbEinheit = context.Einheiten.SingleOrDefault(m => m.Kuerzel == einheit.Kuerzel);
+            var dbEinheit = context.Einheiten.Local.SingleOrDefault(m => m.Kuerzel == einheit.Kuerzel)
+                ?? context.Einheiten.SingleOrDefault(m => m.Kuerzel == einheit.Kuerzel);
             if (dbEinheit == null)
             {
                 dbEinheit = context.Einheiten.Add(einheit);
@@ -373,8 +381,9 @@ namespace VelvaTra.DataService
         private void InsertOnePropertyChanges(VelvaTraCfDbContext context, PropertyChanges propChanges)
         {
 
-            // The related rows are only resolved when the property key is not yet stored.
-            // Otherwise the change record is added with its references as passed in.
+            // A new property and its values are only added when the property key is not yet stored.
+            // Otherwise the stored property is used and the polymer and moulding material are
+            // resolved against stored rows.
             var eigenschaft = context.StoffEigenschaften.SingleOrDefault(m => m.Key == propChanges.Stoffeigenschaft.Key);
             if (eigenschaft == null)
             {
@@ -404,6 +413,12 @@ namespace VelvaTra.DataService
                     }
                 );
             }
+            else
+            {
+                propChanges.Stoffeigenschaft = eigenschaft;
+                propChanges.FormStoff.Polymer = context.Polymere.SingleOrDefault(m => m.Kuerzel == propChanges.FormStoff.Polymer.Kuerzel) ?? propChanges.FormStoff.Polymer;
+                propChanges.FormStoff = GetFormstoff(context, propChanges.FormStoff);
+            }
 
             context.PropertyChanges.Add(propChanges);
         }
@@ -426,6 +441,8 @@ namespace VelvaTra.DataService
 
             if (localDbFormstoff == null)
             {
+                centralDbFormstoff.Polymer = context.Polymere.SingleOrDefault(m => m.Kuerzel == centralDbFormstoff.Polymer.Kuerzel) ?? centralDbFormstoff.Polymer;
+                centralDbFormstoff.StoffeigenschaftsWerte.ForEach(sew => sew.Eigenschaft = GetEigenschaft(context, sew.Eigenschaft));
                 context.Formstoffe.Add(centralDbFormstoff);
             }
             else
@@ -441,6 +458,7 @@ namespace VelvaTra.DataService
                 {
                     if (!localDbFormstoff.StoffeigenschaftsWerte.Any(m => m.Eigenschaft.Key == telvibexSe.Eigenschaft.Key))
                     {
+                        telvibexSe.Eigenschaft = GetEigenschaft(context, telvibexSe.Eigenschaft);
                         localDbFormstoff.StoffeigenschaftsWerte.Add(telvibexSe);
                     }
                 }
