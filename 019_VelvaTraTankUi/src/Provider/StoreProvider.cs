@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using JsonNet.ContractResolvers;
+using Newtonsoft.Json.Serialization;
 
 namespace VelvaTra.Tank.Ui.Provider
 {
@@ -24,8 +25,42 @@ namespace VelvaTra.Tank.Ui.Provider
             TypeNameHandling = TypeNameHandling.All,
             ObjectCreationHandling = ObjectCreationHandling.Reuse,
             PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-            ContractResolver = new PrivateSetterContractResolver()
+            ContractResolver = new PrivateSetterContractResolver(),
+            SerializationBinder = new ProjectSerializationBinder()
         };
+
+        private sealed class ProjectSerializationBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string? assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("Type not permitted: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType()!);
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    foreach (var arg in type.GetGenericArguments())
+                        if (!IsAllowed(arg))
+                            return false;
+                    type = type.GetGenericTypeDefinition();
+                }
+                if (type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+                    || type == typeof(DateTimeOffset) || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(Nullable<>))
+                    return true;
+                if (type.Assembly == typeof(DataContainerTank).Assembly || type.Assembly == typeof(TankProject).Assembly
+                    || type.Assembly == typeof(StoreProvider).Assembly)
+                    return true;
+                var ns = type.Namespace ?? string.Empty;
+                return ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel"
+                    || ns.StartsWith("Telvibex", StringComparison.Ordinal) || ns.StartsWith("VelvaTra", StringComparison.Ordinal);
+            }
+        }
 
         private readonly ILoggingService _loggingService;
         private string _filePathCalculations;
