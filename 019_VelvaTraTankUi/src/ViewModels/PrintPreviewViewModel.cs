@@ -66,6 +66,7 @@ namespace VelvaTra.Tank.Ui.ViewModels
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
