@@ -48,7 +48,10 @@ namespace VelvaTra.Tank.Ui.ViewModels.Statisch
 
          // The list is filled in place, so the dialog edits the same data item objects the project
          // returned, while the list itself is separate from the project's.
-         BelastungsDaten.AddRange(belastungsdaten);
+         if (belastungsdaten != null)
+         {
+            BelastungsDaten.AddRange(belastungsdaten);
+         }
 
          // The initial fill height comes from the first load entry and is null when there are no
          // entries; it goes through the property setter and so through the demo-version check.
