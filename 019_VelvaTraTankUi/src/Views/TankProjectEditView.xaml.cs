@@ -51,6 +51,7 @@ namespace VelvaTra.Tank.Ui.Views
         /// </summary>
         private VelvaTra.Tank.Ui.Interfaces.ITankMainUi _interactorUi;
         private ProjectViewModel _projectViewModel;
+        private Action<RenderTargetBitmap> _imageHandler;
         private UserControl _tempUndBelastungView;
         private BaseInputBelastungView _viewBaseInputs;
         private UserControl _viewCalculations;
@@ -68,11 +69,8 @@ namespace VelvaTra.Tank.Ui.Views
             {
                 return;
             }
-            _projectViewModel.OnImageOfBelastungsDatenHaveToChange -= new Action<RenderTargetBitmap>((renderTargetImg) =>
-            {
-
-                return;
-            });
+            _projectViewModel.OnImageOfBelastungsDatenHaveToChange -= _imageHandler;
+            _imageHandler = null;
 
             _projectViewModel = null;
             this.DataContext = null;
@@ -154,13 +152,14 @@ namespace VelvaTra.Tank.Ui.Views
                     return;
                 });
 
-                projectViewModel.OnImageOfBelastungsDatenHaveToChange += new Action<RenderTargetBitmap>((renderTargetImg) =>
+                _imageHandler = new Action<RenderTargetBitmap>((renderTargetImg) =>
                 {
                
                     byte[] imgBytes = Telvibex.Common.Wpf.Images.GetPngBytesFromImageSource(renderTargetImg);
                     _interactorUi.UpdateProjectSchemaImageBytes(imgBytes);
                     _interactorUi.CalculationAndUpdateProjectResults();
                 });
+                projectViewModel.OnImageOfBelastungsDatenHaveToChange += _imageHandler;
             }
 
 
