@@ -245,7 +245,8 @@ namespace VelvaTra.Snap.Ui.ItemViewModels
             {
                 // Written into the material object, so every part holding the same material
                 // reference sees the new value.
-                _innenAußenTeil.Werkstoff.QuerkontraktionsZahlE0Modul = value;
+                if (_innenAußenTeil.Werkstoff != null)
+                    _innenAußenTeil.Werkstoff.QuerkontraktionsZahlE0Modul = value;
                 // Mirrored into the allowable-strain dialog inputs so the next dialog opens with
                 // this value; skipped when those inputs don't exist.
                 SetCalculationsParameterQuerkontraktionszahl(value);
