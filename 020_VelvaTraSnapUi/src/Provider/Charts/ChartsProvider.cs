@@ -56,9 +56,7 @@ namespace VelvaTra.Snap.Ui.Provider.Charts
         {
             try
             {
-                var tmp = _propertyCharts.SingleOrDefault(m => m.YResultItem.Name == resultItem.Name);
-                if (tmp != null)
-                    _propertyCharts.Remove(tmp);
+                _propertyCharts.RemoveAll(m => m.YResultItem.Name == resultItem.Name);
 
                 return _propertyCharts;
             }
