@@ -22,8 +22,53 @@ namespace VelvaTra.Snap.Ui.Provider
             TypeNameHandling = TypeNameHandling.Auto,
             ObjectCreationHandling = ObjectCreationHandling.Reuse,
             PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-            ContractResolver = new PrivateSetterContractResolver()
+            ContractResolver = new PrivateSetterContractResolver(),
+            SerializationBinder = new ProjectSerializationBinder()
         };
+
+        private class ProjectSerializationBinder : DefaultSerializationBinder
+        {
+            private static readonly Assembly[] AllowedAssemblies =
+            {
+                typeof(StoreProvider).Assembly,
+                typeof(SnapProject).Assembly,
+                typeof(CalculationParameters).Assembly,
+                typeof(DataContainerSnap).Assembly
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("Type is not allowed in project data: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                    || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid))
+                    return true;
+                if (type.IsGenericType)
+                {
+                    var definition = type.GetGenericTypeDefinition();
+                    if (Array.IndexOf(AllowedAssemblies, definition.Assembly) < 0
+                        && definition != typeof(Nullable<>)
+                        && definition.Namespace != "System.Collections.Generic"
+                        && definition.Namespace != "System.Collections.ObjectModel")
+                        return false;
+                    foreach (var argument in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(argument))
+                            return false;
+                    }
+                    return true;
+                }
+                return Array.IndexOf(AllowedAssemblies, type.Assembly) >= 0;
+            }
+        }
 
         private readonly ILoggingService _loggingService;
         private string _filePathCalculations = null;
