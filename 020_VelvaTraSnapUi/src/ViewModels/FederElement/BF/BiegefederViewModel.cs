@@ -215,6 +215,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		protected override void OnResultsChanged(Dex_Project2Results valueTuple)
 		{
 			base.OnResultsChanged(valueTuple);
+			_ = KippsicherheitsInfo_RechteckQuerschnitt;
 			OnPropertyChanged(nameof(KippsicherheitResultBrush));				// Unbedingt notwendig zur Anzeige der Farben !
 		}
 	}
