@@ -653,7 +653,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             if (wst == null) return;
 
             ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                FederElement).UpdateWerkstoffInstanceRelationsByName(werkstoff.Werkstoffbezeichnung, wst);
+                FederElement).UpdateWerkstoffInstanceRelationsByName(werkstoff?.Werkstoffbezeichnung, wst);
 
             if (innenTeil == true)
             {
@@ -665,7 +665,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             }
             // This instance is also subscribed to the event, so publishing runs OnIsotropieChanged
             // here too and rebuilds the list with the new instance.
-            EventAggregator.GetEvent<IsotropieChangedEvent>()?.Publish();
+            EventAggregator?.GetEvent<IsotropieChangedEvent>()?.Publish();
         }
 
         private void OnInnenAußenteilCalcEModulInputsChanged(EModulInputs obj)
