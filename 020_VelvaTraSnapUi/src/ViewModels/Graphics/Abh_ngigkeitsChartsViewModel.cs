@@ -129,6 +129,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 {
                     if (SetField(ref _higherValue, value, nameof(HigherValue)))
                     {
+                        OnPropertyChanged(nameof(FromMaximumValue));
                         // Reuses the stored step count, so a wider range gives wider steps;
                         // Increment is not recomputed here and keeps the step of the last derived
                         // range.
@@ -174,6 +175,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 {
                     if (SetField(ref _lowerValue, value, nameof(LowerValue)))
                     {
+                        OnPropertyChanged(nameof(ToMinimumValue));
                         UpdateDataPoints();
                     }
                 }
@@ -315,7 +317,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                 }
                 else if (paramItem.NameOf == "QuerkontraktionsZahl")
                 {
-                    ((TorsionBase)projectCloneForCharts.FederElement).QuerkontraktionsZahl = xValue;
+                    ((IQuerkontraktion)projectCloneForCharts.FederElement).QuerkontraktionsZahl = xValue;
                 }
                 else if (paramItem.NameOf == "LastWippLänge")
                 {
