@@ -49,11 +49,11 @@ namespace VelvaTra.Snap.Ui.ViewModels
         {
             try
             {
+                _clonedProjectInstance = clonedProject;
                 _projectManagementBaseData = projectManagementBaseData;
                 _loggingService = PrismServiceManager.Instance.Resolve<ILoggingService>();
 
                 _demoVersionProvider = PrismServiceManager.Instance.Resolve<SnapDemoVersionProvider>();
-                _clonedProjectInstance = clonedProject;
             }
             catch (Exception)
             {
@@ -187,6 +187,7 @@ namespace VelvaTra.Snap.Ui.ViewModels
 
         private void CmdPrint_Execute(object obj)
         {
+            System.Printing.PrintQueue defaultPrintQueue = null;
             try
             {
                 var flowDocument = obj as FlowDocument;
@@ -194,7 +195,8 @@ namespace VelvaTra.Snap.Ui.ViewModels
 
                 // The dialog opens preset to the default local queue and its default ticket, with
                 // page-range choices turned off, so all pages are always printed.
-                pd.PrintQueue = System.Printing.LocalPrintServer.GetDefaultPrintQueue();
+                defaultPrintQueue = System.Printing.LocalPrintServer.GetDefaultPrintQueue();
+                pd.PrintQueue = defaultPrintQueue;
                 pd.PrintTicket = pd.PrintQueue.DefaultPrintTicket;
                 pd.SelectedPagesEnabled = false;
                 pd.UserPageRangeEnabled = false;
@@ -215,7 +217,11 @@ namespace VelvaTra.Snap.Ui.ViewModels
             catch (Exception e)
             {
                // Any failure in choosing the queue, in the dialog or in printing is only logged.
-               _loggingService.ErrorFormat(GetType(), "{0}: {1}", MethodInfo.GetCurrentMethod()?.Name, e.Message);
+               _loggingService?.ErrorFormat(GetType(), "{0}: {1}", MethodInfo.GetCurrentMethod()?.Name, e.Message);
+            }
+            finally
+            {
+                defaultPrintQueue?.Dispose();
             }
         }
     }
