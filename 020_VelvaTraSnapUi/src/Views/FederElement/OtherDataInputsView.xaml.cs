@@ -46,7 +46,7 @@ namespace VelvaTra.Snap.Ui.Views.FederElement
         /// </summary>
         protected void WstKombinationView_OnTypeOfWerstoffKombinationClicked(object sender, RoutedEventArgs e)
         {
-            _eventAggregator
+            _eventAggregator?
                 .GetEvent<WstKombinationChangedEvent>()
                 .Publish((ETypeOfWerkstoffKombination)e.Source);
         }
