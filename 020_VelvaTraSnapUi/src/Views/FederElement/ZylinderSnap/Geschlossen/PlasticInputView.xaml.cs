@@ -27,6 +27,11 @@ namespace VelvaTra.Snap.Ui.Views.FederElement.ZylinderSnap.Geschlossen
             {
                 // A DataContext of any other type leaves _viewModel null, which makes the flag
                 // false and turns the drop-down handler into a no-op.
+                if (_viewModel != null)
+                {
+                    _viewModel.PropertyChanged -= ViewModel_OnPropertyChanged;
+                }
+
                 _viewModel = this.DataContext as InnenAußenteilItemViewModel;
 
                 if (_viewModel != null)
