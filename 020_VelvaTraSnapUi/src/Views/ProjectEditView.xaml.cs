@@ -151,8 +151,8 @@ namespace VelvaTra.Snap.Ui.Views {
         // The charts get the project last, after the view model has the new reference.
         AbhängigkeitsChartsView.UpdateProjectReference_InitViewModel(_projectReference);
       } catch (Exception e) {
-        // The log entry holds only the method name and exception message, not the stack trace.
-        _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + e.Message);
+        // The log entry holds the method name and the full exception, including the stack trace.
+        _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + e);
       }
     }
 
