@@ -446,5 +446,37 @@ namespace VelvaTra.Tests.Snap
             foreach (var (x, y) in fügekraft)
                 Assert.Equal(2.25 * Eta(x, 30 + Beta), y, 6);
         }
+
+        [Fact]
+        public void DependencyChart_FollowsThePoissonRatioOfTheClosedBall()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewProject(interactor, ETypeOfFederElement.KugelGeschlossen, ETypeOfRastelement.ZylinderUndKugelraste);
+            var kugel = (KugelGeschlossen)project.FederElement;
+            kugel.AussenRadius = 12;
+            kugel.InnenRadius = 10;
+            kugel.KugelDurchmesser = 20;
+            kugel.ÖffnungsHöhe = 16;
+            kugel.ReibungsKoeffizient = 0.3;
+            kugel.SekantenEModul = 1200;
+            kugel.QuerkontraktionsZahl = 0.4;
+            ProjectViewModel.Instance.SetTheProjectReference(project);
+
+            var chart = new AbhängigkeitsChartsViewModel();
+            var points = new Dictionary<string, List<(double X, double Y)>>();
+            chart.OnGetYValue += (param, result, x) => chart.GetYValue(project.Clone(), result, param, x);
+            chart.OnDataPointsChanged += (dataPoints, param, result) =>
+                points[result.Name] = dataPoints.Select(p => (p.X, p.Y)).ToList();
+            chart.Init(project.Clone());
+
+            chart.SelectedXItem = chart.PossibleXItems.Single(m => m.XParameterItem.NameOf == "QuerkontraktionsZahl");
+
+            // ν from 0.3 to 0.5 keeps q within the band of the adaptation factor 0.9
+            double alpha = Math.Acos(0.8) * 180 / Math.PI;
+            var fügekraft = points[RESULT_Fügekraft];
+            Assert.True(fügekraft.Count > 2);
+            foreach (var (x, y) in fügekraft)
+                Assert.Equal(Math.PI * 2 * 4 * 0.6 * Eta(0.3, alpha) * 1200 / (2 * (1 - x) * 16 * 0.9) * Math.Sqrt(2 * 22 / Math.Sqrt(3 * (1 - x * x))), y, 6);
+        }
     }
 }
