@@ -19,6 +19,7 @@ using Telvibex.Common.App.UI.Views;
 using Telvibex.Common.Wpf.Applications.DataExchange;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.Wpf.Applications.Views;
+using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
@@ -105,10 +106,10 @@ namespace VelvaTra.Snap.Ui.Views
                 // Hands the control's IETF language tag (for example "de-DE") to the shared
                 // helper.
                 SnapUiHelper.Instance.Language = this.Language.IetfLanguageTag;
-                // ReSharper disable once EmptyGeneralCatchClause
             }
             catch (Exception e)
             {
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", e);
             }
         }
 
