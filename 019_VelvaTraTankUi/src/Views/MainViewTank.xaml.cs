@@ -163,8 +163,9 @@ namespace VelvaTra.Tank.Ui.Views
                 TankUiHelper.Instance.Language = this.Language.IetfLanguageTag;
 
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", exception);
             }
         }
 
