@@ -8,6 +8,7 @@ using VelvaTra.Gear.Ui.PrismEvents;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Telvibex.LoggingService;
 using Telvibex.PrismServices;
 using Prism.Events;
 using VelvaTra.Gear.Ui.ItemViewModels;
@@ -49,7 +50,7 @@ namespace VelvaTra.Gear.Ui.Views
             }
             catch (System.Exception ex)
             {
-
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), "{0}", ex);
             }
         }
         #endregion Constructors
