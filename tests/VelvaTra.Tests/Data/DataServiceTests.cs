@@ -128,6 +128,16 @@ namespace VelvaTra.Tests.Data
         }
 
         [Fact]
+        public void EinMetallOhneWertDesEModulsGibtKeinenEModul()
+        {
+            var stahl = _dataService.ReadMetalle().Single(m => m.Bezeichnung == "Stahl C45");
+            stahl.StoffeigenschaftsWerte.Single(m => m.Eigenschaft.Key == "E-Modul (sonstige)").WertVon = null;
+
+            Assert.True(new WerkstoffWerteProvider(null, stahl, false).GetTemperaturWerteOderOwnPolymerWerte(20, out _, out _, out var eModul));
+            Assert.Null(eModul);
+        }
+
+        [Fact]
         public void ReadWerkstoffwerteFürWärmeleitfähigkeitenPasstZurWärmeeindringzahlDerKunststoffe()
         {
             // as the heat penetration window: a reference row's values give the plastic's own value

@@ -232,6 +232,19 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void WheelSpeedChangeWithTheTorqueGivenKeepsTheWheelTorque()
+        {
+            EnterPlasticPair();
+            _vm.DrehmomentIstBekannt = true;
+            var drehmomentRad = _vm.DrehmomentRad.Value;
+
+            _vm.DrehzahlRad = 700;
+
+            Assert.Equal(drehmomentRad, _vm.DrehmomentRad.Value, 9);
+            Assert.Equal(drehmomentRad * 50 / 70, _vm.DrehmomentRitzel.Value, 9);
+        }
+
+        [Fact]
         public void DemoVersionReplacesAPinionToothCountOutsideItsRangeWithANotice()
         {
             EnterPlasticPair();
