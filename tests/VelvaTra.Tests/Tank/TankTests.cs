@@ -170,6 +170,17 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Fact]
+        public void A_cycle_without_cycle_count_leaves_the_service_time_open()
+        {
+            var interactor = new TankInteractor();
+            var viewModel = new ProjectViewModel(interactor.CreateNewProject(false, true, false));
+            AddCycle(viewModel, interactor, 2600);
+            AddCycle(viewModel, interactor, 2600).BelastungsZyklus.Zyklenzahl = null;
+
+            Assert.Null(viewModel.AnwendungsBetriebszeit);
+        }
+
+        [Fact]
         public void A_cycle_change_is_published_once()
         {
             var cycle = new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus());
@@ -203,8 +214,10 @@ namespace VelvaTra.Tests.Tank
             Assert.NotEqual(before, cycle.ZulDehnungProzent_Vorschlag);
         }
 
-        [Fact]
-        public void Orthotropic_material_uses_the_geometric_mean_of_both_E_moduli()
+        [Theory]
+        [InlineData(4000, 9000, 6000)]
+        [InlineData(50000, 50000, 50000)]
+        public void Orthotropic_material_uses_the_geometric_mean_of_both_E_moduli(int axial, int umfang, int mittel)
         {
             ProjectViewModel Project(bool isotrop)
             {
@@ -215,10 +228,10 @@ namespace VelvaTra.Tests.Tank
                 return viewModel;
             }
             var isotroper = Project(true);
-            isotroper.E0ModulIsotroperWerkstoff = 6000;
+            isotroper.E0ModulIsotroperWerkstoff = mittel;
             var orthotroper = Project(false);
-            orthotroper.E0ModulAchsrichtung = 4000;
-            orthotroper.E0ModulUmfangsrichtung = 9000;
+            orthotroper.E0ModulAchsrichtung = axial;
+            orthotroper.E0ModulUmfangsrichtung = umfang;
 
             Assert.NotNull(isotroper.DmiProjectReference.Sekantenmodul_Vorschlag_Statisch);
             Assert.Equal(isotroper.DmiProjectReference.Sekantenmodul_Vorschlag_Statisch, orthotroper.DmiProjectReference.Sekantenmodul_Vorschlag_Statisch);
