@@ -131,6 +131,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
 
         private void CmdPrint_Execute(object obj)
         {
+            PrintQueue defaultPrintQueue = null;
             try
             {                
                 // The view passes the document as the command parameter; anything that is not a
@@ -140,7 +141,7 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 PrintDialog printDialog = new PrintDialog();
                 // The default printer and its default ticket are preset; page selection and custom
                 // ranges are switched off, so AllPages is the only choice.
-                printDialog.PrintQueue = LocalPrintServer.GetDefaultPrintQueue();
+                printDialog.PrintQueue = defaultPrintQueue = LocalPrintServer.GetDefaultPrintQueue();
                 printDialog.PrintTicket = printDialog.PrintQueue.DefaultPrintTicket;
                 printDialog.SelectedPagesEnabled = false;
                 printDialog.UserPageRangeEnabled = false;
@@ -160,7 +161,11 @@ namespace VelvaTra.Gear.Ui.ViewModels
                 // Exceptions from the dialog or from printing are logged with the method name and
                 // message and are not rethrown.
                 _loggingService
-                    .ErrorFormat(GetType(), "{0}: {1}", MethodBase.GetCurrentMethod()?.Name, exception.Message);
+                    ?.ErrorFormat(GetType(), "{0}: {1}", MethodBase.GetCurrentMethod()?.Name, exception.Message);
+            }
+            finally
+            {
+                defaultPrintQueue?.Dispose();
             }
         }
     }
