@@ -168,6 +168,7 @@ namespace VelvaTra.Tank.Ui.ViewModels
 		/// </summary>
 		private void CmdPrint_Execute(object obj)
 		{
+			PrintQueue defaultPrintQueue = null;
 			try
 			{
 				// The command parameter is expected to be the preview's FlowDocument. For any
@@ -179,7 +180,7 @@ namespace VelvaTra.Tank.Ui.ViewModels
 
 				// The dialog starts on the default queue with that queue's default ticket. Page
 				// selection and page ranges are disabled, so the whole document is always printed.
-				printDialog.PrintQueue = LocalPrintServer.GetDefaultPrintQueue();
+				printDialog.PrintQueue = defaultPrintQueue = LocalPrintServer.GetDefaultPrintQueue();
 
 				// Use the default print ticket of the queue 
 				printDialog.PrintTicket = printDialog.PrintQueue.DefaultPrintTicket;
@@ -206,6 +207,10 @@ namespace VelvaTra.Tank.Ui.ViewModels
 			catch (Exception exception)
 			{
 				_loggingService.ErrorFormat(GetType(), "{0}: {1}", MethodBase.GetCurrentMethod()?.Name, exception.Message);
+			}
+			finally
+			{
+				defaultPrintQueue?.Dispose();
 			}
 		}
 
