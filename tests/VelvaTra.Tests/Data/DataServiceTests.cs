@@ -163,5 +163,21 @@ namespace VelvaTra.Tests.Data
             Assert.Equal(178, nachher.GetStoffeigenschaftswertVon_De("Schmelztemperatur"));
             Assert.Equal(0.32, nachher.GetStoffeigenschaftswertVon_De("Reibwert"));
         }
+
+        [Fact]
+        public void InsertOrUpdateFormstoffeNimmtEineGespeicherteEigenschaftStattEinerDoppelten()
+        {
+            // the metals' modulus is stored, but not yet with PA12
+            var geändert = new FormStoff { Polymer = new Polymer { Kuerzel = "PA12" } };
+            geändert.StoffeigenschaftsWerte.Add(new StoffEigenschaftsWert { Eigenschaft = new Stoffeigenschaft { Key = "E-Modul (sonstige)", Name = "E-Modul", TypeOfValue = ObjBase.ETypeOfValue.IntValue }, WertVon = "1400", WertBis = "1400" });
+
+            _dataService.InsertOrUpdateFormstoffe(new List<FormStoff> { geändert });
+
+            Assert.Equal(1400, _dataService.ReadFormstoffByKuerzel("PA12").GetStoffeigenschaftswertVon_De("E-Modul (sonstige)"));
+            using (var context = new VelvaTraCfDbContext(FnWrapper.GetL9opft5789()))
+            {
+                Assert.Single(context.StoffEigenschaften, m => m.Key == "E-Modul (sonstige)");
+            }
+        }
     }
 }
