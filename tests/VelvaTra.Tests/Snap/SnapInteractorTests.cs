@@ -228,6 +228,47 @@ namespace VelvaTra.Tests.Snap
         }
 
         [Fact]
+        public void SlottedCylinder_OpeningAsHighAsTheOuterDiameter_NamesTheOpeningHeight()
+        {
+            var interactor = new SnapInteractor();
+            var zylinder = (ZylinderGeschlitzt)NewProject(interactor, ETypeOfFederElement.Zylinderschnappverbindung_geschlitzt, ETypeOfRastelement.ZylinderUndKugelraste).FederElement;
+            zylinder.AussenRadius = 6;
+            zylinder.InnenRadius = 4;
+            zylinder.ZylinderDurchmesser = 14;
+            zylinder.ÖffnungsHöhe = 12;
+            zylinder.SchaftHöhe = 6;
+            zylinder.Breite = 5;
+
+            string invalidInfo = BaseFederElementInputValidation.CreateInputValidationInstance(zylinder).InputsValidation();
+
+            Assert.Equal(string.Format(VelvaTra.Language.Properties.Resources.die_Öffnungshöhe__H1__muss_kl_dem_Außen_Durchm__0_0____mm__sein, 12.0), invalidInfo);
+        }
+
+        [Fact]
+        public void LinearWidthSpring_HalfRingSection_IsAsWideAsItsDiameter()
+        {
+            var interactor = new SnapInteractor();
+            var project = NewProject(interactor, ETypeOfFederElement.Biegefeder_gleichbleibendeQuerschnittsgestalt_LineareBreitenabnahme, ETypeOfRastelement.Trapezraste);
+            var bf = (BfQSchnittGestaltGleichbleibend_LineareBreitenabnahme)project.FederElement;
+            bf.SekantenEModul = 1200;
+            bf.SchnappHöhe = 1.5;
+            bf.RastWippLänge = 40;
+            bf.ReibungsKoeffizient = 0.3;
+            bf.RastElement.FügeWinkel = 30;
+            bf.RastElement.LöseWinkel = 45;
+            bf.BreiteAmHaken = 10;
+            var results = interactor.SetTheQuerschnitt_ExecuteCalculation(new QKreisRingSegment { RadiusAußen = 10, RadiusInnen = 5, Winkel = 180 });
+
+            // the half ring's chord at the clamp is its outer diameter 20, so the hook width 10 gives
+            // v = 0.5 and ψ = 3/(1 − v)³·(0.5 − 2v + v²·(1.5 − ln v)) − 1; the flat side lies
+            // p·R = 10·4·(1 − 1/8) / (3π·(1 − 1/4)) from the centroid
+            double v = 0.5, ψ = 3 / Math.Pow(1 - v, 3) * (0.5 - 2 * v + v * v * (1.5 - Math.Log(v))) - 1;
+            double e = 10 * 3.5 / (2.25 * Math.PI);
+            Assert.Null(BaseFederElementInputValidation.CreateInputValidationInstance(bf).InputsValidation());
+            Assert.Equal(300 * 1.5 * e / ((1 + ψ) * 1600), Value(results, RESULT_MaxRandfaserDehnungProzent), 9);
+        }
+
+        [Fact]
         public void Wulstraste_AngleFromItsInputs_GivesTheForces()
         {
             var interactor = new SnapInteractor();
