@@ -38,7 +38,6 @@ namespace VelvaTra.NF
             // unregistered.
             try
             {
-                // BAUVORHABEN_3209_rezepturen_zu_polymer_rxx_zuordnen
                 DataServiceVelvaTra dataServiceVelvaTra = new DataServiceVelvaTra(null);
 
                 PrismServiceManager.Instance.RegisterInstance(dataServiceVelvaTra);

@@ -58,7 +58,6 @@ namespace VelvaTra.NF
 
             try
             {
-                // BAUVORHABEN 3080
                 if (IfAnotherInstanceIsRunning("Telvibex.GbR.Berlin.Wpf.Application.VelvaTra", softwareName))
                 {
                     // A second instance leaves before any splash or setup, and the finally block
@@ -146,7 +145,6 @@ namespace VelvaTra.NF
                 // just chosen.
                 string helpFilePath = BaseApp.GetlocalHelpFilePath(loggingService, softwareName, UserSettingsProvider.GetValue("Language"));
 
-                // BAUVORHABEN 3081
                 HtmlHelpProvider.Instance.HelpFilePath = helpFilePath;
                 loggingService.InfoFormat(typeof(Program), MethodBase.GetCurrentMethod()?.Name + ": set HelpFilePath OK");
 
@@ -180,7 +178,6 @@ namespace VelvaTra.NF
                 // creating a window-less wpf application
                 myApp = new App();
 
-                // BAUVORHABEN 3985
                 myApp.DispatcherUnhandledException += (sender, eventArgs) =>
                 {
                     // An unhandled UI exception is logged, then ForceClosing is set before
@@ -221,7 +218,7 @@ namespace VelvaTra.NF
                 // result.
                 softwareUpdateAvailability = interactorAppIndepend.CheckSoftwareUpdateAvailability();
 
-                // BAUVORHABEN 4392 - startup optimization
+                // startup optimization
                 interactorUi = new Views.MainWindow(softwareName, new[] { System.Windows.Input.Key.F1 });
 
                 ((Views.MainWindow)interactorUi).Loaded += (sender, eventArgs) =>
@@ -237,7 +234,7 @@ namespace VelvaTra.NF
                 // it must be set before Run so that the busy indicator finds the window.
                 myApp.MainWindow = interactorUi as Views.MainWindow;
 
-                // BAUVORHABEN 3085: BusyIndicator etc. needs a points to the MainWindow within this occasion
+                // BusyIndicator etc. needs a points to the MainWindow within this occasion
                 Application.Current.MainWindow = interactorUi as Views.MainWindow;
 
                 // The splash fades out over one second while Run starts the message loop.
@@ -270,8 +267,6 @@ namespace VelvaTra.NF
             {
                 loggingService?.InfoFormat(typeof(Program), "{0}: entry", MethodBase.GetCurrentMethod()?.Name);
 
-                // BAUVORHABEN_3209_rezepturen_zu_polymer_rxx_zuordnen
-                // BAUVORHABEN_3310_polymertyp_rezepturen
                 DataService.DataServiceVelvaTra dataServiceVelvaTra = PrismServiceManager.Instance.Resolve<DataService.DataServiceVelvaTra>();
 
                 string serverAdress = FnWrapper.GetL9opft5789();
@@ -290,7 +285,6 @@ namespace VelvaTra.NF
                 // |DataDirectory| placeholder resolve under the common application data folder.
                 string databasesDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Telvibex\VelvaTra";
 
-                // BAUVORHABEN 3594
                 AppDomain.CurrentDomain.SetData("DataDirectory", databasesDirectory);
 
                 // A new machine has no database yet: create it and load the shipped data file.
@@ -336,8 +330,6 @@ namespace VelvaTra.NF
             {
                 busyIndicator = BusyIndicator.Start();
 
-                // BAUVORHABEN 3209_rezepturen_zu_polymer_rxx_zuordnen --> ...
-                // 3310; 4118
                 InitDataServiceLocalDatabase();
 
                 #region Telvibex references
@@ -399,7 +391,7 @@ namespace VelvaTra.NF
 
                 #endregion license
 
-                // 19.04.2012 - Bauvorhaben 3392
+                // 19.04.2012
                 BusyIndicator.Language = settingsLanguage;
                 // The callback lets the check open the connection window with proxy settings.
                 CheckServiceConnectionAndLicenseFile(licenseProvider, proxySettings => interactorUi.ShowConnectionWindow(proxySettings));
@@ -409,7 +401,7 @@ namespace VelvaTra.NF
                 // ready.
                 ViewsInitialization(softwareName, settingsLanguage, licenseProvider);
 
-                // 25.04.2012 - BAUVORHABEN 3189 - split
+                // 25.04.2012 - split
                 myApp.SessionEnding += (sender, eventArgs) =>
                     {
                         // The end of a Windows session disposes the interactor as well.

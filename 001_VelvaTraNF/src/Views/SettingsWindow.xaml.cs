@@ -22,7 +22,6 @@ namespace VelvaTra.NF.Views
             // already exists.
             this.InitializeComponent();
 
-            // BAUVORHABEN 3189
             Telvibex.Common.App.UI.UiHelper.MergeWithMainWindowResourceDictionary(Resources);
         }
 
