@@ -79,7 +79,7 @@ namespace Telvibex.Common.Logics
             double teilkreisUmfang = 3.1415926535897931 * normalModul.Value * zaehneZahl.Value;
             // Multiplying by the nullable radZahl keeps the value as double?, so the rest of the
             // arithmetic stays nullable.
-            double? gesamtUmfang = teilkreisUmfang * (double?)radZahl;
+            double? gesamtUmfang = teilkreisUmfang * radZahl;
             // The angle is converted from degrees to radians before Math.Cos, and the same
             // conversion is done again for the second factor below.
             double cosSchraegung = System.Math.Cos(schraegungsWinkel.Value * 3.1415926535897931 / 180.0);

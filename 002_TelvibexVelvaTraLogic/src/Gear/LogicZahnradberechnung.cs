@@ -1134,7 +1134,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // (z/2π)·(sqrt(1.1325·(1+2/z)² − 1) − 0.364): z = 20 gives 3.183 · (0.6085 − 0.364) ≈
             // 0.778, and z = 40 about 0.857. The pair's sum feeds both contact-ratio factors.
-            return ((double)zaehneZahl.Value / 2.0 / Math.PI) * (Math.Sqrt(1.1325 * Math.Pow(1.0 + 2.0 / zaehneZahl.Value, 2.0) - 1.0) - 0.364);
+            return (zaehneZahl.Value / 2.0 / Math.PI) * (Math.Sqrt(1.1325 * Math.Pow(1.0 + 2.0 / zaehneZahl.Value, 2.0) - 1.0) - 0.364);
         }
 
         /// <summary>
@@ -1459,7 +1459,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // The integer status of CalculateZahnMasseTemperatur is not read. A failure shows up
             // only as a null temperature, while true is still returned.
-            CalculateZahnMasseTemperatur((double?)project.UmgebungstemperaturGetriebe, project.ZahnPaarung, interimResults.WaermeUebergangsWiderstandGehaeuse, werkstoffWerteProviderRitzel, werkstoffWerteProviderRad,
+            CalculateZahnMasseTemperatur(project.UmgebungstemperaturGetriebe, project.ZahnPaarung, interimResults.WaermeUebergangsWiderstandGehaeuse, werkstoffWerteProviderRitzel, werkstoffWerteProviderRad,
                 interimResults.Daempfungsverluste, interimResults.Reibungsverluste, interimResults.LaufzeitFaktor, out zahnMasseTemperatur);
             EventLog.PublishIt($"zahnMasseTemperatur {s}", zahnMasseTemperatur, typeof(LogicZahnradberechnung).Namespace);
 
@@ -1757,7 +1757,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // 1.
             double linFaktorModulBasis = GetModulBasisWert(Deformationskennwerte.ETypeOfDeformationsModul.DIN11);
-            double? r = (double?)formStoff?.GetStoffeigenschaftswertVon_De("BruchDehnung");
+            double? r = formStoff?.GetStoffeigenschaftswertVon_De("BruchDehnung");
 
             #region berechnen
 
