@@ -59,9 +59,7 @@ namespace VelvaTra.NF
         {
             try
             {
-                object obj = this._appSettingsReader.GetValue("TelvibexServices.https", typeof(string));
-
-                return (string)obj;
+                return (string)this._appSettingsReader.GetValue("TelvibexServices.https", typeof(string));
             }
             catch (Exception)
             {

@@ -61,8 +61,7 @@ namespace Telvibex.Datamodel.Metalle
                     m.Eigenschaft.Key == nameStoffeigenschaft);
                 if (swerte == null || swerte.WertVon == null) return null;
                 // With de-DE the comma is the decimal separator: "7,85" gives 7.85.
-                Double stoffeigenschaftswert = Convert.ToDouble(swerte.WertVon, new System.Globalization.CultureInfo("de-DE"));
-                return stoffeigenschaftswert;
+                return Convert.ToDouble(swerte.WertVon, new System.Globalization.CultureInfo("de-DE"));
             }
             catch (Exception)
             {

@@ -1151,8 +1151,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // Yε = 0.25 + 0.75·(1 − (0.94·sin β)²)/(ε1+ε2): spur gears with ε1+ε2 = 1.6 give 0.25
             // + 0.75/1.6 ≈ 0.719. A helix angle lowers the value.
-            double z = 0.25 + 0.75 * (1.0 - Math.Pow(0.94 * Math.Sin(schraegungsWinkel.Value * Math.PI / 180.0), 2.0)) / (teilUeberdeckungRitzel.Value + teilUeberdeckungRad.Value);
-            return z;
+            return 0.25 + 0.75 * (1.0 - Math.Pow(0.94 * Math.Sin(schraegungsWinkel.Value * Math.PI / 180.0), 2.0)) / (teilUeberdeckungRitzel.Value + teilUeberdeckungRad.Value);
         }
 
         /// <summary>
@@ -1628,8 +1627,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
                 #region calc tf
 
-                var tf = Calc_Temperaturfaktor(tb, zahnmasseTemperatur.Value);
-                werkstoffWerteProvider.TemperaturFaktor = tf;
+                werkstoffWerteProvider.TemperaturFaktor = Calc_Temperaturfaktor(tb, zahnmasseTemperatur.Value);
 
                 #endregion calc tf
             }
@@ -2013,12 +2011,11 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 EventLog.PublishIt("Überdeckungs-Faktor (Zahnflankentemp.)", uDFZT, typeof(LogicZahnradberechnung).Namespace);
 
                 var minZahnbr = MindestZahnbreite(zahnpaarung);
-                var  zmt = zahnMasseTemperatur;
                 // Flash rise = 1.5·μ·flash factor·|geometry term|·uDFZT·(KA·P/b/n)^0.75 /
                 // (|a|·v)^0.25. It grows with friction and load and falls with centre distance and
                 // velocity; the flank temperature is the mass temperature plus this rise.
                 var  zft = 1.5 * reibwert.Value * blitzFaktor * Math.Abs(ersetzesUndForm) * uDFZT * Math.Pow(anwendungsFaktor.Value * getriebeNennleistung.Value / minZahnbr.Value / ritzelAnzahl.Value, 0.75) / Math.Pow(Math.Abs(achsAbstand.Value) * teilkreisGeschwindigkeit.Value, 0.25);
-                zahnFlankenTemperatur = zmt + zft;
+                zahnFlankenTemperatur = zahnMasseTemperatur + zft;
                 return true;
             }
             catch (Exception)
