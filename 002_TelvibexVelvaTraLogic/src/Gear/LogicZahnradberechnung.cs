@@ -850,7 +850,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // Uses the provider's own root stress and calculated modulus; the damage and toughness
             // outputs are discarded.
-            wwp.ZulässigeZahnfussFestigkeit = GetOrCalcZulässigeZahnfussFestigkeit(wwp, project.ZahnPaarung, lastWechsleZahl, zahnmasseTemperatur, wwp.ZahnfussSpannung, wwp.RechnerischerEModul, out double? rfe, out double? z);
+            wwp.ZulässigeZahnfussFestigkeit = GetOrCalcZulässigeZahnfussFestigkeit(wwp, project.ZahnPaarung, lastWechsleZahl, zahnmasseTemperatur, wwp.ZahnfussSpannung, wwp.RechnerischerEModul, out double? schaedigungsFaktor, out double? zaehigkeitsFaktor);
             return true;
         }
 
@@ -912,23 +912,23 @@ namespace Telvibex.VelvaTra.Logic.Gear
             // The wheel comes first. An own material gives its 'zul. Alterungs-Temperatur'
             // property truncated to int; a database material gives the highest mass temperature in
             // its dependency list.
-            var fs1 = zahnpaarung.WerkstoffRad as FormStoff;
-            if (fs1 != null)
+            var formStoffRad = zahnpaarung.WerkstoffRad as FormStoff;
+            if (formStoffRad != null)
             {
-                if (IsOwnFormstoff(fs1))
-                    zAT1 = (int?)fs1?.GetStoffeigenschaftswertVon_De("zul. Alterungs-Temperatur");
+                if (IsOwnFormstoff(formStoffRad))
+                    zAT1 = (int?)formStoffRad?.GetStoffeigenschaftswertVon_De("zul. Alterungs-Temperatur");
                 else
                     zAT1 = MaximaleZahnMasseTemperatur(zahnpaarung.GetPropertyChangesList(false));
             }
 
-            var fs2 = zahnpaarung.WerkstoffRitzel as FormStoff;
-            if (fs2 != null)
+            var formStoffRitzel = zahnpaarung.WerkstoffRitzel as FormStoff;
+            if (formStoffRitzel != null)
             {
                 // The pinion follows the same rule, reading its dependency list through
                 // GetPropertyChangesList(true).
                 int? zAT2;
-                if (IsOwnFormstoff(fs2))
-                    zAT2 = (int?)fs2?.GetStoffeigenschaftswertVon_De("zul. Alterungs-Temperatur");
+                if (IsOwnFormstoff(formStoffRitzel))
+                    zAT2 = (int?)formStoffRitzel?.GetStoffeigenschaftswertVon_De("zul. Alterungs-Temperatur");
                 else
                     zAT2 = MaximaleZahnMasseTemperatur(zahnpaarung.GetPropertyChangesList(true));
 
@@ -973,9 +973,8 @@ namespace Telvibex.VelvaTra.Logic.Gear
                 return false;
 
             Zahnpaarung zp = project.ZahnPaarung;
-            // rw1 is the wheel's friction value and rw2 the pinion's; the call below passes the
-            // pinion value first.
-            double? rw1 = zp?.ReibWertRad(), rw2 = zp?.ReibWertRitzel();
+            // The call below passes the pinion value first.
+            double? reibWertRad = zp?.ReibWertRad(), reibWertRitzel = zp?.ReibWertRitzel();
             if (zp == null || zp.Ritzel?.Zaehnezahl == null || zp.Rad?.Zaehnezahl == null || zp.WerkstoffRad == null || zp.WerkstoffRitzel == null)
                 return false;
 
@@ -984,7 +983,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
             // Friction losses take the lubrication, stage type, power, material pairing, both
             // friction values and any coefficient entered in the project, all handed to
             // BetriebsdatenZahnrad.CalculateReibungsverluste.
-            reibungsverluste = BetriebsdatenZahnrad.CalculateReibungsverluste(project.TypeOfSchmierung, project.TypeOfGetriebeStufe, project.GetriebeNennLeistung, typeOfZahnPaarung, rw2, rw1
+            reibungsverluste = BetriebsdatenZahnrad.CalculateReibungsverluste(project.TypeOfSchmierung, project.TypeOfGetriebeStufe, project.GetriebeNennLeistung, typeOfZahnPaarung, reibWertRitzel, reibWertRad
                                 , project.ReibwertEnteredValue, zp?.Ritzel?.Zaehnezahl, zp?.Rad?.Zaehnezahl, project.RitzelAnzahl, sw);
 
             // The velocity is recomputed here from the project instead of being read from
@@ -1675,8 +1674,8 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
                 // The toughness factor depends only on the material's deformation characteristic,
                 // read as an enum.
-                var dtalbg = formStoff.GetAnwendungseigenschaftswertVon<ETypeOfDeformationsTyp>("Deformations-Charakteristik"); // (612)
-                zaehigkeitsFaktor = GetZaehigkeitsfaktor(dtalbg); // (612)
+                var deformationsTyp = formStoff.GetAnwendungseigenschaftswertVon<ETypeOfDeformationsTyp>("Deformations-Charakteristik"); // (612)
+                zaehigkeitsFaktor = GetZaehigkeitsfaktor(deformationsTyp); // (612)
             }
             catch (Exception)
             {
@@ -1755,11 +1754,11 @@ namespace Telvibex.VelvaTra.Logic.Gear
 
             // 1.
             double linFaktorModulBasis = GetModulBasisWert(Deformationskennwerte.ETypeOfDeformationsModul.DIN11);
-            double? r = formStoff?.GetStoffeigenschaftswertVon_De("BruchDehnung");
+            double? bruchDehnung = formStoff?.GetStoffeigenschaftswertVon_De("BruchDehnung");
 
             #region berechnen
 
-            zulaessigeRandfaserDehnung = CalcZulaessigeRandfaserDehnung(r, zaehigkeitsFaktor, schaedigungsFaktor);
+            zulaessigeRandfaserDehnung = CalcZulaessigeRandfaserDehnung(bruchDehnung, zaehigkeitsFaktor, schaedigungsFaktor);
             werkstoffWerteProvider.ZulaessigeRandfaserDehnung = zulaessigeRandfaserDehnung;
             // A null strain, from a missing BruchDehnung or factor, throws at this cast.
             linearitaetsFaktor = CalcLinearitaetsFaktor(linFaktorModulBasis, (double)zulaessigeRandfaserDehnung);
@@ -1808,23 +1807,23 @@ namespace Telvibex.VelvaTra.Logic.Gear
             // Same pattern as the ageing temperature: the wheel first, then the pinion combined
             // with Math.Min.
             int? zWLZ1 = null;
-            var fs1 = zahnpaarung.WerkstoffRad as FormStoff;
-            if (fs1 != null)
+            var formStoffRad = zahnpaarung.WerkstoffRad as FormStoff;
+            if (formStoffRad != null)
             {
                 // Own materials read 'zul. Warmlagerungszeit'; database materials get a fixed
                 // 5000.
-                if (IsOwnFormstoff(fs1))
-                    zWLZ1 = (int?)fs1?.GetStoffeigenschaftswertVon_De("zul. Warmlagerungszeit");
+                if (IsOwnFormstoff(formStoffRad))
+                    zWLZ1 = (int?)formStoffRad?.GetStoffeigenschaftswertVon_De("zul. Warmlagerungszeit");
                 else
                     zWLZ1 = 5000;
             }
 
-            var fs2 = zahnpaarung.WerkstoffRitzel as FormStoff;
-            if (fs2 != null)
+            var formStoffRitzel = zahnpaarung.WerkstoffRitzel as FormStoff;
+            if (formStoffRitzel != null)
             {
                 int? zWLZ2 = null;
-                if (IsOwnFormstoff(fs2))
-                    zWLZ2 = (int?)fs2?.GetStoffeigenschaftswertVon_De("zul. Warmlagerungszeit");
+                if (IsOwnFormstoff(formStoffRitzel))
+                    zWLZ2 = (int?)formStoffRitzel?.GetStoffeigenschaftswertVon_De("zul. Warmlagerungszeit");
                 else
                     zWLZ2 = 5000;
 
