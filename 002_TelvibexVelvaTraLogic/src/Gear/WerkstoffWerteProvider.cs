@@ -67,10 +67,10 @@ namespace Telvibex.VelvaTra.Logic.Gear
         {
             try
             {
-                var im = _werkStoff as FormStoff;
+                var formstoff = _werkStoff as FormStoff;
                 // Every application-property entry with the given name is kept; one of them is
                 // then chosen by State.
-                IEnumerable<AnwendungsEigenschaftsWert>? q = im?.AnwendungsEigenschaftsWerte.Where(m => m.Eigenschaft == nameAnwendungsEigenschaft);
+                IEnumerable<AnwendungsEigenschaftsWert>? q = formstoff?.AnwendungsEigenschaftsWerte.Where(m => m.Eigenschaft == nameAnwendungsEigenschaft);
                 // The IsRitzel flag selects the entry with State 1, otherwise the one with State
                 // 2. Two entries with the same State make SingleOrDefault throw, which is logged
                 // and gives null.
@@ -347,7 +347,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
             // temperature group. Example: group 40 holds 1e6;Fett, 1e6;Oel, 1e6;TrockenLauf and
             // 1e7;Fett, and the request is for 2e6 cycles. The three 1e6 points are kept, because
             // they are 1e6 away instead of 8e6.
-            var abhaengigeNachnameTempLastwechselResult =
+            var naechsteTempLastwechselPunkte =
                 listAbh
                     .OrderBy(m => Math.Abs(m.temp - temperatur))
                     .GroupBy(m => m.temp)
@@ -360,7 +360,7 @@ namespace Telvibex.VelvaTra.Logic.Gear
             var schmierungTextInDatabase = MapToSchmierungText(typeOfSchmierung);
             // A lubrication type absent from those three points gives no result. Two matching
             // points make SingleOrDefault throw.
-            var r = abhaengigeNachnameTempLastwechselResult.SingleOrDefault(m => m.schmierung == schmierungTextInDatabase);
+            var r = naechsteTempLastwechselPunkte.SingleOrDefault(m => m.schmierung == schmierungTextInDatabase);
             if (r == null)
             {
                 return;

@@ -88,13 +88,13 @@ namespace Telvibex.VelvaTra.Logic.Snap
                 EventLog.PublishIt(contextInfo + " Korrekturbeiwert", korrekturbeiwert, typeof(LogicSchnappverbindung).Namespace);
                 // The boolean argument selects the part: true for the inner part and false for the
                 // outer part, matching the result names.
-                double? fg = zylinderGeschlossen.CalcFiktiveFugenlänge(true);
-                LogicSchnappverbindung.CreateOrUpdateResult(ref results, "fiktive Fugenlänge (Innenteil)", fg);
-                EventLog.PublishIt(contextInfo + " fiktive Fugenlänge (Innenteil)", fg, typeof(LogicSchnappverbindung).Namespace);
-                double? fa = zylinderGeschlossen.CalcFiktiveFugenlänge(false);
-                LogicSchnappverbindung.CreateOrUpdateResult(ref results, "fiktive Fugenlänge (Außenteil)", fa);
-                EventLog.PublishIt(contextInfo + " fiktive Fugenlänge (Außenteil)", fa, typeof(LogicSchnappverbindung).Namespace);
-                if (fg.HasValue && fa.HasValue)
+                double? fugenlängeInnenteil = zylinderGeschlossen.CalcFiktiveFugenlänge(true);
+                LogicSchnappverbindung.CreateOrUpdateResult(ref results, "fiktive Fugenlänge (Innenteil)", fugenlängeInnenteil);
+                EventLog.PublishIt(contextInfo + " fiktive Fugenlänge (Innenteil)", fugenlängeInnenteil, typeof(LogicSchnappverbindung).Namespace);
+                double? fugenlängeAußenteil = zylinderGeschlossen.CalcFiktiveFugenlänge(false);
+                LogicSchnappverbindung.CreateOrUpdateResult(ref results, "fiktive Fugenlänge (Außenteil)", fugenlängeAußenteil);
+                EventLog.PublishIt(contextInfo + " fiktive Fugenlänge (Außenteil)", fugenlängeAußenteil, typeof(LogicSchnappverbindung).Namespace);
+                if (fugenlängeInnenteil.HasValue && fugenlängeAußenteil.HasValue)
                 {
                     int? innenTeilEModul = zylinderGeschlossen.InnenTeil.GetOrCalcEModul();
                     EventLog.PublishIt(contextInfo + " für Berechnung verwendeter E-Modul (Innenteil)", innenTeilEModul, typeof(LogicSchnappverbindung).Namespace);
@@ -108,9 +108,9 @@ namespace Telvibex.VelvaTra.Logic.Snap
                     EventLog.PublishIt(contextInfo + " Geometrieparameter (Innenteil)", geometrieParameter_Innenteil, typeof(LogicSchnappverbindung).Namespace);
                     double? geometrieParameter_Außenteil = zylinderGeschlossen.AussenTeil.CalcGeometrieParameter(false, d);
                     EventLog.PublishIt(contextInfo + " Geometrieparameter (Außenteil)", geometrieParameter_Außenteil, typeof(LogicSchnappverbindung).Namespace);
-                    double? steifigkeitsparameter_Außenteil = zylinderGeschlossen.AussenTeil.CalcSteifigkeitsparameter(false, fa.Value, d.Value);
+                    double? steifigkeitsparameter_Außenteil = zylinderGeschlossen.AussenTeil.CalcSteifigkeitsparameter(false, fugenlängeAußenteil.Value, d.Value);
                     EventLog.PublishIt(contextInfo + " Steifigkeits-Parameter (Außenteil)", steifigkeitsparameter_Außenteil, typeof(LogicSchnappverbindung).Namespace);
-                    double? steifigkeitsparameter_Innenteil = zylinderGeschlossen.InnenTeil.CalcSteifigkeitsparameter(true, fg.Value, d.Value);
+                    double? steifigkeitsparameter_Innenteil = zylinderGeschlossen.InnenTeil.CalcSteifigkeitsparameter(true, fugenlängeInnenteil.Value, d.Value);
                     EventLog.PublishIt(contextInfo + " Steifigkeits-Parameter (Innenteil)", steifigkeitsparameter_Innenteil, typeof(LogicSchnappverbindung).Namespace);
                     double? hinterschnitt = zylinderGeschlossen.GetHinterschnitt();
                     double? geom = Math.PI * hinterschnitt.Value * ηF;
