@@ -79,18 +79,18 @@ namespace VelvaTra.Gear.Ui.Views
             // tab is never left active.
             TabControlErgebnisseHinweise.SelectedItem = visibility == Visibility.Collapsed ? TabControlErgebnisseHinweise.Items[0] : TabControlErgebnisseHinweise.SelectedItem;
 
-            var wr = _viewModel?.SelectedWerkstoffRad?.Bezeichnung;
-            var wz = _viewModel?.SelectedWerkstoffRitzel?.Bezeichnung;
+            var bezeichnungRad = _viewModel?.SelectedWerkstoffRad?.Bezeichnung;
+            var bezeichnungRitzel = _viewModel?.SelectedWerkstoffRitzel?.Bezeichnung;
 
             // With both names empty the label is left as it was; the tab is already collapsed.
-            if (string.IsNullOrEmpty(wr) && string.IsNullOrEmpty(wz))
+            if (string.IsNullOrEmpty(bezeichnungRad) && string.IsNullOrEmpty(bezeichnungRitzel))
                 return;
 
-            var txtTabItemDbWerkstoff = wr;
-            txtTabItemDbWerkstoff = string.IsNullOrEmpty(txtTabItemDbWerkstoff) ? wz : txtTabItemDbWerkstoff;
+            var txtTabItemDbWerkstoff = bezeichnungRad;
+            txtTabItemDbWerkstoff = string.IsNullOrEmpty(txtTabItemDbWerkstoff) ? bezeichnungRitzel : txtTabItemDbWerkstoff;
             // Wheel X with pinion Y gives "X / Y"; only pinion Y gives "Y"; only wheel X gives
             // "X".
-            txtTabItemDbWerkstoff = !string.IsNullOrEmpty(wr) && !string.IsNullOrEmpty(wz)  ? $"{txtTabItemDbWerkstoff} / {wz}" : txtTabItemDbWerkstoff;
+            txtTabItemDbWerkstoff = !string.IsNullOrEmpty(bezeichnungRad) && !string.IsNullOrEmpty(bezeichnungRitzel)  ? $"{txtTabItemDbWerkstoff} / {bezeichnungRitzel}" : txtTabItemDbWerkstoff;
 
             TextBlockTabItemDbWerkstoff.Text = txtTabItemDbWerkstoff;
         }
