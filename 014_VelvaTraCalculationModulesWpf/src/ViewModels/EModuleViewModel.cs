@@ -204,13 +204,13 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     return;
                 // The cycle time is split by the load-time ratio and both parts are truncated to
                 // int; for example, ratio 0.25 and cycle time 40 give 10 and 30.
-                double? lastRuhephase = LastZeitVerhältnis * LastZykluszeit;
-                double? lastRuhePhase = LastZykluszeit - lastRuhephase;
+                double? lastzeitBeiMaxLast = LastZeitVerhältnis * LastZykluszeit;
+                double? lastzeitBeiMinLast = LastZykluszeit - lastzeitBeiMaxLast;
                 var calcResult = Deformationskennwerte.CalcLastKorrekturbeiwert(LastWechselzahl
                     , LastZykluszeit
                     , LastVerhältnis
-                   , (int)lastRuhephase.Value
-                   , (int)lastRuhePhase.Value
+                   , (int)lastzeitBeiMaxLast.Value
+                   , (int)lastzeitBeiMinLast.Value
                    , WärmeformbeständTemperatur);
 
                 // The fifth argument is 100 times the cycle count times the cycle time, so 50

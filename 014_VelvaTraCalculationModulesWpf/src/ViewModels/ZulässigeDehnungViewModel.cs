@@ -209,14 +209,14 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                 // Splits the cycle time by the load-time ratio: LastZeitVerhältnis 0.25 and
                 // LastZykluszeit 100 give 25 and 75. The (int) casts below truncate, so 0.3 and 7
                 // give 2.1 → 2 and 4.9 → 4.
-                double qEFZeitVerh = LastZeitVerhältnis.Value * LastZykluszeit.Value;
-                double qEFZeitVerh2 = LastZykluszeit.Value - qEFZeitVerh;
+                double lastzeitBeiMaxLast = LastZeitVerhältnis.Value * LastZykluszeit.Value;
+                double lastzeitBeiMinLast = LastZykluszeit.Value - lastzeitBeiMaxLast;
                 double? korrFakt = CalcLastKorrekturbeiwert(
                     LastWechselzahl,
                     LastZykluszeit,
                     LastVerhältnis,
-                    (int)qEFZeitVerh,
-                    (int)qEFZeitVerh2,
+                    (int)lastzeitBeiMaxLast,
+                    (int)lastzeitBeiMinLast,
                     WärmeformbeständTemperatur);
 
                 ResultZulässigeDehnung = CalcZulässigeDehnungProzent_ZVA_Intermittierend(
