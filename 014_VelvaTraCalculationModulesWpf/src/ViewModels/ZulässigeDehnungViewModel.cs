@@ -108,7 +108,7 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
         /// </summary>
         protected override void TryToCalculate()
         {
-            double tmp;
+            double deformationsBeiwert;
             double? k_K = null;
             double psi_t = 0;
 
@@ -147,25 +147,25 @@ namespace VelvaTra.CalculationModules.Wpf.ViewModels
                     return;
                 }
 
-                // The first call fills iTemp, which is passed by ref to the second call; tmp, the
-                // second out value of the first call, also feeds the second call, so this order is
-                // required.
-                double iTemp;
+                // The first call fills temperaturBeiwert, which is passed by ref to the second
+                // call; deformationsBeiwert, the second out value of the first call, also feeds the
+                // second call, so this order is required.
+                double temperaturBeiwert;
 
                 // Berechnung der ersten beiden Faktoren:
                 CalcOrGetTemperaturUndDeformationsBeiwert(
                     WärmeformbeständTemperatur.Value,
-                    out iTemp,
-                    out tmp);
+                    out temperaturBeiwert,
+                    out deformationsBeiwert);
 
                 // k_K and psi_t start as null and 0 and are filled through ref here before they
                 // are used below.
                 CalcOrGetReduktionsFaktorenZVA_Zuegig(
-                    tmp,
+                    deformationsBeiwert,
                     LastWechselzahl,
                     ref k_K,
                     ref psi_t,
-                    ref iTemp,
+                    ref temperaturBeiwert,
                     "");
 
                 double dbl_k_Verformung = GetZaehigkeitsfaktor(_deformationsType.Value);
