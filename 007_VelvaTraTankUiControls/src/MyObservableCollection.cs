@@ -27,10 +27,10 @@ namespace VelvaTra.Tank.Ui.Controls
         }
         private void RemoveItemOf(T item)
         {
-            var _dispatcher = Application.Current.Dispatcher;
-            if (_dispatcher?.CheckAccess() == false)
+            var dispatcher = Application.Current.Dispatcher;
+            if (dispatcher?.CheckAccess() == false)
             {
-                _dispatcher.Invoke(DispatcherPriority.Normal, new Action<T>(RemoveItemOf), item);
+                dispatcher.Invoke(DispatcherPriority.Normal, new Action<T>(RemoveItemOf), item);
                 return;
             }
             int current = IndexOf(item);
@@ -39,10 +39,10 @@ namespace VelvaTra.Tank.Ui.Controls
         }
         private void Remove(int index)
         {
-            var _dispatcher = Application.Current.Dispatcher;
-            if (_dispatcher?.CheckAccess() == false)
+            var dispatcher = Application.Current.Dispatcher;
+            if (dispatcher?.CheckAccess() == false)
             {
-                _dispatcher.Invoke(DispatcherPriority.Normal, new Action<int>(Remove), index);
+                dispatcher.Invoke(DispatcherPriority.Normal, new Action<int>(Remove), index);
                 return;
             }
             base.RemoveItem(index);

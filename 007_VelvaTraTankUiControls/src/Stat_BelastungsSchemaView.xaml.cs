@@ -365,11 +365,11 @@ namespace VelvaTra.Tank.Ui.Controls
             try
             {
                 // Turns chart ticks back into hours from the base. For example, X = base ticks + 5
-                // h of ticks gives d = 5, and the row starting at hour 5 is selected. Matching is
-                // exact, so a point at a segment's end is matched only to the row whose start
-                // equals that hour.
-                double d = (chartpoint.X - _baseDateTime.Ticks) / TimeSpan.FromHours(1).Ticks;
-                SelectedBelastungsDatum = BelastungsDatenCollection.SingleOrDefault(m => m.StartAtAsHour == d);
+                // h of ticks gives startHour = 5, and the row starting at hour 5 is selected.
+                // Matching is exact, so a point at a segment's end is matched only to the row whose
+                // start equals that hour.
+                double startHour = (chartpoint.X - _baseDateTime.Ticks) / TimeSpan.FromHours(1).Ticks;
+                SelectedBelastungsDatum = BelastungsDatenCollection.SingleOrDefault(m => m.StartAtAsHour == startHour);
             }
             catch (Exception e)
             {
@@ -461,9 +461,9 @@ namespace VelvaTra.Tank.Ui.Controls
                     {
                         // Labels are whole hours since _baseDateTime, which is the inverse of the
                         // point positions set in CreateChartValues.
-                        var d = new DateTime((long)value).Ticks - _baseDateTime.Ticks;
-                        double Overview = 1.0 * d / TimeSpan.FromHours(1).Ticks;
-                        return ($"{Overview:N0}");
+                        var ticksFromBase = new DateTime((long)value).Ticks - _baseDateTime.Ticks;
+                        double hours = 1.0 * ticksFromBase / TimeSpan.FromHours(1).Ticks;
+                        return ($"{hours:N0}");
                     },
                     Separator = new LiveCharts.Wpf.Separator
                     {
@@ -598,16 +598,16 @@ namespace VelvaTra.Tank.Ui.Controls
         {
             var editedData = (StatBelastungData)e.Row.Item;
 
-            var sum = editedData.DurationAsHour;
+            var oldDuration = editedData.DurationAsHour;
             if (!double.TryParse(((TextBox)e.EditingElement).Text, out var changedValue))
                 return;
 
             if (editedData.Id == 0)
                 return;
 
-            if (Math.Abs(sum - changedValue) > 0.001)
+            if (Math.Abs(oldDuration - changedValue) > 0.001)
             {
-                _belastungsDatenEditingProvider.UpdateStartTimesByDurationChanging(editedData, changedValue - sum);
+                _belastungsDatenEditingProvider.UpdateStartTimesByDurationChanging(editedData, changedValue - oldDuration);
             }
         }
 
@@ -634,11 +634,11 @@ namespace VelvaTra.Tank.Ui.Controls
             // to 1100 passes +100.
             if (!start.ToString().Equals(editedStart))
             {
-                if (!double.TryParse(editedStart, out var sum))
+                if (!double.TryParse(editedStart, out var typedStart))
                     return;
                 var newSum = Convert.ToDouble(start);
 
-                _belastungsDatenEditingProvider.UpdateStartTimesFromCurrent(editedData, sum - newSum);
+                _belastungsDatenEditingProvider.UpdateStartTimesFromCurrent(editedData, typedStart - newSum);
             }
         }
 
