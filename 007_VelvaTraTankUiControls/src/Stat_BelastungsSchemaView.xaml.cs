@@ -636,9 +636,8 @@ namespace VelvaTra.Tank.Ui.Controls
             {
                 if (!double.TryParse(editedStart, out var typedStart))
                     return;
-                var newSum = Convert.ToDouble(start);
 
-                _belastungsDatenEditingProvider.UpdateStartTimesFromCurrent(editedData, typedStart - newSum);
+                _belastungsDatenEditingProvider.UpdateStartTimesFromCurrent(editedData, typedStart - start);
             }
         }
 
