@@ -234,13 +234,13 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 		{
 
 			ZulDehnungProzent_Vorschlag = (_belastungsZyklus?.AllInputsForZulässigeDehnungAvailable() ?? false) ?
-			ZulDehnungProzentVorschlag() : (double?)null;
+			ZulDehnungProzentVorschlag() : null;
 
 			Sekantenmodul_Vorschlag = _belastungsZyklus?.AllInputsForSekantenmodulAvailable() ?? false ?
-				SekantenmodulVorschlag() : (double?)null;
+				SekantenmodulVorschlag() : null;
 
 			QuerkontraktionsZahl_Vorschlag = _belastungsZyklus?.SekantenModulInput != null ?
-				Deformationskennwerte.GetQuerkontrationsZahlKunststoffe((int?)_belastungsZyklus?.SekantenModulInput, true) : (double?)null;
+				Deformationskennwerte.GetQuerkontrationsZahlKunststoffe((int?)_belastungsZyklus?.SekantenModulInput, true) : null;
 		}
 
 
@@ -265,14 +265,14 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 				return;
 
 			if (!_belastungsZyklus.AllInputsForZulässigeDehnungAvailable())
-				ZulDehnungProzent_Vorschlag = (double?)null;
+				ZulDehnungProzent_Vorschlag = null;
 
 			if (!_belastungsZyklus.AllInputsForSekantenmodulAvailable())
-				Sekantenmodul_Vorschlag = (double?)null;
+				Sekantenmodul_Vorschlag = null;
 
 			// Cleared when the lookup yields nothing for the current secant modulus.
 			if (Deformationskennwerte.GetQuerkontrationsZahlKunststoffe((int?)_belastungsZyklus?.SekantenModulInput, true) == null)
-				QuerkontraktionsZahl_Vorschlag = (double?)null;
+				QuerkontraktionsZahl_Vorschlag = null;
 		}
 
 		/// <summary>
@@ -353,7 +353,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 			Deformationskennwerte.ETypeOfDeformationsModul typeOfDeformationsModul = Deformationskennwerte.ETypeOfDeformationsModul.original;
 
 
-			var returnValue = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend((int?)e0Modul, (int?)wformBeständTempWerkstoff, (double?)zulDehnungProzent, (double?)temp, (double?)gesamtLastZuegZykluszeit, (double?)konstanteDehnung, typeOfDeformationsModul, (double?)_belastungsZyklus.Zyklenzahl, logContextInfo);
+			var returnValue = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend(e0Modul, wformBeständTempWerkstoff, zulDehnungProzent, temp, gesamtLastZuegZykluszeit, konstanteDehnung, typeOfDeformationsModul, _belastungsZyklus.Zyklenzahl, logContextInfo);
 
 
 			return returnValue;
@@ -376,7 +376,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 			double? bruchOderStreckDeh = werkstoff?.BruchOderStreckgrenzDehnung;
 			var wFormBeständTempWerkstoff = (int?)werkstoff?.WärmeformbeständigkeitsTemperaturHDTA;
 			int? zyklenzahl = _belastungsZyklus.Zyklenzahl;
-			var returnValue = Deformationskennwerte.CalcZulässigeDehnungProzent_ZVA_Intermittierend(typeOfDeformationsTyp, (double?)bruchOderStreckDeh, (int?)wFormBeständTempWerkstoff, lastKorrekturBeiwert, zyklenzahl, lastZykluszeit, logContextInfo);
+			var returnValue = Deformationskennwerte.CalcZulässigeDehnungProzent_ZVA_Intermittierend(typeOfDeformationsTyp, bruchOderStreckDeh, wFormBeständTempWerkstoff, lastKorrekturBeiwert, zyklenzahl, lastZykluszeit, logContextInfo);
 
 			return returnValue;
 		}
