@@ -342,7 +342,7 @@ namespace VelvaTra.DataService
                 .Select(x => new KeyValuePair<long, String>(x.Id, x.KurzzeichenKomplett("de")))
                 .ToList();
 
-            var inserted = false;
+            var found = false;
             foreach (var kvp in kvpFormStoffs)
             {
                 if (kvp.Value != formStoff.KurzzeichenKomplett("de"))
@@ -353,11 +353,11 @@ namespace VelvaTra.DataService
                 // Find returns the tracked entity with the matching short designation, which
                 // replaces the caller's object so no second row is added.
                 formStoff = context.Formstoffe.Find(kvp.Key);
-                inserted = true;
+                found = true;
                 break;
             }
 
-            if (!inserted)
+            if (!found)
             {
                 formStoff = context.Formstoffe.Add(formStoff);
             }
