@@ -78,16 +78,16 @@ namespace VelvaTra.Tank.Domain
         /// Copies from the argument into this instance; the derived properties follow on their own
         /// because they are computed from the copied stresses.
         /// </summary>
-        public void Clone(ProjectResults clone)
+        public void Clone(ProjectResults source)
         {
-            ZulässigeSpannung = clone.ZulässigeSpannung;
-            MaximaleSpannung = clone.MaximaleSpannung;
-            LastCalculation = clone.LastCalculation;
-            MaximalerWanddruck_NproMm2 = clone.MaximalerWanddruck_NproMm2;
-            MindestWanddicke = clone.MindestWanddicke;
-            OrdinateMaximalerSpannung = clone.OrdinateMaximalerSpannung;
-            OrdinateMaximalerSpannungGewählteWanddicke = clone.OrdinateMaximalerSpannungGewählteWanddicke;
-            AnwendungsTemperatur = clone.AnwendungsTemperatur;
+            ZulässigeSpannung = source.ZulässigeSpannung;
+            MaximaleSpannung = source.MaximaleSpannung;
+            LastCalculation = source.LastCalculation;
+            MaximalerWanddruck_NproMm2 = source.MaximalerWanddruck_NproMm2;
+            MindestWanddicke = source.MindestWanddicke;
+            OrdinateMaximalerSpannung = source.OrdinateMaximalerSpannung;
+            OrdinateMaximalerSpannungGewählteWanddicke = source.OrdinateMaximalerSpannungGewählteWanddicke;
+            AnwendungsTemperatur = source.AnwendungsTemperatur;
         }
 
         /// <summary>
