@@ -458,9 +458,9 @@ namespace VelvaTra.Tank.Ui.Views
         /// </summary>
         private void ProjectManagementView_OnProjectDataUpdated(object sender, RoutedEventArgs e)
         {
-            var dmiData = e.Source as ProjectManagementBaseData;
+            var baseData = e.Source as ProjectManagementBaseData;
             // Events that carry no base data are ignored.
-            if (dmiData == null)
+            if (baseData == null)
             {
                 return;
             }
@@ -469,15 +469,15 @@ namespace VelvaTra.Tank.Ui.Views
 
             // The name is compared before copying, so the tab header is rewritten only when the
             // name actually changed. Author and description are always copied.
-            bool nameChanged = project.Name != dmiData.Name;
+            bool nameChanged = project.Name != baseData.Name;
 
-            project.Name = dmiData.Name;
-            project.Bearbeiter = dmiData.Bearbeiter;
-            project.Beschreibung = dmiData.Beschreibung;
+            project.Name = baseData.Name;
+            project.Bearbeiter = baseData.Bearbeiter;
+            project.Beschreibung = baseData.Beschreibung;
 
             if (nameChanged)
             {
-                UpdateTabItemHeaderText(dmiData.Name);
+                UpdateTabItemHeaderText(baseData.Name);
             }
         }
 
@@ -485,10 +485,10 @@ namespace VelvaTra.Tank.Ui.Views
         {
             // Refreshes the tab header from the event data and hands that data to the interactor.
             // A null payload leaves the header text empty.
-            var dmiData = e.OriginalSource as ProjectManagementBaseData;
-            UpdateTabItemHeaderText(dmiData?.Name);
+            var baseData = e.OriginalSource as ProjectManagementBaseData;
+            UpdateTabItemHeaderText(baseData?.Name);
 
-            _interactor.SaveUpdatedProjectManagementData(dmiData);
+            _interactor.SaveUpdatedProjectManagementData(baseData);
         }
 
         private void ProjectManagementView_OnSaveProjectClick(object sender, RoutedEventArgs e)

@@ -52,7 +52,7 @@ namespace VelvaTra.Tank.Ui.Views.Intermittierend
       var tankProject = _interactorUi.OnGetProjectInstance?.Invoke();
       // A new cycle starts with one repetition. Its derived members are calculated against the
       // current project before it is initialised and added to the collection.
-      dmiItem.CalcAndSetZyklusMembers(tankProject, null, out var kError);
+      dmiItem.CalcAndSetZyklusMembers(tankProject, null, out var failedInfo);
       dmiItem.Init();
 
       // Zur Collection (on ProjectViewModel)
