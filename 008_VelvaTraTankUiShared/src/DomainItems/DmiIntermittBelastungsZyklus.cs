@@ -30,7 +30,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 		private double? _mindestWanddicke;
 		private double? _querkontraktionsZahlVorschlag;
 		private double? _sekantenmodulVorschlag;
-		private double? _zulDehungProzent_Vorschlag;
+		private double? _zulDehnungProzentVorschlag;
 		#endregion
 
 		#region ctor
@@ -134,10 +134,10 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 		/// </summary>
 		public double? ZulDehnungProzent_Vorschlag
 		{
-			get => _zulDehungProzent_Vorschlag;
+			get => _zulDehnungProzentVorschlag;
 			set
 			{
-				_zulDehungProzent_Vorschlag = value;
+				_zulDehnungProzentVorschlag = value;
 				OnPropertyChanged();
 			}
 		}
@@ -346,14 +346,14 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 			// The total cycle time is multiplied by 100 before it is passed on. A null time stays
 			// null.
 			double? gesamtLastZuegZykluszeit = 100.0 * _belastungsZyklus.GesamtLastZykluszeit;
-			int? temp = _belastungsZyklus.Temperatur;
+			int? temperatur = _belastungsZyklus.Temperatur;
 			// The value is one minus the load correction coefficient, so a coefficient of 0.3
 			// gives 0.7.
 			double konstanteDehnung = 1.0 - (double)lastKorrekturBeiwert;
 			Deformationskennwerte.ETypeOfDeformationsModul typeOfDeformationsModul = Deformationskennwerte.ETypeOfDeformationsModul.original;
 
 
-			var returnValue = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend(e0Modul, wformBeständTempWerkstoff, zulDehnungProzent, temp, gesamtLastZuegZykluszeit, konstanteDehnung, typeOfDeformationsModul, _belastungsZyklus.Zyklenzahl, logContextInfo);
+			var returnValue = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend(e0Modul, wformBeständTempWerkstoff, zulDehnungProzent, temperatur, gesamtLastZuegZykluszeit, konstanteDehnung, typeOfDeformationsModul, _belastungsZyklus.Zyklenzahl, logContextInfo);
 
 
 			return returnValue;
