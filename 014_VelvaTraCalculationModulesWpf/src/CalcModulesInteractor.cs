@@ -28,11 +28,11 @@ namespace VelvaTra.CalculationModules.Wpf
 
         public void CreateModuleWindows(Window owner)
         {
-            var eModuleViewMode = new EModuleViewModel {IsDemoversion = _isDemoVersion};
+            var eModuleViewModel = new EModuleViewModel {IsDemoversion = _isDemoVersion};
 
             _eModuleUi = new EModuleWindow
             {
-                DataContext = eModuleViewMode,
+                DataContext = eModuleViewModel,
                 Owner = owner
             };
             // Cancelling keeps the window object alive. Without it, a later Show on a closed
@@ -43,11 +43,11 @@ namespace VelvaTra.CalculationModules.Wpf
                 _eModuleUi.Hide();
             };
 
-            var zulässigeDehnungViewMode = new ZulässigeDehnungViewModel {IsDemoversion = _isDemoVersion};
+            var zulässigeDehnungViewModel = new ZulässigeDehnungViewModel {IsDemoversion = _isDemoVersion};
 
             _zulässigeDehnungUi = new ZulässigeDehnungWindow
             {
-                DataContext = zulässigeDehnungViewMode,
+                DataContext = zulässigeDehnungViewModel,
                 Owner = owner
             };
             _zulässigeDehnungUi.Closing += (o, args) =>
