@@ -743,8 +743,7 @@ namespace VelvaTra.Tank.Ui.Controls
         private void UpdateXAxis(List<StatBelastungData> data)
         {
             _axesCollection.Clear();
-            var xAxis = CreateXAxis(data);
-            _axesCollection.Add(xAxis!);
+            _axesCollection.Add(CreateXAxis(data)!);
         }
 
         private void DataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -98,9 +98,8 @@ namespace VelvaTra.Tank.Domain
 		/// </summary>
 		public TankProject Clone()
 		{
-			var clone = JsonConvert.DeserializeObject<TankProject>(JsonConvert.SerializeObject(this, Definitions.DomainJsonSerializerSettings),
+			return JsonConvert.DeserializeObject<TankProject>(JsonConvert.SerializeObject(this, Definitions.DomainJsonSerializerSettings),
 				Definitions.DomainJsonSerializerSettings);
-			return clone;
 		}
 
 		#endregion  Methods

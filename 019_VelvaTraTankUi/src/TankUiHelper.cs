@@ -76,8 +76,7 @@ namespace VelvaTra.Tank.Ui
                 // The bytes are decoded into an image source and then rendered to a
                 // RenderTargetBitmap, which becomes the displayed source.
                 var imgSource = Images.CreateImageFromBytes(project.SchemaImageBytes);
-                var renderTarBmp = Images.CreateRenderTargetBitmapFromImageSource(imgSource);
-                image.Source = renderTarBmp;
+                image.Source = Images.CreateRenderTargetBitmapFromImageSource(imgSource);
             }
             catch (Exception exc)
             {

@@ -22,8 +22,7 @@ namespace VelvaTra.Tank.Ui.Controls.Provider
             {
                 // Ids continue from the current maximum, so with Ids 1 and 4 present the next
                 // entry gets 5; on an empty list the first Id is 1.
-                var id = _belastungsDaten.Any() ? _belastungsDaten.Max(m => m.Id) + 1 : 1;
-                d.Id = id;
+                d.Id = _belastungsDaten.Any() ? _belastungsDaten.Max(m => m.Id) + 1 : 1;
                 _belastungsDaten.Add(d);
                 _belastungsDaten.Sort(ComparisonByStartTime());
             }

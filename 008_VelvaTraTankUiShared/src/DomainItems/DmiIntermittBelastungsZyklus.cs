@@ -353,10 +353,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 			Deformationskennwerte.ETypeOfDeformationsModul typeOfDeformationsModul = Deformationskennwerte.ETypeOfDeformationsModul.original;
 
 
-			var returnValue = Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend(e0Modul, wformBeständTempWerkstoff, zulDehnungProzent, temperatur, gesamtLastZuegZykluszeit, konstanteDehnung, typeOfDeformationsModul, _belastungsZyklus.Zyklenzahl, logContextInfo);
-
-
-			return returnValue;
+			return Deformationskennwerte.EModulBerechnung_Abschätzung_ZVA_Intermittierend(e0Modul, wformBeständTempWerkstoff, zulDehnungProzent, temperatur, gesamtLastZuegZykluszeit, konstanteDehnung, typeOfDeformationsModul, _belastungsZyklus.Zyklenzahl, logContextInfo);
 		}
 
 		/// <summary>
@@ -376,9 +373,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 			double? bruchOderStreckDeh = werkstoff?.BruchOderStreckgrenzDehnung;
 			var wFormBeständTempWerkstoff = (int?)werkstoff?.WärmeformbeständigkeitsTemperaturHDTA;
 			int? zyklenzahl = _belastungsZyklus.Zyklenzahl;
-			var returnValue = Deformationskennwerte.CalcZulässigeDehnungProzent_ZVA_Intermittierend(typeOfDeformationsTyp, bruchOderStreckDeh, wFormBeständTempWerkstoff, lastKorrekturBeiwert, zyklenzahl, lastZykluszeit, logContextInfo);
-
-			return returnValue;
+			return Deformationskennwerte.CalcZulässigeDehnungProzent_ZVA_Intermittierend(typeOfDeformationsTyp, bruchOderStreckDeh, wFormBeständTempWerkstoff, lastKorrekturBeiwert, zyklenzahl, lastZykluszeit, logContextInfo);
 		}
 
 		#endregion

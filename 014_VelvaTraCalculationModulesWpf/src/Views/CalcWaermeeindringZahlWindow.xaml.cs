@@ -126,9 +126,8 @@ namespace VelvaTra.CalculationModules.Wpf.Views
             OnPropertyChanged(nameof(IsValid));
             if (IsValid)
             {
-                var calcWaermeeindringZahl = ThermischeKennwerte.CalcWaermeeindringZahl(Dichte, Waermeleitzahl,
+                Result = ThermischeKennwerte.CalcWaermeeindringZahl(Dichte, Waermeleitzahl,
                     SpezWaermekapazitaet);
-                Result = calcWaermeeindringZahl;
             }
         }
 

@@ -93,8 +93,7 @@ namespace VelvaTra.Shared.Wpf.Deformation.Controls
         /// </summary>
         private void ShowCalculationWindow_OnClick(Object sender, RoutedEventArgs e)
         {
-            var ev = new RoutedEventArgs();
-            this.ShowCalculationWindowClick?.Invoke(this, ev);
+            this.ShowCalculationWindowClick?.Invoke(this, new RoutedEventArgs());
         }
     }
 }
