@@ -108,7 +108,7 @@ namespace VelvaTra.Tank.Ui.Provider
                 var jsonData = File.ReadAllText(filePath);
                 dataVersion = DataContainer.GetDataVersion(jsonData);
 
-                if (string.Compare(dataVersion, "1.0", StringComparison.Ordinal) < 0)
+                if (string.Compare(dataVersion, Definitions.DATACONTAINER_VERSION, StringComparison.Ordinal) < 0)
                 {
                     return onHaveToMigrate?.Invoke(dataVersion!, jsonData, projectJsonSerializerSettings);
                 }
@@ -137,7 +137,7 @@ namespace VelvaTra.Tank.Ui.Provider
                 project.Updated = DateTime.Now;
                 var dataContainer = new DataContainerTank
                 {
-                    DataVersion = "1.0",
+                    DataVersion = Definitions.DATACONTAINER_VERSION,
                     SaveDateTime = DateTime.Now,
                     Project = project,
                     FilePath = _filePathProject
