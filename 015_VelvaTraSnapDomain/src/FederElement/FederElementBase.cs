@@ -137,10 +137,10 @@ namespace VelvaTra.Snap.Domain.FederElement
             if (querschnitt is QKreisRingSegment)
             {
                 var myQKreisRingSegment = querschnitt as QKreisRingSegment;
-                // The segment angle is computed in both radians and degrees first, because
+                // The segment angle in radians and the centroid ratio p are computed first, since
                 // RandfaserAbstände needs both together with the two radii.
-                myQKreisRingSegment.Calc_p(out double? winkelRad, out double? winkelGrad);
-                QKreisRingSegment.RandfaserAbstände(myQKreisRingSegment.RadiusAußen, myQKreisRingSegment.RadiusInnen, winkelGrad.Value, winkelRad.Value,
+                myQKreisRingSegment.Calc_p(out double? φBogen, out double? p);
+                QKreisRingSegment.RandfaserAbstände(myQKreisRingSegment.RadiusAußen, myQKreisRingSegment.RadiusInnen, p.Value, φBogen.Value,
                     out randfaserAbstandMin, out randfaserAbstandMax);
                 biegeTrägheitsmoment = myQKreisRingSegment.Biegeträgheitsmoment();
                 fläche = myQKreisRingSegment.Fläche();
