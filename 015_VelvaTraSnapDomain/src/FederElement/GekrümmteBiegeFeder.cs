@@ -83,13 +83,13 @@ namespace VelvaTra.Snap.Domain.FederElement
 
         public override double? GetMaxDehnungProzent(out string info)
         {
-            double? dehnung, flächenTragheitsMoment, randFaserAbstandMax, wanddicke;
+            double? dehnung, flächenTragheitsMoment, randFaserAbstandMax, biegeTrägheitsmoment;
             double φ;
             info = null;
-            // The base call must succeed and supply the outer-fibre distance; its wall thickness
+            // The base call must succeed and supply the outer-fibre distance; its bending inertia
             // and other outputs are not used as such, and two of them are overwritten below.
             if (CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(
-                Querschnitt, out wanddicke, out flächenTragheitsMoment, out randFaserAbstandMax, out dehnung)
+                Querschnitt, out biegeTrägheitsmoment, out flächenTragheitsMoment, out randFaserAbstandMax, out dehnung)
                 && BogenWinkel.HasValue && _radius.HasValue && SchnappHöhe.HasValue && Querschnitt != null
                 && Querschnitt != null && randFaserAbstandMax.HasValue)
             {

@@ -69,7 +69,7 @@ namespace VelvaTra.Snap.Domain.FederElement
 
         public override double? GetMaxDehnungProzent(out string info)
         {
-            double? dehnung, flächenTragheitsMoment, randFaserAbstandMax, wanddicke;
+            double? fläche, randFaserAbstandMin, randFaserAbstandMax, biegeTrägheitsmoment;
             double? psi;
             info = null;
             // The hint is set only when these three inputs are missing; if the base calculation or
@@ -77,7 +77,7 @@ namespace VelvaTra.Snap.Domain.FederElement
             if (RastWippLänge.HasValue && SchnappHöhe.HasValue && Querschnitt != null)
             {
                 if (CalcBiegeTrägheitsmoment_Randfaserabstand_Fläche(
-                    Querschnitt, out wanddicke, out flächenTragheitsMoment, out randFaserAbstandMax, out dehnung))
+                    Querschnitt, out biegeTrägheitsmoment, out randFaserAbstandMin, out randFaserAbstandMax, out fläche))
                 {
                     // ψ comes from the shared static helper on FederElementBase for this spring; a
                     // null ψ makes the whole result null.
