@@ -50,9 +50,9 @@ namespace VelvaTra.Snap.Domain.Querschnitte
                 if (!Calc_p(out var φBogen, out var p) || !RadiusAußen.HasValue || !RadiusInnen.HasValue)
                     return null;
 
-                RandfaserAbstände(RadiusAußen, RadiusInnen, p.Value, φBogen.Value, out var raabs, out var raabm);
+                RandfaserAbstände(RadiusAußen, RadiusInnen, p.Value, φBogen.Value, out var randfaserAbstandMin, out var randfaserAbstandMax);
 
-                return raabs + raabm;
+                return randfaserAbstandMin + randfaserAbstandMax;
             }
         }
         #endregion
