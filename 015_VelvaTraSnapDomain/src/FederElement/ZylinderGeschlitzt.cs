@@ -300,8 +300,8 @@ namespace VelvaTra.Snap.Domain.FederElement
                     // 2·asin(H1/D) in radians; with H1 = 12 mm and D = 20 mm it is 2·0.6435 ≈
                     // 1.287 ≥ 1.176, so the result is true. For H1 > D Asin yields NaN and the
                     // comparison is false.
-                    double safetyFactor = 2 * Math.Asin(_öffnungsHöhe.Value / _zylinderDurchmesser.Value);
-                    return safetyFactor >= grenzwertφ;
+                    double φ = 2 * Math.Asin(_öffnungsHöhe.Value / _zylinderDurchmesser.Value);
+                    return φ >= grenzwertφ;
                 }
             }
         }
