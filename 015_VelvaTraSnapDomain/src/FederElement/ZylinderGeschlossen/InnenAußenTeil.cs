@@ -105,11 +105,11 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             // modulus from GetOrCalcEModul.
             var c = e0ModulFürIteration ?? GetOrCalcEModul(); // ignore if maybe is better e0Modul or orginally elasticModul
 
-            var query = GetQuerkontraktionsZahl();
+            var querkontraktionsZahl = GetQuerkontraktionsZahl();
 
             // A missing QuerkontraktionsZahlE0Modul, including a missing material, ends the
             // calculation with null before the metal check.
-            if (!query.HasValue)
+            if (!querkontraktionsZahl.HasValue)
                 return null;
 
             // Reached only with a material present, so false here means metal, which is treated as
