@@ -22,11 +22,11 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
         {
             // Example: InnenDurchmesser 20 and SchnappHöhe 0.5 give 19, so the undercut returned
             // is 20 − 19 = 1. It is always 2 × SchnappHöhe when both inputs exist.
-            var hinterschnitt = AussenTeil.InnenDurchmesser - 2 * SchnappHöhe;
+            var minimalDurchmesser = AussenTeil.InnenDurchmesser - 2 * SchnappHöhe;
 
-            if (!hinterschnitt.HasValue || AussenTeil?.InnenDurchmesser == null) return null;
+            if (!minimalDurchmesser.HasValue || AussenTeil?.InnenDurchmesser == null) return null;
 
-            return AussenTeil?.InnenDurchmesser.Value - hinterschnitt.Value;
+            return AussenTeil?.InnenDurchmesser.Value - minimalDurchmesser.Value;
         }
         public override double? GetMaxDehnungProzent(int? e0ModulForIteration, bool haveToCalculateItFürInnenteil, out string info)
         {

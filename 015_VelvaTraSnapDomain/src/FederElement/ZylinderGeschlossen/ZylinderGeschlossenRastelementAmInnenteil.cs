@@ -22,11 +22,11 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
         {
             // Example: AussenDurchmesser 20 and SchnappHöhe 0.5 give 21, so the undercut is 21 −
             // 20 = 1, again 2 × SchnappHöhe.
-            var hinterschnitt = InnenTeil.AussenDurchmesser + 2 * SchnappHöhe;
+            var maximalDurchmesser = InnenTeil.AussenDurchmesser + 2 * SchnappHöhe;
 
-            if (!hinterschnitt.HasValue || InnenTeil?.AussenDurchmesser == null) return null;
+            if (!maximalDurchmesser.HasValue || InnenTeil?.AussenDurchmesser == null) return null;
 
-            return hinterschnitt.Value - InnenTeil?.AussenDurchmesser.Value;
+            return maximalDurchmesser.Value - InnenTeil?.AussenDurchmesser.Value;
 
         }
 
