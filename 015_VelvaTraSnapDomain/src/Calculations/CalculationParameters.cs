@@ -18,7 +18,7 @@ namespace VelvaTra.Snap.Domain.Calculations
 
         private ReibwertInputs _reibwert;
 
-        private EModulInputs _eModulZulDehnungInputs;
+        private EModulInputs _eModulInputs;
 
         #endregion members
 
@@ -38,8 +38,8 @@ namespace VelvaTra.Snap.Domain.Calculations
 
         public EModulInputs EModulInputs
         {
-            get { return _eModulZulDehnungInputs; }
-            set { _eModulZulDehnungInputs = value; }
+            get { return _eModulInputs; }
+            set { _eModulInputs = value; }
         }
 
         #endregion properties
@@ -51,7 +51,7 @@ namespace VelvaTra.Snap.Domain.Calculations
         /// </summary>
         public CalculationParameters()
         {
-            _eModulZulDehnungInputs = new EModulInputs();
+            _eModulInputs = new EModulInputs();
             _zulässigeDehnung = new ZulässigeDehnungInputs();
             _reibwert = new ReibwertInputs();
         }
