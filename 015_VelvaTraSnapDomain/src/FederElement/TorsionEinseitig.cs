@@ -77,12 +77,12 @@ namespace VelvaTra.Snap.Domain.FederElement
 				{
 					return null;
 				}
-				var ψ = Torsionslänge.Value;
+				var l = Torsionslänge.Value;
 				// Strain = φ·C_z / ((1 + QuerkontraktionsZahl)·Torsionslänge). For H = 1,
 				// RastWippLänge = 2, C_z = 1, QuerkontraktionsZahl 0.4 and Torsionslänge 10:
 				// 0.5236/1.4/10 ≈ 0.0374, returned as 3.74 %.
 				var xCx = (φ_rad * C_z) / (1 + QuerkontraktionsZahl.Value);
-				var φ_grad_abs = (xCx / ψ);
+				var φ_grad_abs = (xCx / l);
 				// Dividing by lDzn = 1 leaves the value unchanged.
 				var lDzn = 1d;
 				var φ = φ_grad_abs / lDzn;
