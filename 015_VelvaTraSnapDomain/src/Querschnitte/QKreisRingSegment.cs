@@ -70,7 +70,7 @@ namespace VelvaTra.Snap.Domain.Querschnitte
         public static void RandfaserAbstände(double? radiusAußen, double? radiusInnen, double p, double φBogen, out double? randfaserAbstandMin, out double? randfaserAbstandMax)
         {
             randfaserAbstandMin = radiusAußen.Value * (1 - p);
-            randfaserAbstandMax = radiusAußen.Value * (p - (radiusInnen.Value / radiusAußen.Value) * Math.Cos(0.5 * (double)φBogen));
+            randfaserAbstandMax = radiusAußen.Value * (p - (radiusInnen.Value / radiusAußen.Value) * Math.Cos(0.5 * φBogen));
         }
         #region - overrides
 
@@ -119,7 +119,7 @@ namespace VelvaTra.Snap.Domain.Querschnitte
         /// </summary>
         public override double? Fläche()
         {
-            var b1 = (Winkel * Math.PI / 180).Value / (double)2;
+            var b1 = (Winkel * Math.PI / 180).Value / 2;
             return b1 * (Math.Pow((double)RadiusAußen, 2) - Math.Pow((double)RadiusInnen, 2));
         }
 

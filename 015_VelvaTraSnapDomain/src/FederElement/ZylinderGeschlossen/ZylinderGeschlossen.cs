@@ -385,8 +385,8 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
 
                 // lfMin = 0.2·√((Da+Di)·D·Ea / (2·√(1−ν²)·Eu)); e.g. Da=20, Di=16, D=2,
                 // Ea=Eu=2000, ν=0.6 gives √(144000/3200)=√45≈6.71, so lfMin≈1.34 and lfMax≈4.70.
-                lfMin = 0.2 * Math.Sqrt( ( (double)aussenDurchmesser + (double)innenDurchmesser ) * D * (double)e_Modul_Axial
-                    / ( 2.0 * Math.Sqrt( 1.0 - Math.Pow( querkontraktionszahl_Nu, 2.0 ) ) * (double)e_Modul_Umfang ) );
+                lfMin = 0.2 * Math.Sqrt( ( (double)aussenDurchmesser + (double)innenDurchmesser ) * D * e_Modul_Axial
+                    / ( 2.0 * Math.Sqrt( 1.0 - Math.Pow( querkontraktionszahl_Nu, 2.0 ) ) * e_Modul_Umfang ) );
 
                 // The upper bound is always 3.5 times the lower one, so the clamp range scales
                 // with the same geometry.
