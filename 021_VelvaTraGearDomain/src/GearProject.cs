@@ -93,7 +93,7 @@ namespace VelvaTra.Gear.Domain
         /// </summary>
         public GearProject()
         {
-            ((DataModelBase)_zahnPaarung).PropertyChanged += _zahnPaarung_OnPropertyChanged;
+            _zahnPaarung.PropertyChanged += _zahnPaarung_OnPropertyChanged;
         }
         #endregion
 
@@ -707,7 +707,7 @@ namespace VelvaTra.Gear.Domain
 
             // Appends the pairing's own messages. This call needs a non-null pairing, since
             // calling Validation on null throws.
-            var info = ((DataModelBase)_zahnPaarung).Validation();
+            var info = _zahnPaarung.Validation();
             ValidationInfos.AddRange(info);
 
             return ValidationInfos;
