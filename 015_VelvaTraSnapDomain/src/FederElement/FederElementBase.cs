@@ -161,8 +161,7 @@ namespace VelvaTra.Snap.Domain.FederElement
                 var myQTrapez = querschnitt as QTrapez;
                 // Example with H = 6, A = 4 and B = 2: (6/3)·(2·2 + 4)/(4 + 2) ≈ 2.667 is the
                 // smaller distance, and 6 − 2.667 ≈ 3.333 is the larger.
-                double a= (myQTrapez.H.Value/3)*(2*myQTrapez.B.Value+myQTrapez.A.Value)/(myQTrapez.A.Value+myQTrapez.B.Value);
-                randfaserAbstandMin = a;
+                randfaserAbstandMin = (myQTrapez.H.Value/3)*(2*myQTrapez.B.Value+myQTrapez.A.Value)/(myQTrapez.A.Value+myQTrapez.B.Value);
                 randfaserAbstandMax = myQTrapez.H.Value - randfaserAbstandMin.Value;
 
                 biegeTrägheitsmoment = myQTrapez.Biegeträgheitsmoment();

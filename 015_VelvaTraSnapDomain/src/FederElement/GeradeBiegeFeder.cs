@@ -172,7 +172,6 @@ namespace VelvaTra.Snap.Domain.FederElement
         /// </summary>
         public double? KritischeRandfaserStauchung()
         {
-            double? dehnungMax;
             if (Querschnitt?.TypeOfQuerschnitt != Definitions.ETypeOfQuerschnitt.Rechteck
                 || !_rastWippLänge.HasValue || Querschnitt?.InputsAreValid() != true)
             {
@@ -181,9 +180,8 @@ namespace VelvaTra.Snap.Domain.FederElement
             var q = Querschnitt as Querschnitte.QRechteck;
             // π·(A/l)²·(√(0.6·(l/H)²·(1 − 0.63·A/H) + 1) − 1); e.g. A = 2, H = 10, l = 20 give
             // 0.031416·(√(2.4·0.874 + 1) − 1) = 0.031416·(1.76 − 1) ≈ 0.0239.
-            dehnungMax = Math.PI*Math.Pow(q.A.Value/_rastWippLänge.Value, 2) * (Math.Sqrt(
+            return Math.PI*Math.Pow(q.A.Value/_rastWippLänge.Value, 2) * (Math.Sqrt(
                 0.6*Math.Pow(_rastWippLänge.Value/q.H.Value, 2)*(1-0.63*q.A.Value/q.H.Value) + 1) -1);
-            return dehnungMax;
         }
 
         /// <summary>

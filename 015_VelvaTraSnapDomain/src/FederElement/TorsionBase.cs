@@ -84,8 +84,7 @@ namespace VelvaTra.Snap.Domain.FederElement
             if (querschnitt is QKreis)
             {
                 var myQkreis = querschnitt as QKreis;
-                double c = 1.5707963267948966*Math.Pow(myQkreis.Radius.Value, 4);
-                torsionsTrägheitsmoment = c;
+                torsionsTrägheitsmoment = 1.5707963267948966*Math.Pow(myQkreis.Radius.Value, 4);
                 randfaserAbstand = myQkreis.Radius.Value;
                 return true;
             }
@@ -94,28 +93,22 @@ namespace VelvaTra.Snap.Domain.FederElement
                 var myQHalbkreis = querschnitt as QHalbkreis;
                 // For example, Radius 2 gives 0.3·2⁴ = 4.8 as the moment and 0.9·2 = 1.8 as the
                 // outer-fibre distance.
-                double c = 0.3*Math.Pow(myQHalbkreis.Radius.Value, 4);
-                torsionsTrägheitsmoment = c;
-                double a = 0.9*myQHalbkreis.Radius.Value;
-                randfaserAbstand = a;
+                torsionsTrägheitsmoment = 0.3*Math.Pow(myQHalbkreis.Radius.Value, 4);
+                randfaserAbstand = 0.9*myQHalbkreis.Radius.Value;
                 return true;
             }
             if (querschnitt is QGleichseitigesDreieck)
             {
                 var myQGleichseitigesDreieck=querschnitt as QGleichseitigesDreieck;
-                double c = 0.0216* Math.Pow(myQGleichseitigesDreieck.A.Value, 4);
-                torsionsTrägheitsmoment = c;
-                double a = 0.43 * myQGleichseitigesDreieck.A.Value;
-                randfaserAbstand = a;
+                torsionsTrägheitsmoment = 0.0216* Math.Pow(myQGleichseitigesDreieck.A.Value, 4);
+                randfaserAbstand = 0.43 * myQGleichseitigesDreieck.A.Value;
                 return true;
             }
             if (querschnitt is QSechseck)
             {
                 var myQSechseck=querschnitt as QSechseck;
-                double c = 0.115 * Math.Pow(myQSechseck.S.Value, 4);
-                torsionsTrägheitsmoment = c;
-                double a = 0.608 * myQSechseck.S.Value;
-                randfaserAbstand = a;
+                torsionsTrägheitsmoment = 0.115 * Math.Pow(myQSechseck.S.Value, 4);
+                randfaserAbstand = 0.608 * myQSechseck.S.Value;
                 return true;
             }
             if (querschnitt is QRechteck)
@@ -129,8 +122,7 @@ namespace VelvaTra.Snap.Domain.FederElement
                 torsionsTrägheitsmoment = torsionsTrägheitsmoment * (c - d/f);
                 // With H = 2 and A = 10, cosh(π·10/2/2) ≈ 1288, so the bracket is 1 −
                 // 8/(9.87·1288) ≈ 0.99937 and the distance is ≈ 1.9987, just under H.
-                double a =myQRechteck.H.Value*(1-8/(Math.Pow(Math.PI,2) * Math.Cosh(Math.PI*myQRechteck.A.Value/2/myQRechteck.H.Value)));
-                randfaserAbstand = a;
+                randfaserAbstand =myQRechteck.H.Value*(1-8/(Math.Pow(Math.PI,2) * Math.Cosh(Math.PI*myQRechteck.A.Value/2/myQRechteck.H.Value)));
                 return true;
             }
             // Cross-section types without a torsion formula here return false, with both outputs

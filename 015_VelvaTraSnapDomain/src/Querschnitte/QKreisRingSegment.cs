@@ -34,8 +34,7 @@ namespace VelvaTra.Snap.Domain.Querschnitte
                 if (!RadiusAußen.HasValue || !Winkel.HasValue)
                     return null;
 
-                var l = RadiusAußen * 2 * Math.Sin(Winkel.Value * Math.PI / 360);
-                return l;
+                return RadiusAußen * 2 * Math.Sin(Winkel.Value * Math.PI / 360);
             }
         }
 
