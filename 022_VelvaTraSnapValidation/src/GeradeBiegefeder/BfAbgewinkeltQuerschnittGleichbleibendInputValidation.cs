@@ -77,8 +77,8 @@ namespace VelvaTra.Snap.Validation.GeradeBiegefeder
         /// </summary>
         public override void SetInputsValueTemporär(string nameOf, object value)
         {
-            bool xResult = _bfAbgewinkeltQuerschnittGleichbleibend.SetPropertyValue(nameOf, value);
-            if (!xResult) _bfAbgewinkeltQuerschnittGleichbleibend.RastElement.SetPropertyValue(nameOf, value);
+            if (!_bfAbgewinkeltQuerschnittGleichbleibend.SetPropertyValue(nameOf, value))
+                _bfAbgewinkeltQuerschnittGleichbleibend.RastElement.SetPropertyValue(nameOf, value);
         }
     }
 }

@@ -74,8 +74,8 @@ namespace VelvaTra.Snap.Validation.GeradeBiegefeder
         /// </summary>
         public override void SetInputsValueTemporär(string nameOf, object value)
         {
-            bool xResult = _bfQuerschnittGleichbleibendGleicheAbsätze.SetPropertyValue(nameOf, value);
-            if (!xResult) _bfQuerschnittGleichbleibendGleicheAbsätze.RastElement.SetPropertyValue(nameOf, value);
+            if (!_bfQuerschnittGleichbleibendGleicheAbsätze.SetPropertyValue(nameOf, value))
+                _bfQuerschnittGleichbleibendGleicheAbsätze.RastElement.SetPropertyValue(nameOf, value);
         }
     }
 }

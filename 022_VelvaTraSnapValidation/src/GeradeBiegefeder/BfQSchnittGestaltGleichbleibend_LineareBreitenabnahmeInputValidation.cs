@@ -77,8 +77,8 @@ namespace VelvaTra.Snap.Validation.GeradeBiegefeder
         /// </summary>
         public override void SetInputsValueTemporär(string nameOf, object value)
         {
-            bool xResult = _bfQuerschnittGleichbleibendLineareBreitenabnahme.SetPropertyValue(nameOf, value);
-            if (!xResult) _bfQuerschnittGleichbleibendLineareBreitenabnahme.RastElement.SetPropertyValue(nameOf, value);
+            if (!_bfQuerschnittGleichbleibendLineareBreitenabnahme.SetPropertyValue(nameOf, value))
+                _bfQuerschnittGleichbleibendLineareBreitenabnahme.RastElement.SetPropertyValue(nameOf, value);
         }
 
     }

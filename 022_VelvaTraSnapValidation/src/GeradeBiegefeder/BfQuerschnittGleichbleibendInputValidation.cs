@@ -70,8 +70,8 @@ namespace VelvaTra.Snap.Validation.GeradeBiegefeder
         {
             // A false return from the spring's SetPropertyValue sends the name and value on to its
             // RastElement.
-            bool xResult = _bfQuerschnittGleichbleibend.SetPropertyValue(nameOf, value);
-            if (!xResult) _bfQuerschnittGleichbleibend.RastElement.SetPropertyValue(nameOf, value);
+            if (!_bfQuerschnittGleichbleibend.SetPropertyValue(nameOf, value))
+                _bfQuerschnittGleichbleibend.RastElement.SetPropertyValue(nameOf, value);
         }
     }
 }

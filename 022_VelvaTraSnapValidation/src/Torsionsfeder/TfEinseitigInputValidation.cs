@@ -70,8 +70,8 @@ namespace VelvaTra.Snap.Validation.Torsionsfeder
         /// </summary>
         public override void SetInputsValueTemporär(string nameOf, object value)
         {
-            bool xResult = _torsionEinseitig.SetPropertyValue(nameOf, value);
-            if (!xResult) _torsionEinseitig.RastElement.SetPropertyValue(nameOf, value);
+            if (!_torsionEinseitig.SetPropertyValue(nameOf, value))
+                _torsionEinseitig.RastElement.SetPropertyValue(nameOf, value);
         }
     }
 }

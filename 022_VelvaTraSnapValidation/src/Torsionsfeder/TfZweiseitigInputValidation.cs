@@ -66,8 +66,8 @@ namespace VelvaTra.Snap.Validation.Torsionsfeder
         /// </summary>
         public override void SetInputsValueTemporär(string nameOf, object value)
         {
-            bool xResult = _torsionZweiseitig.SetPropertyValue(nameOf, value);
-            if (!xResult) _torsionZweiseitig.RastElement.SetPropertyValue(nameOf, value);
+            if (!_torsionZweiseitig.SetPropertyValue(nameOf, value))
+                _torsionZweiseitig.RastElement.SetPropertyValue(nameOf, value);
         }
     }
 }
