@@ -707,8 +707,7 @@ namespace VelvaTra.Gear.Domain
 
             // Appends the pairing's own messages. This call needs a non-null pairing, since
             // calling Validation on null throws.
-            var info = _zahnPaarung.Validation();
-            ValidationInfos.AddRange(info);
+            ValidationInfos.AddRange(_zahnPaarung.Validation());
 
             return ValidationInfos;
         }
