@@ -29,14 +29,14 @@ namespace VelvaTra.Snap.Ui.Provider.Charts
                 if (String.IsNullOrWhiteSpace(xParameterItem?.NameOf) || String.IsNullOrWhiteSpace(yResultItem.KlarText))
                     return _propertyCharts;
 
-                var tmp = _propertyCharts.SingleOrDefault(m => m.XParameterItem.NameOf == xParameterItem.NameOf && m.YResultItem == yResultItem);
-                if (tmp == null)
+                var chart = _propertyCharts.SingleOrDefault(m => m.XParameterItem.NameOf == xParameterItem.NameOf && m.YResultItem == yResultItem);
+                if (chart == null)
                 {
-                    tmp = new PropertyChart() { XParameterItem = xParameterItem, YResultItem = yResultItem, BrushOfResult = brushOfResult };
-                    _propertyCharts.Add(tmp);
+                    chart = new PropertyChart() { XParameterItem = xParameterItem, YResultItem = yResultItem, BrushOfResult = brushOfResult };
+                    _propertyCharts.Add(chart);
                 }
 
-                tmp.DataPoints = dataPoints;
+                chart.DataPoints = dataPoints;
 
                 return _propertyCharts;
             }
