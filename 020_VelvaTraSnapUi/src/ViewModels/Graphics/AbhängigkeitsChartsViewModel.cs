@@ -110,9 +110,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
         {
             get
             {
-                var value = _higherValue;
-                var subtractValue = Increment;
-                return value - subtractValue;
+                return _higherValue - Increment;
             }
         }
 
@@ -255,9 +253,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
         {
             get
             {
-                var value = _lowerValue;
-                var subtractValue = Increment;
-                return value + subtractValue;
+                return _lowerValue + Increment;
             }
         }
 
@@ -428,8 +424,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
                     return null;
                 }
                 // Only one entry was requested, so First is that result.
-                var value = resultList.First().ValueVon as double?;
-                return value;
+                return resultList.First().ValueVon as double?;
             }
             catch (System.Exception e)
             {
