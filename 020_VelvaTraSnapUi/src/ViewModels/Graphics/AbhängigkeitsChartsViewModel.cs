@@ -1074,38 +1074,38 @@ namespace VelvaTra.Snap.Ui.ViewModels.Graphics
         /// Torsion ranges are derived with independent if statements, since the names are distinct
         /// only one of them applies.
         /// </summary>
-        private void Torsion_UpdateTheDataPoints(FederElementBase federElement, string nameOfParameter, TorsionBase federElementTorision)
+        private void Torsion_UpdateTheDataPoints(FederElementBase federElement, string nameOfParameter, TorsionBase federElementTorsion)
         {
             try
             {
                 if (nameOfParameter == "QuerkontraktionsZahl")
                 {
-                    SetFromToAndUpdateDataPoints(federElementTorision.QuerkontraktionsZahl, 20, 4);
+                    SetFromToAndUpdateDataPoints(federElementTorsion.QuerkontraktionsZahl, 20, 4);
                 }
                 if (nameOfParameter == "Torsionslänge")
                 {
                     // For a one-sided torsion spring this is its length; otherwise the cast yields
                     // null and the range method returns without changing anything.
-                    SetFromToAndUpdateDataPoints((federElementTorision as TorsionEinseitig)?.Torsionslänge, 10, 4);
+                    SetFromToAndUpdateDataPoints((federElementTorsion as TorsionEinseitig)?.Torsionslänge, 10, 4);
                 }
                 if (nameOfParameter == "LastWippLänge")
                 {
-                    SetFromToAndUpdateDataPoints(federElementTorision.LastWippLänge, 10, 4);
+                    SetFromToAndUpdateDataPoints(federElementTorsion.LastWippLänge, 10, 4);
                 }
                 if (nameOfParameter == "RastWippLänge")
                 {
-                    SetFromToAndUpdateDataPoints(federElementTorision.RastWippLänge, 10, 4);
+                    SetFromToAndUpdateDataPoints(federElementTorsion.RastWippLänge, 10, 4);
                 }
                 // The short and long torsion lengths exist only on the two-sided variant.
-                if (federElement is TorsionZweiseitig federElementGeschlossen)
+                if (federElement is TorsionZweiseitig torsionZweiseitig)
                 {
                     if (nameOfParameter == "KleineTorsionslänge")
                     {
-                        SetFromToAndUpdateDataPoints(federElementGeschlossen.KleineTorsionslänge, 10, 4);
+                        SetFromToAndUpdateDataPoints(torsionZweiseitig.KleineTorsionslänge, 10, 4);
                     }
                     if (nameOfParameter == "GrosseTorsionslänge")
                     {
-                        SetFromToAndUpdateDataPoints(federElementGeschlossen.GrosseTorsionslänge, 10, 4);
+                        SetFromToAndUpdateDataPoints(torsionZweiseitig.GrosseTorsionslänge, 10, 4);
                     }
                 }
             }
