@@ -172,25 +172,25 @@ public class SnapUiHelper
             case ETypeOfRastelement.Dreiecksraste:
             case ETypeOfRastelement.Rasthaken:
                 
-                var item1 = new RastElementReadOnlyView {DataContext = federElementViewModel};
+                var readOnlyView = new RastElementReadOnlyView {DataContext = federElementViewModel};
                 // The image URI is written into the view model that was just set as the view's
                 // DataContext, not into the view itself.
                 federElementViewModel.RastElementImageUri = rastElementImageItem.ImageUri;
                 
-                return item1;
+                return readOnlyView;
             
             case ETypeOfRastelement.Wulstraste:
                 
                 // WulstrasteInputView receives the view model twice, once through its constructor
                 // and once as DataContext.
-                var item2 = new WulstrasteInputView(federElementViewModel) {DataContext = federElementViewModel };
+                var wulstrasteView = new WulstrasteInputView(federElementViewModel) {DataContext = federElementViewModel };
                 
                 federElementViewModel.RastElementImageUri = rastElementImageItem.ImageUri;
                 // readOnly defaults to false, so callers that omit it get an editable snap-element
                 // view.
-                item2.IsReadOnly = readOnly;
+                wulstrasteView.IsReadOnly = readOnly;
                 
-                return item2;
+                return wulstrasteView;
             }
 
         return null;
