@@ -384,10 +384,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
             get
             {
                 var fe = (FederElementBase)_federElement;
-                // `_` is an ordinary local variable here, not a discard.
-                var _ = fe?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
+                var typeOfWerkstoffKombination = fe?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
 
-                return _ != null && _ != ETypeOfWerkstoffKombination.GleicheKunststoffe;
+                return typeOfWerkstoffKombination != null && typeOfWerkstoffKombination != ETypeOfWerkstoffKombination.GleicheKunststoffe;
             }
         }
 
