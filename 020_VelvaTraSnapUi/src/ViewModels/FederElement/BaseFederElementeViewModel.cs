@@ -396,10 +396,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         /// </summary>
         public string WerkstoffBezeichnung1AsKunststoff
         {
-            get => ((FederElementBase)_federElement)?.WerkstoffKombination?.Werkstoff1AsKunststoff?.Werkstoffbezeichnung;
+            get => _federElement?.WerkstoffKombination?.Werkstoff1AsKunststoff?.Werkstoffbezeichnung;
             set
             {
-                if (((FederElementBase)_federElement)?.WerkstoffKombination?.Werkstoff1AsKunststoff == null)
+                if (_federElement?.WerkstoffKombination?.Werkstoff1AsKunststoff == null)
                 {
                     return;
                 }
@@ -419,10 +419,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         {
             // Shown only when the combination has a second material; the setter ignores input when
             // it is missing.
-            get => ((FederElementBase)_federElement)?.WerkstoffKombination?.Werkstoff2?.Werkstoffbezeichnung;
+            get => _federElement?.WerkstoffKombination?.Werkstoff2?.Werkstoffbezeichnung;
             set
             {
-                if (((FederElementBase)_federElement)?.WerkstoffKombination?.Werkstoff2 == null)
+                if (_federElement?.WerkstoffKombination?.Werkstoff2 == null)
                 {
                     return;
                 }
@@ -439,13 +439,13 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         /// A null element or a missing name check result gives false.
         /// </summary>
         [ReadOnlyProperty]
-        public bool WerkstoffbezeichnungenVorhanden => ((FederElementBase)FederElement)?.WerkstoffbezeichnungenSindVorhanden() == true;
+        public bool WerkstoffbezeichnungenVorhanden => FederElement?.WerkstoffbezeichnungenSindVorhanden() == true;
 
         public double? ZulässigeDehnungProzent
         {
             // Holds a percent value. DehungResultBrush compares it with the maximum edge-fibre
             // strain result.
-            get => ((FederElementBase)_federElement)?.ZulässigeDehnung;
+            get => _federElement?.ZulässigeDehnung;
             set
             {
                 _federElement.ZulässigeDehnung = value;
@@ -763,7 +763,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
                 return;
             }
 
-            var typeOfWerkstoffKombination = ((FederElementBase)FederElement)?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
+            var typeOfWerkstoffKombination = FederElement?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
 
             // The dialog receives the stored inputs, both material names and the combination. Its
             // callback writes the chosen friction through ReibungsKoeffizient.
@@ -784,7 +784,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         /// </summary>
         private Brush DehungResultBrush(string name)
         {
-            if (((FederElementBase)_federElement)?.ZulässigeDehnung == null)
+            if (_federElement?.ZulässigeDehnung == null)
             {
                 return Brushes.Black;
             }
@@ -802,7 +802,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
         {
             // Nothing happens when the requested type equals the current one, so repeated
             // selections cause no reset.
-            if (((FederElementBase)FederElement)?.GetTypeOfWerkstoffKombination() != value)
+            if (FederElement?.GetTypeOfWerkstoffKombination() != value)
             {
                 UpdateWerkstoffKombination(value);
 
@@ -824,7 +824,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement
 
         private bool InputDataForReibwertberechnungComplete()
         {
-            var typeOfWerkstoffKombination = ((FederElementBase)FederElement)?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
+            var typeOfWerkstoffKombination = FederElement?.WerkstoffKombination?.GetTypeOfWerkstoffKombination();
             // Without any combination, the friction dialog cannot be opened.
             if (typeOfWerkstoffKombination == null)
             {
