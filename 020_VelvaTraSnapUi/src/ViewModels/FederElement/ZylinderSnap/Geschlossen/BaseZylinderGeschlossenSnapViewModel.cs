@@ -84,7 +84,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             _innenTeilItemViewModel.OnCalcEModulInputsChanged +=
                 OnInnenAußenteilCalcEModulInputsChanged;
             _innenTeilItemViewModel.OnCalcZulässigeDehungInputsChanged +=
-                OnInnenAußenteilulässigeDehungInputsChanged;
+                OnInnenAußenteilZulässigeDehnungInputsChanged;
 
             _außenTeilItemViewModel = new InnenAußenteilItemViewModel((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
                     federElement, calculationParameters,
@@ -96,7 +96,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             _außenTeilItemViewModel.OnCalcEModulInputsChanged +=
                 OnInnenAußenteilCalcEModulInputsChanged;
             _außenTeilItemViewModel.OnCalcZulässigeDehungInputsChanged +=
-                OnInnenAußenteilulässigeDehungInputsChanged;
+                OnInnenAußenteilZulässigeDehnungInputsChanged;
 
             // Copies the friction coefficient once. A null element gives null through the
             // null-conditional chain.
@@ -673,7 +673,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             OnCalcEModulInputsChanged?.Invoke(obj);
         }
 
-        private void OnInnenAußenteilulässigeDehungInputsChanged(ZulässigeDehnungInputs obj)
+        private void OnInnenAußenteilZulässigeDehnungInputsChanged(ZulässigeDehnungInputs obj)
         {
             OnCalcZulässigeDehnungInputsChanged?.Invoke(obj);
         }
