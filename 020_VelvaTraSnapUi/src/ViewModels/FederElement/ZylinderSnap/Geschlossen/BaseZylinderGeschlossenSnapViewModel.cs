@@ -28,8 +28,7 @@ using Telvibex.MVVM;
 namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
 {
     /// <summary>
-    /// The generic constraint ensures FederElement is always a ZylinderGeschlossen, so the hard
-    /// casts to that type throughout the class cannot fail on type.
+    /// The generic constraint ensures FederElement is always a ZylinderGeschlossen.
     /// </summary>
     public class BaseZylinderGeschlossenSnapViewModel<TFederElement> :
         BaseFederElementeViewModel<TFederElement> where TFederElement : Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen
@@ -71,8 +70,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         {
             // Inner part child, marked by true as its last argument, which matches the true passed
             // for the inner part to IsotropieChanged.
-            _innenTeilItemViewModel = new InnenAußenteilItemViewModel((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                federElement, CalculationParameters, true);
+            _innenTeilItemViewModel = new InnenAußenteilItemViewModel(federElement, CalculationParameters, true);
             // Re-raises every property change of the child through this view model, so bindings
             // that go through this view model are refreshed.
             _innenTeilItemViewModel.PropertyChanged += delegate(object sender, PropertyChangedEventArgs args)
@@ -86,8 +84,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             _innenTeilItemViewModel.OnCalcZulässigeDehungInputsChanged +=
                 OnInnenAußenteilZulässigeDehnungInputsChanged;
 
-            _außenTeilItemViewModel = new InnenAußenteilItemViewModel((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                    federElement, calculationParameters,
+            _außenTeilItemViewModel = new InnenAußenteilItemViewModel(federElement, calculationParameters,
                 false);
             _außenTeilItemViewModel.PropertyChanged += delegate(object sender, PropertyChangedEventArgs args)
             {
@@ -132,10 +129,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         {
             // Reads and writes straight through to the domain outer part. No range or ordering
             // check against the inner diameters is made here.
-            get => ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).AussenTeil.AussenDurchmesser;
+            get => FederElement.AussenTeil.AussenDurchmesser;
             set
             {
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).AussenTeil.AussenDurchmesser = value;
+                FederElement.AussenTeil.AussenDurchmesser = value;
                 OnPropertyChanged(nameof(AtAussenDurchmesser));
             }
         }
@@ -145,10 +142,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         public double? AtInnenDurchmesser
         {
-            get => ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).AussenTeil.InnenDurchmesser;
+            get => FederElement.AussenTeil.InnenDurchmesser;
             set
             {
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).AussenTeil.InnenDurchmesser = value;
+                FederElement.AussenTeil.InnenDurchmesser = value;
                 OnPropertyChanged(nameof(AtInnenDurchmesser));
             }
         }
@@ -176,8 +173,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
                 // False marks the outer part. For a metal, setting false makes
                 // UpdateWerkstoffInstance return null, so nothing changes, but the notifications
                 // below still make the toggle reread true.
-                IsotropieChanged(false, ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                    FederElement).AussenTeil.Werkstoff, value);
+                IsotropieChanged(false, FederElement.AussenTeil.Werkstoff, value);
                 // Raised for both parts and both selections, because the new material instance is
                 // applied to the element by designation and republished, not just swapped on this
                 // one part.
@@ -270,8 +266,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             {
                 // True marks the inner part for the child view model update and the isotropy
                 // switch.
-                IsotropieChanged(true, ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                    FederElement).InnenTeil.Werkstoff, value);
+                IsotropieChanged(true, FederElement.InnenTeil.Werkstoff, value);
                 NotifyPropertiesChanged(
                     nameof(AußenteilIsIsotroperKunststoff),
                     nameof(AußenteilIsIsotroperWerkstoff),
@@ -312,20 +307,20 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         public double? ItAussenDurchmesser
         {
-            get => ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).InnenTeil.AussenDurchmesser;
+            get => FederElement.InnenTeil.AussenDurchmesser;
             set
             {
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).InnenTeil.AussenDurchmesser = value;
+                FederElement.InnenTeil.AussenDurchmesser = value;
                 OnPropertyChanged(nameof(ItAussenDurchmesser));
             }
         }
 
         public double? ItInnenDurchmesser
         {
-            get => ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).InnenTeil.InnenDurchmesser;
+            get => FederElement.InnenTeil.InnenDurchmesser;
             set
             {
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).InnenTeil.InnenDurchmesser = value;
+                FederElement.InnenTeil.InnenDurchmesser = value;
                 OnPropertyChanged(nameof(ItInnenDurchmesser));
             }
         }
@@ -365,11 +360,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         [ReadOnlyProperty]
         public Brush MaximaleUmfangsDehnungResultBrush =>
-            UmfangsdehnungProzent == null || ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-            FederElement)?.AussenTeil.ZulässigeDehnungStauchung == null
+            UmfangsdehnungProzent == null || FederElement?.AussenTeil.ZulässigeDehnungStauchung == null
                 ? Brushes.Black
-                : UmfangsdehnungProzent > ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                    FederElement).AussenTeil.ZulässigeDehnungStauchung
+                : UmfangsdehnungProzent > FederElement.AussenTeil.ZulässigeDehnungStauchung
                     ? Brushes.Crimson
                     : Brushes.Black;
 
@@ -379,11 +372,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         [ReadOnlyProperty]
         public Brush MaximaleUmfangsStauchungResultBrush =>
-            UmfangsstauchungProzent == null || ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-            FederElement)?.InnenTeil.ZulässigeDehnungStauchung == null
+            UmfangsstauchungProzent == null || FederElement?.InnenTeil.ZulässigeDehnungStauchung == null
                 ? Brushes.Black
-                : UmfangsstauchungProzent > ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                    FederElement).InnenTeil.ZulässigeDehnungStauchung
+                : UmfangsstauchungProzent > FederElement.InnenTeil.ZulässigeDehnungStauchung
                     ? Brushes.Crimson
                     : Brushes.Black;
 
@@ -392,10 +383,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         /// </summary>
         public double? RastWipplänge
         {
-            get => ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).RastWippLänge;
+            get => FederElement.RastWippLänge;
             set
             {
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement).RastWippLänge = value;
+                FederElement.RastWippLänge = value;
                 OnPropertyChanged(nameof(RastWipplänge));
             }
         }
@@ -509,7 +500,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         public string UmfangsdehnungProzentText =>
             UmfangsdehnungProzent?.ToString("N2") + " (" +
             string.Format(Resources.zul___0_0___,
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement)
+                FederElement
                 .AussenTeil.ZulässigeDehnungStauchung) + ")";
 
         /// <summary>
@@ -527,7 +518,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
         public string UmfangsstauchungProzentText =>
             UmfangsstauchungProzent?.ToString("N2") + " (" +
             string.Format(Resources.zul___0_0___,
-                ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)FederElement)
+                FederElement
                 .InnenTeil.ZulässigeDehnungStauchung) + ")";
 
         /// <summary>
@@ -652,8 +643,7 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.ZylinderSnap.Geschlossen
             // kind. In that case nothing is updated and no event is published.
             if (wst == null) return;
 
-            ((Domain.FederElement.ZylinderGeschlossen.ZylinderGeschlossen)
-                FederElement).UpdateWerkstoffInstanceRelationsByName(werkstoff?.Werkstoffbezeichnung, wst);
+            FederElement.UpdateWerkstoffInstanceRelationsByName(werkstoff?.Werkstoffbezeichnung, wst);
 
             if (innenTeil == true)
             {
