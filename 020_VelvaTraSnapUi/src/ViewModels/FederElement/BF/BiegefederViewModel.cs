@@ -132,10 +132,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		}
 
 		[ReadOnlyProperty]
-		public override string ParametersInfo => ((BiegeFeder)FederElement)?.Querschnitt?.GetParameterInfos();
+		public override string ParametersInfo => FederElement?.Querschnitt?.GetParameterInfos();
 
 		[ReadOnlyProperty]
-		public override string QuerschnittBezeichnung => (((BiegeFeder)FederElement)?.Querschnitt?.TypeOfQuerschnitt).GetTypeOfQuerschnittAsReadableText();
+		public override string QuerschnittBezeichnung => (FederElement?.Querschnitt?.TypeOfQuerschnitt).GetTypeOfQuerschnittAsReadableText();
 
 		public double? RastWippLänge
 		{
@@ -175,9 +175,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.BF
 		}
 
 		[ReadOnlyProperty]
-		public override string TypeOfRastelementAsText => (((FederElementBase)FederElement)?.RastElement?.TypeOfRastelement).GetTypeOfRastelementAsReadableText();
+		public override string TypeOfRastelementAsText => (FederElement?.RastElement?.TypeOfRastelement).GetTypeOfRastelementAsReadableText();
 
-		public override string ÜblicherFügeBzwLösewinkelAsText => ((FederElementBase)FederElement)?.GetÜblicherFügeBzwLösewinkelAsText();
+		public override string ÜblicherFügeBzwLösewinkelAsText => FederElement?.GetÜblicherFügeBzwLösewinkelAsText();
 
 
 		public override void OnResetDataWeilDemoVersion(object obj)

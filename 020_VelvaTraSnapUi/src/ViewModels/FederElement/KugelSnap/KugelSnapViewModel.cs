@@ -25,8 +25,8 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.KugelSnap {
 			// those reads see the element passed in.
 			this.FederElement = federElement;
 			this.SekantenEModul = federElement?.SekantenEModul;
-			this.ReibungsKoeffizient = ((FederElementBase) this.FederElement)?.ReibungsKoeffizient;
-			this.ZulässigeDehnungProzent = ((FederElementBase) this.FederElement)?.ZulässigeDehnung;
+			this.ReibungsKoeffizient = this.FederElement?.ReibungsKoeffizient;
+			this.ZulässigeDehnungProzent = this.FederElement?.ZulässigeDehnung;
 			this.QuerkontraktionsZahl = this.FederElement?.QuerkontraktionsZahl;
 		}
 		#endregion

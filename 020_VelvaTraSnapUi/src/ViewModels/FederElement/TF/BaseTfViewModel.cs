@@ -28,9 +28,9 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		public BaseTfViewModel(TFederElement federElement, CalculationParameters calculationParameters) : base(federElement, calculationParameters)
 		{
 			this.SekantenEModul = ((TorsionBase) federElement)?.SekantenEModul;
-			this.ReibungsKoeffizient = ((FederElementBase) this.FederElement)?.ReibungsKoeffizient;
-			this.QuerkontraktionsZahl = ((TorsionBase) this.FederElement)?.QuerkontraktionsZahl;
-			this.ZulässigeDehnungProzent = ((FederElementBase) this.FederElement)?.ZulässigeDehnung;
+			this.ReibungsKoeffizient = this.FederElement?.ReibungsKoeffizient;
+			this.QuerkontraktionsZahl = this.FederElement?.QuerkontraktionsZahl;
+			this.ZulässigeDehnungProzent = this.FederElement?.ZulässigeDehnung;
 		}
 		#endregion
 
@@ -66,10 +66,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		public virtual string ParametersInfo => null;
 
 		public double? QuerkontraktionsZahl {
-			get { return ((TorsionBase) this.FederElement)?.QuerkontraktionsZahl; }
+			get { return this.FederElement?.QuerkontraktionsZahl; }
 			set
 			{
-				((TorsionBase) this.FederElement).QuerkontraktionsZahl = value;
+				this.FederElement.QuerkontraktionsZahl = value;
 				this.OnPropertyChanged(nameof(this.QuerkontraktionsZahl));
 			}
 		}

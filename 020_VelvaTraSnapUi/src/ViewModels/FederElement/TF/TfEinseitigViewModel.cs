@@ -54,10 +54,10 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		}
 
 		public double? LastWippLänge {
-			get { return ((TorsionBase) this.FederElement).LastWippLänge; }
+			get { return this.FederElement.LastWippLänge; }
 			set
 			{
-				((TorsionBase) this.FederElement).LastWippLänge = value;
+				this.FederElement.LastWippLänge = value;
 				this.OnPropertyChanged(nameof(this.LastWippLänge));
 			}
 		}
@@ -78,16 +78,16 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		}
 
 		[ReadOnlyProperty()]
-		public override string ParametersInfo => ((TorsionBase) this.FederElement)?.Querschnitt?.GetParameterInfos();
+		public override string ParametersInfo => this.FederElement?.Querschnitt?.GetParameterInfos();
 
 		[ReadOnlyProperty()]
-		public override string QuerschnittBezeichnung => (((TorsionBase) this.FederElement)?.Querschnitt?.TypeOfQuerschnitt).GetTypeOfQuerschnittAsReadableText();
+		public override string QuerschnittBezeichnung => (this.FederElement?.Querschnitt?.TypeOfQuerschnitt).GetTypeOfQuerschnittAsReadableText();
 
 		public double? RastWippLänge {
-			get { return ((TorsionBase) this.FederElement).RastWippLänge; }
+			get { return this.FederElement.RastWippLänge; }
 			set
 			{
-				((TorsionBase) this.FederElement).RastWippLänge = value;
+				this.FederElement.RastWippLänge = value;
 				this.OnPropertyChanged(nameof(this.RastWippLänge));
 			}
 		}
@@ -127,11 +127,11 @@ namespace VelvaTra.Snap.Ui.ViewModels.FederElement.TF {
 		}
 
 		[ReadOnlyProperty()]
-		public override string TypeOfRastelementAsText => (((FederElementBase) this.FederElement)?.RastElement?.TypeOfRastelement).GetTypeOfRastelementAsReadableText();
+		public override string TypeOfRastelementAsText => (this.FederElement?.RastElement?.TypeOfRastelement).GetTypeOfRastelementAsReadableText();
 		#endregion
 
 		#region Methods
-		public override string ÜblicherFügeBzwLösewinkelAsText => ((FederElementBase) this.FederElement)?.GetÜblicherFügeBzwLösewinkelAsText();
+		public override string ÜblicherFügeBzwLösewinkelAsText => this.FederElement?.GetÜblicherFügeBzwLösewinkelAsText();
 		#endregion
 	}
 }
