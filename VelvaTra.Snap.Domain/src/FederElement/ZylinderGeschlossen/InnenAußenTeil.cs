@@ -121,7 +121,7 @@ namespace VelvaTra.Snap.Domain.FederElement.ZylinderGeschlossen
             // The result is c × fiktiveFugenlänge / (rJ + QuerkontraktionsZahlE0Modul). Because c
             // is a nullable int, a missing modulus makes the whole expression null. Example: c
             // 2000, length 10, rJ 1.667 and 0.4 give 20000 / 2.067 ≈ 9676.
-            return (c * fiktiveFugenlänge * delta) / (rJ + GetQuerkontraktionsZahl());
+            return (c * fiktiveFugenlänge * delta) / (rJ + querkontraktionsZahl);
         }
         /// <summary>
         /// True isotrop Kunststoff or orthotrop Kunststoff
