@@ -33,19 +33,9 @@ namespace VelvaTra.Tank.Ui.Controls
                 dispatcher.Invoke(DispatcherPriority.Normal, new Action<T>(RemoveItemOf), item);
                 return;
             }
-            int current = IndexOf(item);
-            if (current >= 0)
-                Remove(current);
-        }
-        private void Remove(int index)
-        {
-            var dispatcher = Application.Current.Dispatcher;
-            if (dispatcher?.CheckAccess() == false)
-            {
-                dispatcher.Invoke(DispatcherPriority.Normal, new Action<int>(Remove), index);
-                return;
-            }
-            base.RemoveItem(index);
+            int index = IndexOf(item);
+            if (index >= 0)
+                base.RemoveItem(index);
         }
     }
 }
