@@ -179,6 +179,8 @@ namespace VelvaTra.Snap.Ui.Provider
             catch (Exception e)
             {
                 _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + e.Message);
+                // The caller must learn that the project was not saved.
+                throw;
             }
         }
     }

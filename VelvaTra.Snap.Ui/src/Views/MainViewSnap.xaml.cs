@@ -549,7 +549,15 @@ namespace VelvaTra.Snap.Ui.Views
             // unchanged to the header and the interactor.
             var pmbd = e.OriginalSource as ProjectManagementBaseData;
             UpdateTabItemHeaderText(pmbd?.Name);
-            _interactor.SaveUpdatedProjectManagementData(pmbd);
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(pmbd);
+            }
+            catch (Exception ex)
+            {
+                // The file was not written, so the user is told rather than left believing it was.
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         /// <summary>
@@ -577,7 +585,15 @@ namespace VelvaTra.Snap.Ui.Views
             }
 
             UpdateTabItemHeaderText(pmbd?.Name);
-            _interactor.SaveUpdatedProjectManagementData(pmbd);
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(pmbd);
+            }
+            catch (Exception ex)
+            {
+                // The file was not written, so the user is told rather than left believing it was.
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         /// <summary>

@@ -150,6 +150,8 @@ namespace VelvaTra.Tank.Ui.Provider
             catch (Exception ex)
             {
                 _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
+                // The caller must learn that the project was not saved.
+                throw;
             }
         }
         #endregion

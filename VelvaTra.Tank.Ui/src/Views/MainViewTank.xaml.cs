@@ -488,7 +488,15 @@ namespace VelvaTra.Tank.Ui.Views
             var baseData = e.OriginalSource as ProjectManagementBaseData;
             UpdateTabItemHeaderText(baseData?.Name);
 
-            _interactor.SaveUpdatedProjectManagementData(baseData);
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(baseData);
+            }
+            catch (Exception ex)
+            {
+                // The file was not written, so the user is told rather than left believing it was.
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void ProjectManagementView_OnSaveProjectClick(object sender, RoutedEventArgs e)
@@ -513,7 +521,15 @@ namespace VelvaTra.Tank.Ui.Views
 
             UpdateTabItemHeaderText(projectBaseData?.Name);
 
-            _interactor.SaveUpdatedProjectManagementData(projectBaseData);
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(projectBaseData);
+            }
+            catch (Exception ex)
+            {
+                // The file was not written, so the user is told rather than left believing it was.
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         /// <summary>

@@ -431,6 +431,16 @@ namespace VelvaTra.Tests.Snap
         }
 
         [Fact]
+        public void SavingIntoAMissingFolder_IsNotPassedOffAsSaved()
+        {
+            var interactor = new SnapInteractor();
+            NewBiegefeder(interactor, out _);
+            string file = Path.Combine(Path.GetTempPath(), $"fehlt-{Guid.NewGuid():N}", "snap.json");
+
+            Assert.Throws<DirectoryNotFoundException>(() => interactor.SaveUpdatedProjectManagementData(new ProjectManagementBaseData { Name = "Haken", FilePath = file }));
+        }
+
+        [Fact]
         public void InvalidFile_CallsBackAndKeepsTheProject()
         {
             var interactor = new SnapInteractor();

@@ -290,6 +290,16 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Fact]
+        public void Saving_into_a_missing_folder_is_not_passed_off_as_saved()
+        {
+            var interactor = new TankInteractor();
+            StaticProject(interactor, 0.5, 800);
+            var filePath = Path.Combine(Path.GetTempPath(), $"fehlt-{Guid.NewGuid():N}", "tank.json");
+
+            Assert.Throws<DirectoryNotFoundException>(() => interactor.SaveUpdatedProjectManagementData(new ProjectManagementBaseData { Name = "neu", FilePath = filePath }));
+        }
+
+        [Fact]
         public void Invalid_file_gives_no_project_and_calls_back()
         {
             var filePath = Path.Combine(Path.GetTempPath(), $"tank-{Guid.NewGuid():N}.json");
