@@ -9,6 +9,7 @@
  */
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using static Telvibex.Common.Logics.BetriebsdatenZahnrad;
 using Telvibex.Datamodel.Common;
 using Telvibex.Datamodel.Metalle;
@@ -156,10 +157,11 @@ namespace Telvibex.Standard.VelvaTra
             allDataComplete = allDataComplete && _anzahlRitzel != null;
 
             //Prüfen ob schon für die eingegebenen Kunststoffe das Wärmedehnungsverhalten ausgefüllt wurden
-            if (_werkstoffRitzel != null && _werkstoffRitzel is FormStoff)
-                allDataComplete = allDataComplete && _propertyChangesListRitzel != null;
-            if (_werkstoffRad != null && _werkstoffRad is FormStoff)
-                allDataComplete = allDataComplete && _propertyChangesListRad != null;
+            // A database plastic needs its entries; an own plastic brings its values itself and has none.
+            if (_werkstoffRitzel is FormStoff formStoffRitzel && !IsOwnFormstoff(formStoffRitzel))
+                allDataComplete = allDataComplete && _propertyChangesListRitzel.Count > 0;
+            if (_werkstoffRad is FormStoff formStoffRad && !IsOwnFormstoff(formStoffRad))
+                allDataComplete = allDataComplete && _propertyChangesListRad.Count > 0;
             return allDataComplete;
         }
 
@@ -217,11 +219,12 @@ namespace Telvibex.Standard.VelvaTra
 
         public void UpdatePropertyChangesList(List<PropertyChanges> list, bool isRitzel)
         {
+            // The entries are copied before clearing, so the very list that GetPropertyChangesList
+            // handed out can be passed back. Clearing keeps that list instance; passing null simply
+            // clears it.
+            list = list?.ToList();
             if (isRitzel)
             {
-                // Clearing first keeps the same list instance that GetPropertyChangesList handed
-                // out. If that very list is passed in, it ends up empty, because AddRange then
-                // copies from the list that was just cleared. Passing null simply clears it.
                 _propertyChangesListRitzel.Clear();
                 if (list != null) _propertyChangesListRitzel.AddRange(list);
             }

@@ -518,14 +518,17 @@ namespace VelvaTra.Gear.Domain
 
         /// <summary>
         /// Replaces the whole pairing and notifies under ZahnPaarung. From then on, the dependent
-        /// properties read through the new instance.
+        /// properties read through the new instance, and its changes are passed on instead of the
+        /// old one's.
         /// </summary>
         public Zahnpaarung ZahnPaarung
         {
             get { return _zahnPaarung; }
             set
             {
+                if (_zahnPaarung != null) _zahnPaarung.PropertyChanged -= _zahnPaarung_OnPropertyChanged;
                 _zahnPaarung = value;
+                if (_zahnPaarung != null) _zahnPaarung.PropertyChanged += _zahnPaarung_OnPropertyChanged;
                 NotifyPropertyChanged(m => ZahnPaarung);
             }
         }
@@ -735,13 +738,12 @@ namespace VelvaTra.Gear.Domain
             valid = valid && _typeOfGetriebeLaufzeit.HasValue;
             CreateValidationInfo(valid, Resources.Art_der_Getriebelaufzeit_angeben);
             // RelativeEinschaltdauer is reported only for UnterbrocheneGetriebelaufzeit runtime with no value entered.
-            // The call gets the current flag and leaves it unchanged, so the later checks do not
-            // depend on it.
+            // The flag is left unchanged, so the later checks do not depend on it.
             if (_typeOfGetriebeLaufzeit.HasValue &&
                 _typeOfGetriebeLaufzeit.Value == ETypeOfGetriebeLaufzeit.UnterbrocheneGetriebelaufzeit &&
                 !_relativeEinschaltdauer.HasValue)
             {
-                CreateValidationInfo(valid, Resources.relative_Einschaltdauer_angeben);
+                CreateValidationInfo(false, Resources.relative_Einschaltdauer_angeben);
             }
             valid = valid && _getriebeGesamtLaufzeit.HasValue;
 

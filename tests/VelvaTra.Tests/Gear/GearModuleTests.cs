@@ -373,6 +373,44 @@ namespace VelvaTra.Tests.Gear
         }
 
         [Fact]
+        public void IntermittentRunningWithoutItsDutyCycleIsReported()
+        {
+            EnterPlasticPair();
+
+            _vm.TypeOfGetriebeLaufzeit = BetriebsdatenZahnrad.ETypeOfGetriebeLaufzeit.UnterbrocheneGetriebelaufzeit;
+
+            Assert.Contains(Resources.relative_Einschaltdauer_angeben, _vm.ValidationInfos);
+        }
+
+        [Fact]
+        public void AssignedPairingPassesOnItsOwnChangesOnly()
+        {
+            var project = new GearProject();
+            var old = project.ZahnPaarung;
+            project.ZahnPaarung = new Zahnpaarung();
+            var changes = 0;
+            project.PropertyChanged += (s, e) => changes++;
+
+            old.Rad.Zaehnezahl = 40;
+            Assert.Equal(0, changes);
+            project.ZahnPaarung.Rad.Zaehnezahl = 40;
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void DatabasePlasticNeedsItsDependencyEntriesAndKeepsThemWhenHandedBack()
+        {
+            var paarung = new Zahnpaarung { AnzahlRitzel = 1, WerkstoffRitzel = new Telvibex.Datamodel.Plastics.FormStoff { Id = 7 }, WerkstoffRad = new Telvibex.Datamodel.Metalle.Metall() };
+            Assert.False(paarung.AllDataForCalculationComplete());
+
+            paarung.UpdatePropertyChangesList(new List<Telvibex.Datamodel.Plastics.PropertyChanges> { new() }, true);
+            paarung.UpdatePropertyChangesList(paarung.GetPropertyChangesList(true), true);
+
+            Assert.Single(paarung.GetPropertyChangesList(true));
+            Assert.True(paarung.AllDataForCalculationComplete());
+        }
+
+        [Fact]
         public void SecondLicenceEventDoesNotListTheMaterialsTwice()
         {
             var materials = GearGuiManager.Instance.WerkstoffItems.Count;
