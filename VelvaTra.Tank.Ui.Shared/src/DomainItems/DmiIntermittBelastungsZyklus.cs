@@ -63,10 +63,18 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
 
 		#region public Properties
 
+		/// <summary>
+		/// The change handler moves from the old cycle to the new one.
+		/// </summary>
 		public IntermittBelastungsZyklus BelastungsZyklus
 		{
 			get => _belastungsZyklus;
-			set => SetField(ref _belastungsZyklus, value);
+			set
+			{
+				if (_belastungsZyklus != null) _belastungsZyklus.PropertyChanged -= BelastungsZyklus_PropertyChanged;
+				SetField(ref _belastungsZyklus, value);
+				if (value != null) RegisterForPropertyChanges(value);
+			}
 		}
 
 		/// <summary>

@@ -272,6 +272,9 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
         public void SetE0ModulUmfang_Orthotrop(int? value)
         {
             OrthotroperWerkstoff.E0ModulUmfang = value;
+
+            // Same reason as for the isotropic modulus.
+            CallOnPropertyChangedOfAllBelastungsZyklen("Sekantenmodul_Vorschlag");
         }
 
         public void SetQuerkontraktionsZahl_Statisch(double? querkontraktionsZahl) => _dmiWerkstoff.Werkstoff.QuerkontraktionsZahl_Statisch = querkontraktionsZahl;
@@ -345,6 +348,9 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
         {
             foreach (var item in DmiBelastungsZyklen)
             {
+                // The suggestions are stored values, so they are computed again before the name
+                // is raised.
+                item.CalculateAndNotify_Vorschlagswerte();
                 item.OnPropertyChanged(nameOfProperty);
             }
         }
@@ -357,8 +363,8 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
             {
             };
 
-            // Any material property change raises the three suggestion names on every cycle item
-            // so that their bindings re-read them.
+            // Any material property change has every cycle item recompute its suggestions and
+            // raise the three names so that their bindings re-read them.
             _dmiWerkstoff.PropertyChanged += (sender, args) =>
             {
                 CallOnPropertyChangedOfAllBelastungsZyklen("Sekantenmodul_Vorschlag");

@@ -195,6 +195,39 @@ namespace VelvaTra.Tests.Tank
         }
 
         [Fact]
+        public void A_cycle_item_given_another_cycle_follows_that_one()
+        {
+            var cycle = new DmiIntermittBelastungsZyklus(new IntermittBelastungsZyklus());
+            var old = cycle.BelastungsZyklus;
+            cycle.BelastungsZyklus = new IntermittBelastungsZyklus();
+            var published = new System.Collections.Generic.List<IntermittBelastungsZyklus>();
+            PrismServiceManager.Instance.Resolve<Prism.Events.IEventAggregator>()
+                .GetEvent<VelvaTra.Tank.Prism.IntermittZyklusDataChangedEvent>().Subscribe(published.Add);
+
+            old.Temperatur = 30;
+            cycle.BelastungsZyklus.Temperatur = 40;
+
+            Assert.Equal(new[] { cycle.BelastungsZyklus }, published);
+        }
+
+        [Fact]
+        public void A_changed_circumferential_modulus_gives_the_cycles_a_new_secant_modulus_suggestion()
+        {
+            var interactor = new TankInteractor();
+            var viewModel = new ProjectViewModel(interactor.CreateNewProject(false, false, false));
+            viewModel.WärmeformbeständigkeitsTemperaturHDTA = 80;
+            viewModel.E0ModulAchsrichtung = 4000;
+            viewModel.E0ModulUmfangsrichtung = 9000;
+            var cycle = AddCycle(viewModel, interactor, 2600);
+            var before = cycle.Sekantenmodul_Vorschlag;
+
+            viewModel.E0ModulUmfangsrichtung = 4000;
+
+            Assert.NotNull(before);
+            Assert.NotEqual(before, cycle.Sekantenmodul_Vorschlag);
+        }
+
+        [Fact]
         public void After_a_print_preview_the_cycle_suggestions_read_the_edited_material()
         {
             var interactor = new TankInteractor();
