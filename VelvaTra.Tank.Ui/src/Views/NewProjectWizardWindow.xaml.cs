@@ -19,16 +19,16 @@ namespace VelvaTra.Tank.Ui.Views
         {
             this.InitializeComponent();
 
-            // This is set after InitializeComponent, and bindings in the markup resolve against
-            // this window's own properties.
-            DataContext = this;
-
-            // These are plain auto-properties without change notification, so values assigned from
-            // code after binding are not pushed to the pages. ProjektBezeichnung and
-            // ProjektBearbeiter stay null unless they are set.
+            // These are plain auto-properties without change notification, so the defaults are
+            // assigned before the bindings read them. ProjektBezeichnung and ProjektBearbeiter
+            // stay null unless they are set.
             IsotroperKunststoff = true;
             IsSchweißOderKlebekonstruktion = false;
             StatischeBelastung = true;
+
+            // This is set after InitializeComponent, and bindings in the markup resolve against
+            // this window's own properties.
+            DataContext = this;
         }
         #endregion
 
