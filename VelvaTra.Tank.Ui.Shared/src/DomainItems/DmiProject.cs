@@ -264,8 +264,9 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
         {
             IsotroperWerkstoff.E0Modul = value;
 
-            // The cycle items are notified here because this setter writes the domain material
+            // The cycle items are updated here because this setter writes the domain material
             // directly and so bypasses the DmiWerkstoff change event wired in ProjectPreparations.
+            CalculateVorschlagswerteOfAllBelastungsZyklen();
             CallOnPropertyChangedOfAllBelastungsZyklen("Sekantenmodul_Vorschlag");
         }
 
@@ -274,7 +275,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
             OrthotroperWerkstoff.E0ModulUmfang = value;
 
             // Same reason as for the isotropic modulus.
-            CallOnPropertyChangedOfAllBelastungsZyklen("Sekantenmodul_Vorschlag");
+            CalculateVorschlagswerteOfAllBelastungsZyklen();
         }
 
         public void SetQuerkontraktionsZahl_Statisch(double? querkontraktionsZahl) => _dmiWerkstoff.Werkstoff.QuerkontraktionsZahl_Statisch = querkontraktionsZahl;
@@ -348,10 +349,19 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
         {
             foreach (var item in DmiBelastungsZyklen)
             {
-                // The suggestions are stored values, so they are computed again before the name
-                // is raised.
-                item.CalculateAndNotify_Vorschlagswerte();
                 item.OnPropertyChanged(nameOfProperty);
+            }
+        }
+
+        /// <summary>
+        /// The cycle items store their suggestions, so a material change must have them computed
+        /// again; each changed suggestion notifies on its own.
+        /// </summary>
+        private void CalculateVorschlagswerteOfAllBelastungsZyklen()
+        {
+            foreach (var item in DmiBelastungsZyklen)
+            {
+                item.CalculateAndNotify_Vorschlagswerte();
             }
         }
 
@@ -367,6 +377,7 @@ namespace VelvaTra.Tank.Ui.Shared.DomainItems
             // raise the three names so that their bindings re-read them.
             _dmiWerkstoff.PropertyChanged += (sender, args) =>
             {
+                CalculateVorschlagswerteOfAllBelastungsZyklen();
                 CallOnPropertyChangedOfAllBelastungsZyklen("Sekantenmodul_Vorschlag");
                 CallOnPropertyChangedOfAllBelastungsZyklen("ZulDehnungProzent_Vorschlag");
                 CallOnPropertyChangedOfAllBelastungsZyklen("QuerkontraktionsZahl_Vorschlag");
