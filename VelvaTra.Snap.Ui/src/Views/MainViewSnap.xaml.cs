@@ -543,21 +543,29 @@ namespace VelvaTra.Snap.Ui.Views
             UpdateTabItemHeaderText(pmbd.Name);
         }
 
+        /// <summary>
+        /// Saves through the interactor. A file that can't be written is reported, so the user is
+        /// not left believing the project was saved.
+        /// </summary>
+        private void SaveUpdatedProjectManagementData(ProjectManagementBaseData data)
+        {
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(data);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
         private void ProjectManagementView_OnSaveAsProjectClick(object sender, RoutedEventArgs e)
         {
             // A source that is not ProjectManagementBaseData yields null, which is passed on
             // unchanged to the header and the interactor.
             var pmbd = e.OriginalSource as ProjectManagementBaseData;
             UpdateTabItemHeaderText(pmbd?.Name);
-            try
-            {
-                _interactor.SaveUpdatedProjectManagementData(pmbd);
-            }
-            catch (Exception ex)
-            {
-                // The file was not written, so the user is told rather than left believing it was.
-                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
-            }
+            SaveUpdatedProjectManagementData(pmbd);
         }
 
         /// <summary>
@@ -585,15 +593,7 @@ namespace VelvaTra.Snap.Ui.Views
             }
 
             UpdateTabItemHeaderText(pmbd?.Name);
-            try
-            {
-                _interactor.SaveUpdatedProjectManagementData(pmbd);
-            }
-            catch (Exception ex)
-            {
-                // The file was not written, so the user is told rather than left believing it was.
-                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
-            }
+            SaveUpdatedProjectManagementData(pmbd);
         }
 
         /// <summary>

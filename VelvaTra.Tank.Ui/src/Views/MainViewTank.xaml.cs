@@ -481,6 +481,22 @@ namespace VelvaTra.Tank.Ui.Views
             }
         }
 
+        /// <summary>
+        /// Saves through the interactor. A file that can't be written is reported, so the user is
+        /// not left believing the project was saved.
+        /// </summary>
+        private void SaveUpdatedProjectManagementData(ProjectManagementBaseData data)
+        {
+            try
+            {
+                _interactor.SaveUpdatedProjectManagementData(data);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
         private void ProjectManagementView_OnSaveAsProjectClick(object sender, RoutedEventArgs e)
         {
             // Refreshes the tab header from the event data and hands that data to the interactor.
@@ -488,15 +504,7 @@ namespace VelvaTra.Tank.Ui.Views
             var baseData = e.OriginalSource as ProjectManagementBaseData;
             UpdateTabItemHeaderText(baseData?.Name);
 
-            try
-            {
-                _interactor.SaveUpdatedProjectManagementData(baseData);
-            }
-            catch (Exception ex)
-            {
-                // The file was not written, so the user is told rather than left believing it was.
-                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
-            }
+            SaveUpdatedProjectManagementData(baseData);
         }
 
         private void ProjectManagementView_OnSaveProjectClick(object sender, RoutedEventArgs e)
@@ -521,15 +529,7 @@ namespace VelvaTra.Tank.Ui.Views
 
             UpdateTabItemHeaderText(projectBaseData?.Name);
 
-            try
-            {
-                _interactor.SaveUpdatedProjectManagementData(projectBaseData);
-            }
-            catch (Exception ex)
-            {
-                // The file was not written, so the user is told rather than left believing it was.
-                MessageBox.Show(ex.Message, Telvibex.Common.Language.Properties.Resources.Hinweis, MessageBoxButton.OK, MessageBoxImage.Error);
-            }
+            SaveUpdatedProjectManagementData(projectBaseData);
         }
 
         /// <summary>
